@@ -1,0 +1,92 @@
+using System;
+using System.Globalization;
+using System.Runtime.InteropServices;
+
+using LanviFen.Properties;
+
+namespace LanviFen.Client.Eid.Cryptoki
+{
+    internal class CryptokiSafeHandle : SafeHandle
+    {
+        private static readonly object SyncObject = new object();
+        /// <summary>
+        /// Counts open handles across all instances, so the library is initialized by the first one
+        /// and finalized by the last.
+        /// </summary>
+        private static int HandlerCount;
+
+        public CryptokiSafeHandle() : base(IntPtr.Zero, true)
+        { }
+
+        public virtual void Open()
+        {
+            int rc, slotCount;
+            int[] slotList;
+
+            lock (SyncObject)
+            {
+                if (HandlerCount == 0)
+                {
+                    rc = NativeMethods.C_Initialize(IntPtr.Zero);
+                    // 401 is CKR_CRYPTOKI_ALREADY_INITIALIZED. It is accepted so that an earlier
+                    // initializer in the process does not make this fail.
+                    if (rc != 0 && rc != 401)
+                        throw new LanviFenException(string.Format(CultureInfo.CurrentCulture, Resources.Cryptoki_InitializeError, rc));
+
+                    slotCount = 0;
+                    // With a null list this only reports how many slots hold a token, which sizes
+                    // the array.
+                    rc = NativeMethods.C_GetSlotList(true, null, ref slotCount);
+                    if (rc != 0 && rc != 401)
+                        throw new LanviFenException(string.Format(CultureInfo.CurrentCulture, Resources.Cryptoki_SlotListError, rc));
+
+                    slotList = new int[slotCount];
+                    rc = NativeMethods.C_GetSlotList(true, slotList, ref slotCount);
+
+                    if (rc != 0 && rc != 401)
+                        throw new LanviFenException(string.Format(CultureInfo.CurrentCulture, Resources.Cryptoki_SlotListError, rc));
+
+                    if (rc != 401 && slotList.Length < 1)
+                        throw new EidNotFoundException(Resources.Cryptoki_SlotListEmpty);
+                }
+
+                HandlerCount++;
+            }
+                
+
+            // 4 is CKF_SERIAL_SESSION, which every session must set. The session is read-only and
+            // always uses slot 0.
+            const int SessionFlags = 4;
+            rc = NativeMethods.C_OpenSession((int) 0, SessionFlags, IntPtr.Zero, IntPtr.Zero, out handle);
+            if (rc != 0)
+                throw new LanviFenException(string.Format(CultureInfo.CurrentCulture, Resources.Cryptoki_OpenSessionError, rc));
+        }
+
+        public override bool IsInvalid
+        {
+            get
+            {
+                return handle == IntPtr.Zero;
+            }
+        }
+
+        protected override bool ReleaseHandle()
+        {
+            // Any open search is ended and the user logged out before closing. Return codes are
+            // ignored, so release always reports success.
+            NativeMethods.C_FindObjectsFinal(handle);
+            NativeMethods.C_Logout(handle);
+            NativeMethods.C_CloseSession(handle);
+            handle = IntPtr.Zero;
+            
+            lock (SyncObject)
+            {
+                HandlerCount--;
+                if (HandlerCount == 0)
+                    NativeMethods.C_Finalize(IntPtr.Zero);
+            }
+
+            return true;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Xml.Serialization;
+using LanviFen.Client.MELRALOR.Domain.MedAdmin;
+
+namespace LanviFen.Client.MELRALOR.Domain {
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:be:cin:lanvifen:1.0:carenet:types")]
+    [System.Xml.Serialization.XmlRootAttribute("PalliativeCareResponseList", Namespace="urn:be:cin:lanvifen:1.0:carenet:types", IsNullable=false)]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.1432")]
+    [System.Serializable()]
+    public partial class PalliativeCareResponseListType {
+        private SinglePalliativeCareResponseType[] singlePalliativeCareResponseField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("SinglePalliativeCareResponse")]
+        public SinglePalliativeCareResponseType[] SinglePalliativeCareResponse {
+            get {
+                return this.singlePalliativeCareResponseField;
+            }
+            set {
+                this.singlePalliativeCareResponseField = value;
+            }
+        }
+}
+}

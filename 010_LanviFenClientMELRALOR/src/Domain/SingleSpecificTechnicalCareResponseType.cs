@@ -1,0 +1,115 @@
+using System.Xml.Serialization;
+using LanviFen.Client.MELRALOR.Domain.MedAdmin;
+
+namespace LanviFen.Client.MELRALOR.Domain {
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:be:cin:lanvifen:1.0:carenet:types")]
+    [System.Xml.Serialization.XmlRootAttribute("SingleSpecificTechnicalCareResponse", Namespace="urn:be:cin:lanvifen:1.0:carenet:types", IsNullable=false)]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.1432")]
+    [System.Serializable()]
+    public partial class SingleSpecificTechnicalCareResponseType {
+        private object[] itemsField;
+        private SpecificTechnicalCareDetailType specificTechnicalCareDetailField;
+        private MessageNameType messageNameField;
+        private string versionField;
+        private bool duplicateField;
+        private bool testFlagField;
+        private string senderReferenceField;
+        private string receiverReferenceField;
+        private bool synchronousField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("SpecificTechnicalResponseCareDetail", typeof(SpecificTechnicalCareResponseDetailType))]
+        [System.Xml.Serialization.XmlElementAttribute("CareReceiverId", typeof(ExtCareReceiverStrictIdType))]
+        [System.Xml.Serialization.XmlElementAttribute("MessageFault", typeof(MessageFaultType))]
+        [System.Xml.Serialization.XmlElementAttribute("CareReceiverDetail", typeof(ExtCareReceiverDetailType))]
+        public object[] Items {
+            get {
+                return this.itemsField;
+            }
+            set {
+                this.itemsField = value;
+            }
+        }
+        
+        public SpecificTechnicalCareDetailType SpecificTechnicalCareDetail {
+            get {
+                return this.specificTechnicalCareDetailField;
+            }
+            set {
+                this.specificTechnicalCareDetailField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public MessageNameType MessageName {
+            get {
+                return this.messageNameField;
+            }
+            set {
+                this.messageNameField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string Version {
+            get {
+                return this.versionField;
+            }
+            set {
+                this.versionField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public bool Duplicate {
+            get {
+                return this.duplicateField;
+            }
+            set {
+                this.duplicateField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public bool TestFlag {
+            get {
+                return this.testFlagField;
+            }
+            set {
+                this.testFlagField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string SenderReference {
+            get {
+                return this.senderReferenceField;
+            }
+            set {
+                this.senderReferenceField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string ReceiverReference {
+            get {
+                return this.receiverReferenceField;
+            }
+            set {
+                this.receiverReferenceField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public bool Synchronous {
+            get {
+                return this.synchronousField;
+            }
+            set {
+                this.synchronousField = value;
+            }
+        }
+}
+}
