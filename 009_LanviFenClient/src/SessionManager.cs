@@ -12,7 +12,6 @@ using System.Threading;
 using LanviFen.Client.Config;
 using System.Configuration;
 using LanviFen.Properties;
-using LanviFen.Client.Config.Validation;
 using LanviFen.Client.Config.Element;
 using LanviFen.Client.Config.Defaults;
 using System.Diagnostics;

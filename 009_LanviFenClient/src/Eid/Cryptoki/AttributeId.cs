@@ -5,6 +5,7 @@ namespace LanviFen.Client.Eid.Cryptoki
     /// </summary>
     public enum AttributeId
     {
+        Class = 0x00000000,
         Label = 0x00000003,
         Value = 0x00000011,
         Subject = 0x00000101,
