@@ -1,6 +1,10 @@
 #!/usr/bin/env bash
-# Builds everything and runs the tests under Mono.
+# Builds everything, starts the service stand-in and runs the tests under Mono (under Xvfb when no
+# display is open). Needs stubs/setup.sh and 003_MAPIAnalyse/db/setup.sh run once on the machine.
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build tests/Security.Tests.csproj -nologo -v q
-MONO_IOMAP=all mono tests/bin/runner/xunit.console.exe tests/bin/Security.Tests.dll -parallel none "$@"
+bash stubs/LanviFenServer/start.sh
+xvfb=""
+[ -n "${DISPLAY:-}" ] || xvfb="xvfb-run -a"
+MONO_IOMAP=all $xvfb mono tests/bin/runner/xunit.console.exe tests/bin/Security.Tests.dll -parallel none "$@"

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using Sybase.PowerBuilder;
 using Sybase.PowerBuilder.Win;
+using PBSystemFunctions = Sybase.PowerBuilder.Win.PBSystemFunctions;
 using LanviFen.Client.MELRALOR;
 using LanviFen.Client.MELRALOR.Model;
 

@@ -277,6 +277,18 @@ public partial class c__w_lanvifen : PBWindow
 			{
 				_init();
 			}
+			void _init()
+			{
+				X = new PBInt(18);
+				Y = new PBInt(100);
+				Width = new PBInt(2926);
+				Height = new PBInt(572);
+				BackColor = new PBLong(67108864);
+				Text = new PBString("Facturation");
+				TabTextColor = new PBLong(33554432);
+				PictureMaskColor = new PBLong(536870912);
+				OnInitialUpdate();
+			}
 			[PBFieldInfoCollection(new object[] {
 				"X", 2139, typeof(PBInt),
 				"Y", 48, typeof(PBInt),

@@ -92,6 +92,18 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow
       {
         this._init();
       }
+      private void _init()
+      {
+        X = new Sybase.PowerBuilder.PBInt(18);
+        Y = new Sybase.PowerBuilder.PBInt(100);
+        Width = new Sybase.PowerBuilder.PBInt(2926);
+        Height = new Sybase.PowerBuilder.PBInt(572);
+        BackColor = new Sybase.PowerBuilder.PBLong(67108864);
+        Text = new Sybase.PowerBuilder.PBString("Medico-Admin");
+        TabTextColor = new Sybase.PowerBuilder.PBLong(33554432);
+        PictureMaskColor = new Sybase.PowerBuilder.PBLong(536870912);
+        this.OnInitialUpdate();
+      }
       // Button that sends a medico-administrative document. Its attribute values mirror the ones
       // set in _init and should be kept in step with them.
       [Sybase.PowerBuilder.PBFieldInfoCollectionAttribute(new Object[] {"X",55,typeof(Sybase.PowerBuilder.PBInt),"Y",280,typeof(Sybase.PowerBuilder.PBInt),"Width",494,typeof(Sybase.PowerBuilder.PBInt),"Height",96,typeof(Sybase.PowerBuilder.PBInt),"TabOrder",20,typeof(Sybase.PowerBuilder.PBInt),"TextSize",-8,typeof(Sybase.PowerBuilder.PBInt),"Weight",400,typeof(Sybase.PowerBuilder.PBInt),"FaceName","MS Sans Serif",typeof(Sybase.PowerBuilder.PBString),"Text","Envoyer fichier",typeof(Sybase.PowerBuilder.PBString)})]

@@ -166,6 +166,18 @@ public partial class c__w_lanvifen : PBWindow
 	{
 		this._init();
 	}
+	private  void _init()
+	{
+		this.Width = new PBInt( 3040 );
+		this.Height = new PBInt( 1936 );
+		this.TitleBar = new PBBoolean( true );
+		this.Title = new PBString( "LanviFen - DORMELOR");
+		this.ControlMenu = new PBBoolean( true );
+		this.MinBox = new PBBoolean( true );
+		this.BackColor = new PBLong( 67108864 );
+		this.Center = new PBBoolean( true );
+		this.OnInitialUpdate();
+	}
 	[PBFieldInfoCollection("X", 2674, typeof(PBInt), "Y", 20, typeof(PBInt), "Width", 320, typeof(PBInt), "Height", 192, typeof(PBInt), "TabOrder", 30, typeof(PBInt), "Title", "none", typeof(PBString), "DataObject", "d_patient_katz_2014_print_f", typeof(PBString), "LiveScroll", true, typeof(PBBoolean))]
 	public class c__dw_print : PBDataWindow
 	{

@@ -40,6 +40,19 @@ public partial class c__w_lanvifen : PBWindow
                 _init();
             }
 
+            private void _init()
+            {
+                this.X = new PBInt(18);
+                this.Y = new PBInt(100);
+                this.Width = new PBInt(2926);
+                this.Height = new PBInt(572);
+                this.BackColor = new PBLong(67108864);
+                this.Text = new PBString("Assurabilité");
+                this.TabTextColor = new PBLong(33554432);
+                this.PictureMaskColor = new PBLong(536870912);
+                this.OnInitialUpdate();
+            }
+
             /// <summary>
             /// The attribute repeats the values assigned in _init; when moving or restyling a
             /// control, change both or they drift apart.

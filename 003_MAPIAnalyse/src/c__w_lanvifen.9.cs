@@ -168,6 +168,18 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow
 			{
 				_init();
 			}
+			private void _init()
+			{
+				this.X = new Sybase.PowerBuilder.PBInt(18);
+				this.Y = new Sybase.PowerBuilder.PBInt(100);
+				this.Width = new Sybase.PowerBuilder.PBInt(2926);
+				this.Height = new Sybase.PowerBuilder.PBInt(572);
+				this.BackColor = new Sybase.PowerBuilder.PBLong(67108864);
+				this.Text = new Sybase.PowerBuilder.PBString("Documents");
+				this.TabTextColor = new Sybase.PowerBuilder.PBLong(33554432);
+				this.PictureMaskColor = new Sybase.PowerBuilder.PBLong(536870912);
+				this.OnInitialUpdate();
+			}
 		}
 	}
 }

@@ -8,8 +8,6 @@ using Sybase.PowerBuilder.DB;
 using LanviFen.Client.MELRALOR;
 
 
-[Sybase.PowerBuilder.PBGroupAttribute("w_lanvifen", (Sybase.PowerBuilder.PBGroupType)1, "c:\\pbf.32\\melvitia\\pb11\\lanvifen\\a_lanvifen.pbl", (string)null)]
-[Sybase.PowerBuilder.PBFieldInfoCollectionAttribute(new object[] { "Width", 3040, typeof(Sybase.PowerBuilder.PBInt), "Height", 1936, typeof(Sybase.PowerBuilder.PBInt), "TitleBar", true, typeof(Sybase.PowerBuilder.PBBoolean), "Title", "LanviFen - SOFT33", typeof(Sybase.PowerBuilder.PBString), "ControlMenu", true, typeof(Sybase.PowerBuilder.PBBoolean), "MinBox", true, typeof(Sybase.PowerBuilder.PBBoolean), "BackColor", 67108864, typeof(Sybase.PowerBuilder.PBLong), "Center", true, typeof(Sybase.PowerBuilder.PBBoolean) })]
 public partial class c__w_lanvifen : PBWindow {
 
 	// Handler for the pm_icon_event user message; it does nothing and always returns 0.
@@ -19,13 +17,13 @@ public partial class c__w_lanvifen : PBWindow {
 		return new PBLong(0);
 	}
 	// Opens the database session. wparam is the window handle of the calling application; it is
-	// kept in handle_soft33 so a reply can be posted to it later.
+	// kept in handle_dormelor so a reply can be posted to it later.
 	[Sybase.PowerBuilder.PBEventTokenAttribute((Sybase.PowerBuilder.PBEventTokens)81)]
 	[Sybase.PowerBuilder.PBEventAttribute("pm_open")]
 	public virtual PBLong pm_open(PBULong wparam, PBLong lparam) {
 		PBString ls_dbparm;
 		
-		handle_soft33 = wparam;
+		handle_dormelor = wparam;
 		// The DBMS name is lower-cased before the comparison below, so "ODBC" in the configuration
 		// file also matches "odbc". If the key is missing, DBMS becomes empty and the ODBC branch
 		// is skipped.

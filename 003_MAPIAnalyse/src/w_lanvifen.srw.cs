@@ -1,6 +1,7 @@
 using System;
 using Sybase.PowerBuilder;
 using Sybase.PowerBuilder.Win;
+using PBSystemFunctions = Sybase.PowerBuilder.Win.PBSystemFunctions;
 using LanviFen.Client.MELRALOR;
 using LanviFen.Client.MELRALOR.Model;
 
@@ -27,6 +28,22 @@ public partial class c__w_lanvifen : PBWindow {
 		public c__tab_m() {
 			_init();
 		}
+		private void _init() {
+			X = new PBInt(32);
+			Y = new PBInt(492);
+			Width = new PBInt(2962);
+			Height = new PBInt(688);
+			TabOrder = new PBInt(30);
+			TextSize = new PBInt(-8);
+			Weight = new PBInt(400);
+			FaceName = @"MS Sans Serif";
+			BackColor = new PBLong(67108864);
+			FixedWidth = new PBBoolean(true);
+			RaggedRight = new PBBoolean(true);
+			FocusOnButtonDown = new PBBoolean(true);
+			SelectedTab = new PBInt(1);
+			OnInitialUpdate();
+		}
 		[PBFieldInfoCollection(@"X", 18, typeof(PBInt), @"Y", 100, typeof(PBInt), @"Width", 2926, typeof(PBInt), @"Height", 572, typeof(PBInt), @"BackColor", 67108864, typeof(PBLong), @"Text", @"Echo", typeof(PBString), @"TabTextColor", 33554432, typeof(PBLong), @"PictureMaskColor", 536870912, typeof(PBLong))]
 		public partial class c__tp_echo : PBUserObject {
 			[PBEvent(@"create")]
@@ -51,6 +68,17 @@ public partial class c__w_lanvifen : PBWindow {
 			public c__cb_1 cb_1 = null;
 			public c__tp_echo() {
 				_init();
+			}
+			private void _init() {
+				X = new PBInt(18);
+				Y = new PBInt(100);
+				Width = new PBInt(2926);
+				Height = new PBInt(572);
+				BackColor = new PBLong(67108864);
+				Text = @"Echo";
+				TabTextColor = new PBLong(33554432);
+				PictureMaskColor = new PBLong(536870912);
+				OnInitialUpdate();
 			}
 			[PBFieldInfoCollection(@"X", 78, typeof(PBInt), @"Y", 328, typeof(PBInt), @"Width", 366, typeof(PBInt), @"Height", 96, typeof(PBInt), @"TextSize", -8, typeof(PBInt), @"Weight", 400, typeof(PBInt), @"FaceName", @"MS Sans Serif", typeof(PBString), @"Text", @"Echo Async", typeof(PBString))]
 			public class c__cb_2 : PBCommandButton {
@@ -196,14 +224,6 @@ public partial class c__w_lanvifen : PBWindow {
 		}
 		[PBFieldInfoCollection(@"X", 18, typeof(PBInt), @"Y", 100, typeof(PBInt), @"Width", 2926, typeof(PBInt), @"Height", 572, typeof(PBInt), @"BackColor", 67108864, typeof(PBLong), @"Text", "Assurabilité", typeof(PBString), @"TabTextColor", 33554432, typeof(PBLong), @"PictureMaskColor", 536870912, typeof(PBLong))]
 		public partial class c__tp_ass : PBUserObject {
-			public c__sle_mut sle_mut;
-			public c__sle_mat sle_mat;
-			public c__sle_nat sle_nat;
-			public c__st_3 st_3;
-			public c__st_2 st_2;
-			public c__st_1 st_1;
-			public c__cb_4 cb_4;
-			public c__cb_3 cb_3;
 			/// <summary>
 			/// Eight controls feed the Control array below with bounds {1, 8}. That count has to
 			/// match the number of controls listed.

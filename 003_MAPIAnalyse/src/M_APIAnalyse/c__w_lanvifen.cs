@@ -3,9 +3,9 @@ using System.ComponentModel;
 
 using Sybase.PowerBuilder;
 using Sybase.PowerBuilder.Win;
+using PBSystemFunctions = Sybase.PowerBuilder.Win.PBSystemFunctions;
 
-namespace M_APIAnalyse {
-	using LanviFen.Client.MELRALOR.Model;
+using LanviFen.Client.MELRALOR.Model;
 
 	public partial class c__w_lanvifen : PBWindow {
 		public partial class c__tab_m : PBTab {
@@ -116,4 +116,3 @@ namespace M_APIAnalyse {
 			}
 		}
 	}
-}

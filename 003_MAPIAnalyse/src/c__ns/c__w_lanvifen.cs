@@ -2,7 +2,6 @@ using System;
 using Sybase.PowerBuilder;
 using Sybase.PowerBuilder.DB;
 using Sybase.PowerBuilder.Win;
-namespace c__ns {
 	public partial class c__w_lanvifen : PBWindow {
 		
 		/// <summary>
@@ -116,4 +115,3 @@ namespace c__ns {
 			return new PBLong(0);
 		}
 	}
-}

@@ -2,12 +2,9 @@ using System;
 using System.ComponentModel;
 using Sybase.PowerBuilder;
 using Sybase.PowerBuilder.Win;
-using Sybase.PowerBuilder.Common;
-using Sybase.PowerBuilder.Interop;
+using PBSystemFunctions = Sybase.PowerBuilder.Win.PBSystemFunctions;
 using LanviFen.Client.MELRALOR;
 using LanviFen.Client.MELRALOR.Model;
-namespace lanvifen
-{
 	public partial class c__w_lanvifen : PBWindow
 	{
 		public partial class c__tab_m : PBTab
@@ -99,5 +96,3 @@ namespace lanvifen
 		}
 
 	}
-
-}

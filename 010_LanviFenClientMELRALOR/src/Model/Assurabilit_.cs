@@ -57,7 +57,7 @@ namespace LanviFen.Client.MELRALOR.Model
             XmlDocument DOMDoc = new XmlDocument();
             SingleInsurabilityRequestType insurabilityRequest;
             LanviFen.Client.MELRALOR.Proxy.Sync.CareProviderDocumentType docType2;
-            LanviFen.Client.MELRALOR.Methodes.ExtraireSyncDetailEnChaine DetailSync = new ExtraireSyncDetailEnChaine();
+            LanviFen.Client.MELRALOR.Model.ExtraireSyncDetailEnChaine DetailSync = new ExtraireSyncDetailEnChaine();
             Random rndNum = new Random();
 
             RetourAssurabilité retour;

@@ -20,7 +20,7 @@ namespace LanviFen.Client.MELRALOR.Model
         #region Synchrone
         /// <summary>
         /// Wraps input as the text of a &lt;msg/&gt; element and sends it to the synchronous Echo
-        /// operation; the echoed inner XML comes back in sReponse. Exceptions are caught and
+        /// operation; the echoed text comes back in sReponse. Exceptions are caught and
         /// returned as bEffectue false.
         /// </summary>
         public static RetourEcho ExecuterEchoSync(string input, string sLogin, string sPass, string sAdrXKMS2, string sAdrSync)
@@ -50,7 +50,7 @@ namespace LanviFen.Client.MELRALOR.Model
 
                 LanviFen.Client.MELRALOR.Proxy.Sync.XmlDocumentWrapperType r = ProxySyncLanviFen.Echo(message);
                 réponse.bEffectue = true;
-                réponse.sReponse = r.Any.InnerXml;
+                réponse.sReponse = r.Any.InnerText;
                 réponse.sErreur = "";
 
                 return réponse;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 
-namespace Sybase.PowerBuilder
-{
-	using PBCallInfo = System.Collections.Generic.Dictionary<PBEventHandler, uint?[]>;
+using Sybase.PowerBuilder;
 	public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow
 	{
 		public partial class c__tab_m : Sybase.PowerBuilder.Win.PBTab
@@ -190,4 +188,3 @@ namespace Sybase.PowerBuilder
 			}
 		}
 	}
-}

@@ -565,4 +565,329 @@ namespace LanviFen.Client.MELRALOR.Proxy.Sync
             }
         }
     }
+
+    /// <remarks/>
+    [GeneratedCode("wsdl", "2.0.50727.42")]
+    [DebuggerStepThrough()]
+    [DesignerCategory("code")]
+    [XmlType(Namespace="urn:be:cin:lanvifen:1.0:sync:types")]
+    [Serializable()]
+    public class CareProviderDocumentWrapperType {
+        
+        private CareProviderDocumentType careProviderDocumentField;
+        
+        private string langField;
+        
+        /// <remarks/>
+        public CareProviderDocumentType CareProviderDocument {
+            get {
+                return this.careProviderDocumentField;
+            }
+            set {
+                this.careProviderDocumentField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute(Form=System.Xml.Schema.XmlSchemaForm.Qualified, Namespace="http://www.w3.org/XML/1998/namespace")]
+        public string lang {
+            get {
+                return this.langField;
+            }
+            set {
+                this.langField = value;
+            }
+        }
+    }
+
+    /// <remarks/>
+    [GeneratedCode("wsdl", "2.0.50727.42")]
+    [DebuggerStepThrough()]
+    [DesignerCategory("code")]
+    [XmlType(Namespace="urn:be:cin:lanvifen:1.0:sync:types")]
+    [Serializable()]
+    public class CareProviderDocumentType {
+        
+        private MsgTypeType msgTypeField;
+        
+        private string msgTypeVersionField;
+        
+        private DetailFileTypeType detailFileTypeField;
+        
+        private SenderType senderField;
+        
+        private string receiverField;
+        
+        private string preferredLanguageField;
+        
+        private System.DateTime messageCreationDateTimeField;
+        
+        private bool testFlagField;
+        
+        private int detailRecordCountField;
+        
+        private bool detailRecordCountFieldSpecified;
+        
+        private SignatureType signatureField;
+        
+        private DetailFileType detailFileField;
+        
+        /// <remarks/>
+        public MsgTypeType MsgType {
+            get {
+                return this.msgTypeField;
+            }
+            set {
+                this.msgTypeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string MsgTypeVersion {
+            get {
+                return this.msgTypeVersionField;
+            }
+            set {
+                this.msgTypeVersionField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public DetailFileTypeType DetailFileType {
+            get {
+                return this.detailFileTypeField;
+            }
+            set {
+                this.detailFileTypeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public SenderType Sender {
+            get {
+                return this.senderField;
+            }
+            set {
+                this.senderField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string Receiver {
+            get {
+                return this.receiverField;
+            }
+            set {
+                this.receiverField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(DataType="language")]
+        public string PreferredLanguage {
+            get {
+                return this.preferredLanguageField;
+            }
+            set {
+                this.preferredLanguageField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public System.DateTime MessageCreationDateTime {
+            get {
+                return this.messageCreationDateTimeField;
+            }
+            set {
+                this.messageCreationDateTimeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public bool TestFlag {
+            get {
+                return this.testFlagField;
+            }
+            set {
+                this.testFlagField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public int DetailRecordCount {
+            get {
+                return this.detailRecordCountField;
+            }
+            set {
+                this.detailRecordCountField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool DetailRecordCountSpecified {
+            get {
+                return this.detailRecordCountFieldSpecified;
+            }
+            set {
+                this.detailRecordCountFieldSpecified = value;
+            }
+        }
+        
+        /// <remarks/>
+        public SignatureType Signature {
+            get {
+                return this.signatureField;
+            }
+            set {
+                this.signatureField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public DetailFileType DetailFile {
+            get {
+                return this.detailFileField;
+            }
+            set {
+                this.detailFileField = value;
+            }
+        }
+    }
+
+    /// <remarks/>
+    [GeneratedCode("wsdl", "2.0.50727.42")]
+    [Serializable()]
+    [XmlType(Namespace="urn:be:cin:lanvifen:1.0:sync:types")]
+    public enum MsgTypeType {
+        
+        /// <remarks/>
+        INS_REQ,
+        
+        /// <remarks/>
+        INS_RES,
+    }
+
+    /// <remarks/>
+    [GeneratedCode("wsdl", "2.0.50727.42")]
+    [Serializable()]
+    [XmlType(Namespace="urn:be:cin:lanvifen:1.0:sync:types")]
+    public enum DetailFileTypeType {
+        
+        /// <remarks/>
+        XML_SINGLE,
+        
+        /// <remarks/>
+        XML_MULTIPLE,
+        
+        /// <remarks/>
+        FLAT_SINGLE,
+    }
+
+    /// <remarks/>
+    [GeneratedCode("wsdl", "2.0.50727.42")]
+    [Serializable()]
+    [XmlType(Namespace="urn:be:cin:lanvifen:1.0:sync:types")]
+    public enum TypeType {
+        
+        /// <remarks/>
+        NIHII,
+        
+        /// <remarks/>
+        SSIN,
+        
+        /// <remarks/>
+        CBE,
+    }
+
+    /// <remarks/>
+    [GeneratedCode("wsdl", "2.0.50727.42")]
+    [Serializable()]
+    [XmlType(Namespace="urn:be:cin:lanvifen:1.0:sync:types")]
+    public enum FaultCodeType {
+        
+        /// <remarks/>
+        CLIENT,
+        
+        /// <remarks/>
+        SERVER,
+    }
+
+    /// <remarks/>
+    [GeneratedCode("wsdl", "2.0.50727.42")]
+    public delegate void EchoCompletedEventHandler(object sender, EchoCompletedEventArgs e);
+
+    /// <remarks/>
+    [GeneratedCode("wsdl", "2.0.50727.42")]
+    [DebuggerStepThrough()]
+    [DesignerCategory("code")]
+    public partial class EchoCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal EchoCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        /// <remarks/>
+        public XmlDocumentWrapperType Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((XmlDocumentWrapperType)(this.results[0]));
+            }
+        }
+    }
+
+    /// <remarks/>
+    [GeneratedCode("wsdl", "2.0.50727.42")]
+    public delegate void ProcessXmlDocumentCompletedEventHandler(object sender, ProcessXmlDocumentCompletedEventArgs e);
+
+    /// <remarks/>
+    [GeneratedCode("wsdl", "2.0.50727.42")]
+    [DebuggerStepThrough()]
+    [DesignerCategory("code")]
+    public partial class ProcessXmlDocumentCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal ProcessXmlDocumentCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        /// <remarks/>
+        public XmlDocumentWrapperType Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((XmlDocumentWrapperType)(this.results[0]));
+            }
+        }
+    }
+
+    /// <remarks/>
+    [GeneratedCode("wsdl", "2.0.50727.42")]
+    public delegate void ProcessCareProviderDocumentCompletedEventHandler(object sender, ProcessCareProviderDocumentCompletedEventArgs e);
+
+    /// <remarks/>
+    [GeneratedCode("wsdl", "2.0.50727.42")]
+    [DebuggerStepThrough()]
+    [DesignerCategory("code")]
+    public partial class ProcessCareProviderDocumentCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal ProcessCareProviderDocumentCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        /// <remarks/>
+        public CareProviderDocumentWrapperType Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((CareProviderDocumentWrapperType)(this.results[0]));
+            }
+        }
+    }
 }

@@ -1,0 +1,42 @@
+using System.Xml.Serialization;
+
+namespace LanviFen.Client.MELRALOR.Domain {
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:be:cin:lanvifen:1.0:carenet:types")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.1432")]
+    [System.Serializable()]
+    public partial class CareReceiverIdType {
+        private string inssField;
+        private string regNrWithMutField;
+        private string mutualityField;
+        
+        public string Inss {
+            get {
+                return this.inssField;
+            }
+            set {
+                this.inssField = value;
+            }
+        }
+        
+        public string RegNrWithMut {
+            get {
+                return this.regNrWithMutField;
+            }
+            set {
+                this.regNrWithMutField = value;
+            }
+        }
+        
+        public string Mutuality {
+            get {
+                return this.mutualityField;
+            }
+            set {
+                this.mutualityField = value;
+            }
+        }
+    }
+}
