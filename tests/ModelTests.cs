@@ -114,12 +114,12 @@ public class ModelTests
 		Assert.True(s.bEffectue, s.sErreur);
 		Assert.StartsWith("DOWNLOADABLE|", s.sReponse);
 
-		// Read as pm_document does: 901-character records, one separator between them.
+		// Read as pm_document does: 901-character records back to back.
 		Téléchargement.RetourTéléchargement d = Téléchargement.TelechargerDocumentFlatAsync(Login, Pass, Xkms2, AsyncUrl, Nihii, "", "", "", "", "", "", r.sReponse);
 		Assert.True(d.bEffectue, d.sErreur);
 		Assert.Equal("41", d.sReponse.Substring(0, 2));
 		Assert.Equal(first.Substring(20, 14), d.sReponse.Substring(20, 14));
-		Assert.Equal(second.Substring(20, 14), d.sReponse.Substring(902 + 20, 14));
+		Assert.Equal(second.Substring(20, 14), d.sReponse.Substring(901 + 20, 14));
 	}
 
 	[Fact]

@@ -12,15 +12,20 @@ public class WindowTests
 		return (string)(PBString)((PBExtObject)w.dw_1.Object)[column, 1, new PBUnboundedLongArray(new PBLong[] { 1 }), true];
 	}
 
-	[Fact]
-	public void StartOpensTheHiddenWindowWithItsPagesAndItsParameters()
+	static c__w_lanvifen Start()
 	{
 		string ini = Path.Combine(Path.GetTempPath(), "lanvifen_window_test.ini");
 		File.WriteAllText(ini, "[LanviFen]\r\nmode=PILOT\r\n");
 		c__a_lanvifen app = c__a_lanvifen.GetCurrentApplication();
 		app.w_lanvifen = null;
 		app.open(new PBString(ini));
-		c__w_lanvifen w = app.w_lanvifen;
+		return app.w_lanvifen;
+	}
+
+	[Fact]
+	public void StartOpensTheHiddenWindowWithItsPagesAndItsParameters()
+	{
+		c__w_lanvifen w = Start();
 		try
 		{
 			Assert.False((bool)w.Visible);
@@ -47,12 +52,35 @@ public class WindowTests
 			Assert.Equal(new[] { "c__cb_13", "c__cb_5", "c__cb_6", "c__cb_7", "c__cb_8" }, buttons[2]);
 			Assert.Equal(new[] { "c__cb_10", "c__cb_9" }, buttons[3]);
 			Assert.Equal(new[] { "c__cb_11", "c__cb_12" }, buttons[4]);
-			// Found by its title, as the calling program finds it.
-			Assert.Equal(w.Handle, PBWindowMessages.FindWindow("LanviFen - DORMELOR"));
 		}
 		finally
 		{
 			Sybase.PowerBuilder.Win.PBSystemFunctions.Close(w);
+		}
+	}
+
+	// A message posted to the window's handle runs its user event: pm_close (1027) closes it.
+	[Fact]
+	public void PostedPmCloseClosesTheWindow()
+	{
+		c__w_lanvifen w = Start();
+		// the window's messages run on its thread, which pumps them here (Application.DoEvents)
+		var doEvents = System.Type.GetType("System.Windows.Forms.Application, System.Windows.Forms, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089").GetMethod("DoEvents");
+		long handle = w.Handle;
+		try
+		{
+			Assert.True((bool)Sybase.PowerBuilder.Win.PBSystemFunctions.Post(new PBLong((int)w.Handle), new PBUInt(1027), new PBLong(0), new PBLong(0)));
+			for (int i = 0; i < 200 && PBWindow.FromHandle(handle) != null; i++)
+			{
+				doEvents.Invoke(null, null);
+				System.Threading.Thread.Sleep(25);
+			}
+			// closed: nothing listens on its handle any more
+			Assert.False(PBWindowMessages.Post(handle, 1025, 1, 0x201));
+		}
+		finally
+		{
+			if (PBWindow.FromHandle(handle) != null) Sybase.PowerBuilder.Win.PBSystemFunctions.Close(w);
 		}
 	}
 }

@@ -262,7 +262,7 @@ public partial class c__w_lanvifen : PBWindow {
 		ls_norme = "1";
 		lb_dataurl = false;
 		mle_msg.Text += ("\r\nASSURABILITE SYNC") + "\r\n";
-		linv_secu = LanviFen.Client.MELRALOR.Model.Assurabilité.ExecuterDemandeAssurabilitéSync((string)ls_sessionId,(string)ls_request_id,(string)ls_attribut2,(string)ls_norme_agenda,(string)ls_nihii,(string)ls_org,(string)ls_orgtype,(string)ls_orgstype,(string)ls_mand,(string)ls_mandtype,(string)ls_mandstype,(string)ls_niss_patient,(string)ls_mut_patient,(string)ls_numinsc_patient,(System.DateTime)ls_consultationDemande,(System.DateTime)ls_consultationClient,(string)ls_veMoment,(string)ls_type,(string)ls_norme,(bool)lb_dataurl);
+		linv_secu = LanviFen.Client.MELRALOR.Model.Assurabilité.ExecuterDemandeAssurabilitéSync((string)ls_sessionId,(string)ls_request_id,(string)ls_attribut2,(string)ls_norme_agenda,(string)ls_nihii,(string)ls_org,(string)ls_orgtype,(string)ls_orgstype,(string)ls_mand,(string)ls_mandtype,(string)ls_mandstype,(string)ls_niss_patient,(string)ls_numinsc_patient,(string)ls_mut_patient,(System.DateTime)ls_consultationDemande,(System.DateTime)ls_consultationClient,(string)ls_veMoment,(string)ls_type,(string)ls_norme,(bool)lb_dataurl);
 		// The stored response is either the service reply (status OK) or its error text (status
 		// NOK). This lets the calling application tell the two apart from stat_msg alone.
 		if (linv_secu.bEffectue)  {

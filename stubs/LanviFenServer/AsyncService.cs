@@ -3,9 +3,11 @@
 // signature with the certificate it carries), keeps it in memory under a new audit number and
 // makes its result; QueryDownloadable, GetStatus and Download serve the sender's results.
 // A posted document is PROCESSING for one second, then DOWNLOADABLE, then RESULT once downloaded.
+// Posted documents are kept in ${TMPDIR:-/tmp}/lanvifenserver.docs, so they outlive a restart.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
@@ -31,6 +33,29 @@ namespace LanviFenServer
 		static readonly object sync = new object();
 		static readonly Dictionary<string, Posted> posted = new Dictionary<string, Posted>();
 		static long lastAuditNumber = long.Parse(DateTime.Now.ToString("yyMMddHHmmss", CultureInfo.InvariantCulture)) * 100;
+		static readonly string folder = Path.Combine(Path.GetTempPath(), "lanvifenserver.docs");
+
+		static AsyncService()
+		{
+			Directory.CreateDirectory(folder);
+			foreach (string meta in Directory.GetFiles(folder, "*.txt"))
+			{
+				string[] f = File.ReadAllLines(meta);
+				Posted p = new Posted { AuditNumber = Path.GetFileNameWithoutExtension(meta), Nihii = f[0], MsgType = f[1], ResultName = f[2],
+					Records = int.Parse(f[3], CultureInfo.InvariantCulture), PostedAt = new DateTime(long.Parse(f[4], CultureInfo.InvariantCulture)),
+					Downloaded = f[5] == "True", Result = File.ReadAllBytes(Path.ChangeExtension(meta, ".result")) };
+				posted[p.AuditNumber] = p;
+				lastAuditNumber = Math.Max(lastAuditNumber, long.Parse(p.AuditNumber, CultureInfo.InvariantCulture));
+			}
+		}
+
+		static void Save(Posted p)
+		{
+			string meta = Path.Combine(folder, p.AuditNumber + ".txt");
+			File.WriteAllBytes(Path.ChangeExtension(meta, ".result"), p.Result);
+			File.WriteAllLines(meta, new string[] { p.Nihii, p.MsgType, p.ResultName, p.Records.ToString(CultureInfo.InvariantCulture),
+				p.PostedAt.Ticks.ToString(CultureInfo.InvariantCulture), p.Downloaded.ToString() });
+		}
 
 		/// <summary>Reply envelope for a request envelope whose WS-Security was checked; throws to give a SOAP fault.</summary>
 		public static XmlDocument Handle(XmlDocument envelope)
@@ -101,7 +126,11 @@ namespace LanviFenServer
 					Insurability.Add(doc, "TestFlag", "false");
 					Insurability.Add(doc, "DetailRecordCount", p.Records.ToString(CultureInfo.InvariantCulture));
 					Insurability.AddWrappedZip(doc, p.Result, p.ResultName);
-					lock (sync) p.Downloaded = true;
+					lock (sync)
+					{
+						p.Downloaded = true;
+						Save(p);
+					}
 					return reply;
 				}
 
@@ -164,6 +193,7 @@ namespace LanviFenServer
 			{
 				p.AuditNumber = (++lastAuditNumber).ToString(CultureInfo.InvariantCulture);
 				posted.Add(p.AuditNumber, p);
+				Save(p);
 			}
 			return p;
 		}
@@ -200,8 +230,8 @@ namespace LanviFenServer
 		}
 
 		/// <summary>
-		/// Result of a flat file: each record sent, as a 901-character record followed by a line
-		/// feed, with its request/response field (characters 11-12) set to the response value 01.
+		/// Result of a flat file: each record sent, as a 901-character record, the records back to
+		/// back, with its request/response field (characters 11-12) set to the response value 01.
 		/// </summary>
 		static byte[] FlatResult(byte[] content, out int records)
 		{
@@ -213,7 +243,7 @@ namespace LanviFenServer
 				if (record.Trim().Length == 0) continue;
 				record = record.PadRight(901).Substring(0, 901);
 				record = record.Substring(0, 10) + "01" + record.Substring(12);
-				result.Append(record).Append('\n');
+				result.Append(record);
 				records++;
 			}
 			if (records == 0) throw new Exception("Flat file without record");

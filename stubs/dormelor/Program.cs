@@ -5,6 +5,7 @@
 // connect string prints the answer alone). "close" posts pm_close instead.
 using System;
 using System.Data.Odbc;
+using System.Text;
 using System.Threading;
 using Sybase.PowerBuilder.Win;
 
@@ -92,11 +93,18 @@ static class Program
 					return 0;
 				}
 				Console.WriteLine("key_msg=" + key);
-				Console.WriteLine("stat_msg=" + (row.IsDBNull(0) ? "" : row.GetValue(0).ToString()));
-				Console.WriteLine("resp_msg=" + (row.IsDBNull(1) ? "" : row.GetValue(1).ToString()));
+				Console.WriteLine("stat_msg=" + Text(row.GetValue(0)));
+				Console.WriteLine("resp_msg=" + Text(row.GetValue(1)));
 			}
 		}
 		return 0;
+	}
+
+	// resp_msg is a blob column holding the answer's text in UTF-8.
+	static string Text(object value)
+	{
+		byte[] bytes = value as byte[];
+		return bytes != null ? Encoding.UTF8.GetString(bytes) : value == DBNull.Value ? "" : value.ToString();
 	}
 
 	static int Usage()

@@ -52,7 +52,7 @@ namespace Sybase.PowerBuilder.Win
 						lparam = reader.ReadInt64();
 					}
 				}
-				catch (ObjectDisposedException) { return; }
+				catch (InvalidOperationException) { return; } // stopped (ObjectDisposedException is one too)
 				catch (SocketException) { if (!Listening(listener)) return; continue; }
 				catch (IOException) { continue; }
 				deliver(message, wparam, lparam);

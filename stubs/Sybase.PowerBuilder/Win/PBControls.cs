@@ -47,8 +47,6 @@ namespace Sybase.PowerBuilder.Win
 			{
 				case 33554432: return SystemColors.WindowText;
 				case 67108864: return SystemColors.Control;
-				case 134217728: return SystemColors.AppWorkspace;
-				case 268435456: return SystemColors.AppWorkspace;
 				case 536870912: return Color.Transparent;
 				case 1073741824: return SystemColors.Window;
 			}
@@ -220,12 +218,7 @@ namespace Sybase.PowerBuilder.Win
 			create();
 			long h = Handle;
 			open();
-			if (!hidden)
-			{
-				if (Form.StartPosition == FormStartPosition.CenterScreen) Form.Location = new Point(
-					Math.Max(0, (Screen.PrimaryScreen.Bounds.Width - Form.Width) / 2), Math.Max(0, (Screen.PrimaryScreen.Bounds.Height - Form.Height) / 2));
-				Form.Show();
-			}
+			if (!hidden) Form.Show();
 		}
 
 		// Close: close event, the window leaves the screen and its message queue; the application
