@@ -3,7 +3,7 @@
 # display is open). Needs stubs/setup.sh and 003_MAPIAnalyse/db/setup.sh run once on the machine.
 set -euo pipefail
 cd "$(dirname "$0")"
-dotnet build tests/Security.Tests.csproj -nologo -v q
+dotnet build Security.slnx -nologo -v q
 bash stubs/LanviFenServer/start.sh
 xvfb=""
 [ -n "${DISPLAY:-}" ] || xvfb="xvfb-run -a"

@@ -215,6 +215,8 @@ public class HandlersTests : IClassFixture<HandlersTests.RunningProgram>
 		File.WriteAllText(file, string.Join("\r\n", records) + "\r\n");
 		Facturation.RetourFacturation r = Facturation.ExecuterEnvoiFactureASync(Login, Pass, Xkms2, AsyncUrl, nihii, "", "", "", "", "", "", "300", file, true);
 		Assert.True(r.bEffectue, r.sErreur);
+		// Out of this process's request history again: other tests list it for their own sender.
+		ConfigurationActuelle.Instance.History.Remove(new LanviFen.Client.MELRALOR.Domain.RequestEntry(r.sReponse));
 		Thread.Sleep(1200);
 		return r.sReponse;
 	}

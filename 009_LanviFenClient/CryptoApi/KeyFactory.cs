@@ -31,7 +31,23 @@ namespace LanviFen.Client.Plugin.CryptoApi
         /// </summary>
         public System.Security.Cryptography.X509Certificates.X509Certificate2 GenerateNewKey()
         {
-            RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(KeySize);
+            RSACryptoServiceProvider rsa;
+            X509Certificate2 cert;
+            // Under Mono a certificate at times does not give its private key back (PrivateKey is
+            // null); such a pair is dropped and another one made.
+            do
+                cert = NewCertificate(out rsa);
+            while (cert.PrivateKey == null);
+            lock (keys)
+                keys[cert.Thumbprint] = rsa;
+
+            trace.TraceEvent(TraceEventType.Verbose, 0, "Generated a session key pair: Thumbprint='{0}'", cert.Thumbprint);
+            return cert;
+        }
+
+        private static X509Certificate2 NewCertificate(out RSACryptoServiceProvider rsa)
+        {
+            rsa = new RSACryptoServiceProvider(KeySize);
             // The key lives only in this process.
             rsa.PersistKeyInCsp = false;
 
@@ -50,12 +66,7 @@ namespace LanviFen.Client.Plugin.CryptoApi
             builder.Hash = "SHA256";
             byte[] raw = builder.Sign(rsa);
 
-            X509Certificate2 cert = new X509Certificate2(raw).CopyWithPrivateKey(rsa);
-            lock (keys)
-                keys[cert.Thumbprint] = rsa;
-
-            trace.TraceEvent(TraceEventType.Verbose, 0, "Generated a session key pair: Thumbprint='{0}'", cert.Thumbprint);
-            return cert;
+            return new X509Certificate2(raw).CopyWithPrivateKey(rsa);
         }
 
         /// <summary>
