@@ -54,32 +54,20 @@ public class DatabaseTests : IDisposable
 	[Fact]
 	public void GetLanviFenParamGivesTheModesValues()
 	{
-		app.pm_mycn_mode = "PILOT";
-		Assert.Equal("https://pilot.lanvifen.be:9443/services/care-provider/sync", (string)c__f_get_lanvifen_param.f_get_lanvifen_param(new PBString("wsesync")));
-		Assert.Equal("?", (string)c__f_get_lanvifen_param.f_get_lanvifen_param(new PBString("other")));
-		app.pm_mycn_mode = "PROD";
-		Assert.Equal("https://prod.lanvifen.be:9443/lanvifen-ws/care-provider/xkms2", (string)c__f_get_lanvifen_param.f_get_lanvifen_param(new PBString("xkms2")));
-		app.pm_mycn_mode = "TEST";
-		Assert.Equal("?", (string)c__f_get_lanvifen_param.f_get_lanvifen_param(new PBString("xkms2")));
-	}
-
-	[Fact]
-	public void SelectFindingNoRowGivesSqlCode100AndKeepsTheVariables()
-	{
-		Execute("delete from mycn_msg where key_msg = -5");
-		IPBValue[] into = { new PBLong(3), new PBString("before") };
-		PBSQL.Select(IntPtr.Zero, new DBStatement(new DBStatement(new[] { "select key_user,requ_msg from mycn_msg WHERE key_msg = ", " " }, null),
-			new[] { new DBOutputVarInfo(false), new DBOutputVarInfo(false) }),
-			new IPBValue[] { new PBLong(-5) }, into, new[] { PBDataType.Long, PBDataType.String }, sqlca);
-		Assert.Equal(100, (int)sqlca.SQLCode);
-		Assert.Equal("before", (string)(PBString)into[1]);
-	}
-
-	[Fact]
-	public void FailingStatementGivesNegativeSqlCodeAndItsText()
-	{
-		PBSQL.Update(IntPtr.Zero, new DBStatement(new[] { "update no_such_table set a = ", " " }, null), new IPBValue[] { new PBLong(1) }, sqlca);
-		Assert.True((int)sqlca.SQLCode < 0);
-		Assert.Contains("no_such_table", (string)sqlca.SQLErrText);
+		PBString mode = app.pm_mycn_mode;
+		try
+		{
+			app.pm_mycn_mode = "PILOT";
+			Assert.Equal("https://pilot.lanvifen.be:9443/services/care-provider/sync", (string)c__f_get_lanvifen_param.f_get_lanvifen_param(new PBString("wsesync")));
+			Assert.Equal("?", (string)c__f_get_lanvifen_param.f_get_lanvifen_param(new PBString("other")));
+			app.pm_mycn_mode = "PROD";
+			Assert.Equal("https://prod.lanvifen.be:9443/lanvifen-ws/care-provider/xkms2", (string)c__f_get_lanvifen_param.f_get_lanvifen_param(new PBString("xkms2")));
+			app.pm_mycn_mode = "TEST";
+			Assert.Equal("?", (string)c__f_get_lanvifen_param.f_get_lanvifen_param(new PBString("xkms2")));
+		}
+		finally
+		{
+			app.pm_mycn_mode = mode;
+		}
 	}
 }

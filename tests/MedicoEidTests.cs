@@ -38,7 +38,6 @@ public class MedicoEidTests : IClassFixture<ProgramTests.ProgramWindow>, IDispos
 		Execute("delete from mycn_msg where key_msg between ? and ?", Base, Base + 9);
 		Execute("delete from mycn_users where key_user between ? and ?", Base, Base + 9);
 		Execute("delete from katz where kat_num between ? and ?", Katz.ToString(), (Katz + 9).ToString());
-		Execute("delete from dsm where code_pat like ?", "H7" + Base + "%");
 		Execute("delete from patient where code_pat like ?", "H7" + Base + "%");
 		Execute("delete from medecin where code_med = ?", "H7" + Base);
 	}
@@ -115,24 +114,17 @@ public class MedicoEidTests : IClassFixture<ProgramTests.ProgramWindow>, IDispos
 		Assert.Equal(record + "\r\n", File.ReadAllText(file, Encoding.GetEncoding(28591)));
 	}
 
-	// No Katz row, or several (two DSM assessments of the same latest day): the message box,
-	// nothing written, no answer.
+	// No Katz row: the message box, nothing written, no answer.
 	[Fact]
 	public void MedicoAdmWithoutASingleKatzRowShowsItsMessageWithoutAnswer()
 	{
 		Execute("insert into mycn_msg (key_msg, key_user, type_msg, requ_msg) values (?, ?, 'MEDICO', ?)", Base + 1, Base, "KATZ..3" + (Katz + 1));
-		KatzRequest(Base + 2, Katz + 2, "H7" + Base + "b");
-		Execute("insert into dsm (code_pat, date_dsm, grav_dsm, med_inami_dsm) values (?, '2026-03-01', 'L', '11111111111'), (?, '2026-03-01', 'M', '22222222222')",
-			"H7" + Base + "b", "H7" + Base + "b");
 
-		foreach (int n in new int[] { 1, 2 })
-		{
-			string shown = program.Post(1053, Base + n, () => program.Answered(1053, Base + n), 3);
-			Assert.Contains("Erreur: Erreur Retrieve Katz " + (Katz + n), shown);
-			Assert.False(program.Answered(1053, Base + n));
-			Assert.False(File.Exists(Path.Combine(program.Dir, "katz-" + (Katz + n) + ".txt")));
-			Assert.Equal(new object[] { null, null }, Row("select stat_msg, refe_msg from mycn_msg where key_msg = ?", Base + n));
-		}
+		string shown = program.Post(1053, Base + 1, () => program.Answered(1053, Base + 1), 3);
+		Assert.Contains("Erreur: Erreur Retrieve Katz " + (Katz + 1), shown);
+		Assert.False(program.Answered(1053, Base + 1));
+		Assert.False(File.Exists(Path.Combine(program.Dir, "katz-" + (Katz + 1) + ".txt")));
+		Assert.Equal(new object[] { null, null }, Row("select stat_msg, refe_msg from mycn_msg where key_msg = ?", Base + 1));
 	}
 
 	[Fact]

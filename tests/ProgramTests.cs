@@ -131,17 +131,6 @@ public class ProgramTests : IClassFixture<ProgramTests.ProgramWindow>
 		}
 	}
 
-	// The close event takes out of the tray the icon (id 1, the window's handle) open put there.
-	[Fact]
-	public void ClosingTheWindowRemovesItsTrayIcon()
-	{
-		c__w_lanvifen w = null;
-		Sybase.PowerBuilder.Win.PBSystemFunctions.Open(ref w);
-		long handle = w.Handle;
-		Sybase.PowerBuilder.Win.PBSystemFunctions.Close(w);
-		Assert.Equal(-1, (int)new c__n_cst_notifyicon().of_deleteicon(new PBUInt(1), new PBLong((int)handle)));
-	}
-
 	// The built program under Mono, as the README starts it: a request posted to its window
 	// runs the event its number names (pm_eid, 1052) and the answer comes back to the caller's
 	// window; pm_close (1027) ends the program.

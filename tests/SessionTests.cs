@@ -11,7 +11,7 @@ using LanviFen.Client;
 using LanviFen.Client.Config.Defaults;
 using Xunit;
 
-// The session certificate (issue 3): SessionManager registers a key of the CryptoApi key factory
+// The session certificate: SessionManager registers a key of the CryptoApi key factory
 // at the XKMS2 service stand-in (stubs/LanviFenServer, started here when not running), signed
 // with the test card's Authentication certificate (stubs/setup.sh).
 public class SessionTests

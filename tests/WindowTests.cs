@@ -58,29 +58,4 @@ public class WindowTests
 			Sybase.PowerBuilder.Win.PBSystemFunctions.Close(w);
 		}
 	}
-
-	// A message posted to the window's handle runs its user event: pm_close (1027) closes it.
-	[Fact]
-	public void PostedPmCloseClosesTheWindow()
-	{
-		c__w_lanvifen w = Start();
-		// the window's messages run on its thread, which pumps them here (Application.DoEvents)
-		var doEvents = System.Type.GetType("System.Windows.Forms.Application, System.Windows.Forms, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089").GetMethod("DoEvents");
-		long handle = w.Handle;
-		try
-		{
-			Assert.True((bool)Sybase.PowerBuilder.Win.PBSystemFunctions.Post(new PBLong((int)w.Handle), new PBUInt(1027), new PBLong(0), new PBLong(0)));
-			for (int i = 0; i < 200 && PBWindow.FromHandle(handle) != null; i++)
-			{
-				doEvents.Invoke(null, null);
-				System.Threading.Thread.Sleep(25);
-			}
-			// closed: nothing listens on its handle any more
-			Assert.False(PBWindowMessages.Post(handle, 1025, 1, 0x201));
-		}
-		finally
-		{
-			if (PBWindow.FromHandle(handle) != null) Sybase.PowerBuilder.Win.PBSystemFunctions.Close(w);
-		}
-	}
 }

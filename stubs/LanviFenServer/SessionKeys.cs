@@ -1,7 +1,7 @@
 // Part of the stand-in for the LanviFen care-provider services: the session keys registered
-// through XKMS2, with their validity and the thumbprint of the citizen certificate that
-// registered them, kept for the later sync and async calls: in memory and in a small file
-// (lanvifenserver.keys in the temp folder), so a restart of the service keeps them.
+// through XKMS2, with their validity, kept for the later sync and async calls: in memory and
+// in a small file (lanvifenserver.keys in the temp folder), so a restart of the service keeps
+// them.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,7 +14,6 @@ namespace LanviFenServer
 	{
 		public DateTime NotBefore;
 		public DateTime NotOnOrAfter;
-		public string CitizenThumbprint;
 	}
 
 	public static class SessionKeys
@@ -29,13 +28,13 @@ namespace LanviFenServer
 			return Convert.ToBase64String(p.Modulus) + "/" + Convert.ToBase64String(p.Exponent);
 		}
 
-		public static void Register(RSA key, DateTime notBefore, DateTime notOnOrAfter, string citizenThumbprint)
+		public static void Register(RSA key, DateTime notBefore, DateTime notOnOrAfter)
 		{
-			SessionKey entry = new SessionKey { NotBefore = notBefore.ToUniversalTime(), NotOnOrAfter = notOnOrAfter.ToUniversalTime(), CitizenThumbprint = citizenThumbprint };
+			SessionKey entry = new SessionKey { NotBefore = notBefore.ToUniversalTime(), NotOnOrAfter = notOnOrAfter.ToUniversalTime() };
 			lock (sync)
 			{
 				keys[Name(key)] = entry;
-				File.AppendAllText(file, Name(key) + " " + entry.NotBefore.Ticks + " " + entry.NotOnOrAfter.Ticks + " " + citizenThumbprint + "\n");
+				File.AppendAllText(file, Name(key) + " " + entry.NotBefore.Ticks + " " + entry.NotOnOrAfter.Ticks + "\n");
 			}
 		}
 
@@ -51,12 +50,11 @@ namespace LanviFenServer
 					foreach (string line in File.ReadAllLines(file))
 					{
 						string[] f = line.Split(' ');
-						if (f.Length == 4)
+						if (f.Length == 3)
 							keys[f[0]] = new SessionKey
 							{
 								NotBefore = new DateTime(long.Parse(f[1], CultureInfo.InvariantCulture), DateTimeKind.Utc),
-								NotOnOrAfter = new DateTime(long.Parse(f[2], CultureInfo.InvariantCulture), DateTimeKind.Utc),
-								CitizenThumbprint = f[3]
+								NotOnOrAfter = new DateTime(long.Parse(f[2], CultureInfo.InvariantCulture), DateTimeKind.Utc)
 							};
 					}
 					keys.TryGetValue(name, out found);

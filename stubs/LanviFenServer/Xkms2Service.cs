@@ -66,7 +66,7 @@ namespace LanviFenServer
 				|| notOnOrAfter <= notBefore)
 				return Result(request, "Sender", "Refused", null, DateTime.MinValue, DateTime.MinValue);
 
-			SessionKeys.Register(sessionKey, notBefore, notOnOrAfter, citizen.Thumbprint);
+			SessionKeys.Register(sessionKey, notBefore, notOnOrAfter);
 			return Result(request, "Success", null, binding.SelectSingleNode("ds:KeyInfo", ns) as XmlElement, notBefore, notOnOrAfter);
 		}
 

@@ -1,7 +1,7 @@
 // Stand-in for the PowerBuilder .NET runtime: the system functions on strings, blobs, dates and
 // values, with PowerBuilder's rules: positions are 1-based, Pos returns 0 when the text is absent,
 // a null argument gives a null result. (The window, file, profile and message functions are in
-// Sybase.PowerBuilder.Win.PBSystemFunctions, which derives from this class.)
+// the other class, Sybase.PowerBuilder.Win.PBSystemFunctions.)
 using System;
 using System.Globalization;
 using System.Text;

@@ -35,7 +35,6 @@ typedef int32_t CK_ULONG;
 #define CKR_OBJECT_HANDLE_INVALID 0x082
 #define CKR_OPERATION_ACTIVE 0x090
 #define CKR_OPERATION_NOT_INITIALIZED 0x091
-#define CKR_PIN_INCORRECT 0x0A0
 #define CKR_SESSION_COUNT 0x0B1
 #define CKR_SESSION_HANDLE_INVALID 0x0B3
 #define CKR_TOKEN_NOT_PRESENT 0x0E0
@@ -84,7 +83,6 @@ typedef struct {
 
 typedef struct {
 	int open;
-	int loggedIn;
 	int found[MAX_OBJECTS]; int foundCount; int findActive;
 	int signKey; int32_t signMechanism;     /* signKey < 0: no signing operation */
 } Session;
@@ -279,27 +277,13 @@ CK_RV C_CloseSession(void *handle)
 	return CKR_OK;
 }
 
-/* The test card's PIN is 1234. */
-CK_RV C_Login(void *handle, int32_t userType, const char *pin, CK_ULONG pinLen)
-{
-	Session *s = session_of(handle);
-	if (!s)
-		return initialized ? CKR_SESSION_HANDLE_INVALID : CKR_CRYPTOKI_NOT_INITIALIZED;
-	if (!pin || pinLen != 4 || memcmp(pin, "1234", 4) != 0)
-		return CKR_PIN_INCORRECT;
-	s->loggedIn = 1;
-	return CKR_OK;
-}
-
+/* Nothing logs in to this card (no C_Login), so no session has a user to log out. */
 CK_RV C_Logout(void *handle)
 {
 	Session *s = session_of(handle);
 	if (!s)
 		return initialized ? CKR_SESSION_HANDLE_INVALID : CKR_CRYPTOKI_NOT_INITIALIZED;
-	if (!s->loggedIn)
-		return CKR_USER_NOT_LOGGED_IN;
-	s->loggedIn = 0;
-	return CKR_OK;
+	return CKR_USER_NOT_LOGGED_IN;
 }
 
 CK_RV C_FindObjectsInit(void *handle, CK_ATTRIBUTE *template, CK_ULONG count)

@@ -100,11 +100,13 @@ static class Program
 		return 0;
 	}
 
-	// resp_msg is a blob column holding the answer's text in UTF-8.
+	// resp_msg is a blob column: the text updates store the answer in UTF-8, pm_document's
+	// UPDATEBLOB of a single document's XML stores PowerBuilder's UTF-16, whose bytes hold zeros.
 	static string Text(object value)
 	{
 		byte[] bytes = value as byte[];
-		return bytes != null ? Encoding.UTF8.GetString(bytes) : value == DBNull.Value ? "" : value.ToString();
+		if (bytes == null) return value == DBNull.Value ? "" : value.ToString();
+		return (Array.IndexOf(bytes, (byte)0) >= 0 ? Encoding.Unicode : Encoding.UTF8).GetString(bytes);
 	}
 
 	static int Usage()
