@@ -52,8 +52,7 @@ public class HandlersTests : IClassFixture<HandlersTests.RunningProgram>
 			Directory.CreateDirectory(Dir);
 			// The Model writes its history and archives under the current directory.
 			Environment.CurrentDirectory = Dir;
-			string ini = Path.Combine(Dir, "lanvifen_dormelor.ini");
-			File.WriteAllText(ini, "[Connexion]\r\ndbms=odbc\r\ndbparm=dsn=lanvifen;uid=lanvifen;pwd=***\r\n[LanviFen]\r\nmode=PILOT\r\n[Framework]\r\nRepertoire_Utilisateur=" + Dir + "\r\n");
+			string ini = ProgramTests.ProgramWindow.WriteIni(Dir, "lanvifen_dormelor.ini", "dsn=lanvifen;uid=lanvifen;pwd=***");
 			Clean();
 			Execute("insert into mycn_users (key_user, nihii_mycn, mand_mycn, org_mycn, orgtype_mycn, orgstype_mycn, mandtype_mycn, mandstype_mycn) values (?, ?, '', '', '', '', '', ''), (?, ?, '', '', '', '', '', '')",
 				Base, Nihii, Base + 1, MailboxNihii);
@@ -67,7 +66,7 @@ public class HandlersTests : IClassFixture<HandlersTests.RunningProgram>
 			});
 			try
 			{
-				Start(ini);
+				Window = Start(ini, Dir, out process);
 				Assert.True(Sybase.PowerBuilder.Win.PBWindowMessages.Post(Window, 1026, Own, 0));
 			}
 			catch
@@ -77,22 +76,22 @@ public class HandlersTests : IClassFixture<HandlersTests.RunningProgram>
 			}
 		}
 
-		void Start(string ini)
+		// The built program under Mono, as the README starts it, in dir; gives its window's handle
+		// once the window is open.
+		public static long Start(string ini, string dir, out Process process)
 		{
 			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "lanvifen_dormelor.exe") + "\" \"" + ini + "\"");
 			start.UseShellExecute = false;
-			start.WorkingDirectory = Dir;
+			start.WorkingDirectory = dir;
 			process = Process.Start(start);
 			string registry = Path.Combine(Path.GetTempPath(), "pb_windows");
 			for (int i = 0; i < 600; i++)
 			{
 				Assert.False(process.HasExited, "the program ended");
-				string[] mine = Directory.Exists(registry) ? Directory.GetFiles(registry).Where(f => File.ReadAllText(f).StartsWith(process.Id + "\n")).ToArray() : new string[0];
-				if (mine.Length > 0)
-				{
-					Window = long.Parse(Path.GetFileName(mine[0]));
-					return;
-				}
+				int id = process.Id;
+				string mine = Directory.Exists(registry) ? Directory.GetFiles(registry).FirstOrDefault(f => File.ReadAllText(f).StartsWith(id + "\n")) : null;
+				if (mine != null)
+					return long.Parse(Path.GetFileName(mine));
 				Thread.Sleep(100);
 			}
 			throw new TimeoutException("the program's window did not open");
@@ -140,7 +139,7 @@ public class HandlersTests : IClassFixture<HandlersTests.RunningProgram>
 		get { return Path.GetDirectoryName(new Uri(typeof(HandlersTests).Assembly.CodeBase).LocalPath); }
 	}
 
-	static void Execute(string sql, params object[] values)
+	internal static void Execute(string sql, params object[] values)
 	{
 		using (OdbcConnection db = new OdbcConnection(Connect))
 		using (OdbcCommand cmd = new OdbcCommand(sql, db))
@@ -151,7 +150,7 @@ public class HandlersTests : IClassFixture<HandlersTests.RunningProgram>
 		}
 	}
 
-	static List<object[]> Rows(string sql, params object[] values)
+	internal static List<object[]> Rows(string sql, params object[] values)
 	{
 		List<object[]> rows = new List<object[]>();
 		using (OdbcConnection db = new OdbcConnection(Connect))

@@ -1,17 +1,16 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Odbc;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
 using Xunit;
+using static HandlersTests;
 
 // pm_medicoadm (1053) and pm_eid (1052) posted to the program's window as the calling program
 // posts them, on rows of their own in the lanvifen database and the test card of ~/.testcard.
 public class MedicoEidTests : IClassFixture<ProgramTests.ProgramWindow>, IDisposable
 {
-	const string Connect = "DSN=lanvifen;UID=lanvifen;PWD=<DB_PASSWORD>";
 	readonly ProgramTests.ProgramWindow program;
 	// mycn_users / mycn_msg keys Base..Base+9, katz numbers Katz..Katz+9, patients "H7" + Base + n.
 	readonly int Base = 981000 + 10 * new Random().Next(0, 899);
@@ -42,34 +41,6 @@ public class MedicoEidTests : IClassFixture<ProgramTests.ProgramWindow>, IDispos
 		Execute("delete from medecin where code_med = ?", "H7" + Base);
 	}
 
-	static void Execute(string sql, params object[] values)
-	{
-		using (OdbcConnection db = new OdbcConnection(Connect))
-		using (OdbcCommand cmd = new OdbcCommand(sql, db))
-		{
-			foreach (object v in values) cmd.Parameters.AddWithValue("p" + cmd.Parameters.Count, v ?? DBNull.Value);
-			db.Open();
-			cmd.ExecuteNonQuery();
-		}
-	}
-
-	static object[] Row(string sql, params object[] values)
-	{
-		using (OdbcConnection db = new OdbcConnection(Connect))
-		using (OdbcCommand cmd = new OdbcCommand(sql, db))
-		{
-			foreach (object v in values) cmd.Parameters.AddWithValue("p" + cmd.Parameters.Count, v);
-			db.Open();
-			using (OdbcDataReader rd = cmd.ExecuteReader())
-			{
-				Assert.True(rd.Read());
-				object[] row = new object[rd.FieldCount];
-				rd.GetValues(row);
-				return row.Select(o => o is DBNull ? null : o).ToArray();
-			}
-		}
-	}
-
 	// A patient and its Katz assessment with no address of its own; the request names it in
 	// the last 6 characters of requ_msg, its 7th character being the insurer code.
 	void KatzRequest(int key, int katz, string patient)
@@ -91,10 +62,10 @@ public class MedicoEidTests : IClassFixture<ProgramTests.ProgramWindow>, IDispos
 		Assert.True(program.Answered(1053, Base), shown);
 
 		// the patient's address copied onto the assessment and saved
-		object[] katz = Row("select kat_adrt, code_cpt, loc_libt from katz where kat_num = ?", Katz.ToString());
+		object[] katz = Rows("select kat_adrt, code_cpt, loc_libt from katz where kat_num = ?", Katz.ToString()).Single();
 		Assert.Equal(new object[] { "Rue Élysée-Haute 5", "1000", "Bruxelles" }, katz);
 		// the row: the record's time stamp, then the audit number the service gave
-		object[] msg = Row("select refe_msg, stat_msg, resp_msg, numdoc_msg from mycn_msg where key_msg = ?", Base);
+		object[] msg = Rows("select refe_msg, stat_msg, resp_msg, numdoc_msg from mycn_msg where key_msg = ?", Base).Single();
 		string z204 = (string)msg[0];
 		Assert.Matches("^[0-9]{14}$", z204);
 		Assert.Equal("OK", msg[1]);
@@ -124,7 +95,7 @@ public class MedicoEidTests : IClassFixture<ProgramTests.ProgramWindow>, IDispos
 		Assert.Contains("Erreur: Erreur Retrieve Katz " + (Katz + 1), shown);
 		Assert.False(program.Answered(1053, Base + 1));
 		Assert.False(File.Exists(Path.Combine(program.Dir, "katz-" + (Katz + 1) + ".txt")));
-		Assert.Equal(new object[] { null, null }, Row("select stat_msg, refe_msg from mycn_msg where key_msg = ?", Base + 1));
+		Assert.Equal(new object[] { null, null }, Rows("select stat_msg, refe_msg from mycn_msg where key_msg = ?", Base + 1).Single());
 	}
 
 	[Fact]

@@ -140,40 +140,29 @@ public class ProgramTests : IClassFixture<ProgramTests.ProgramWindow>
 		string dir = Path.Combine(program.Dir, "process");
 		Directory.CreateDirectory(dir);
 		string ini = ProgramWindow.WriteIni(dir, "lanvifen_dormelor.ini", "dsn=lanvifen;uid=lanvifen;pwd=***");
-		string bin = Path.GetDirectoryName(new Uri(typeof(ProgramTests).Assembly.CodeBase).LocalPath);
-		ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "lanvifen_dormelor.exe") + "\" \"" + ini + "\"");
-		start.UseShellExecute = false;
-		start.WorkingDirectory = dir;
-		using (Process process = Process.Start(start))
+		Process process = null;
+		try
 		{
-			try
-			{
-				long window = 0;
-				string registry = Path.Combine(Path.GetTempPath(), "pb_windows");
-				for (int i = 0; i < 600 && window == 0; i++)
-				{
-					Assert.False(process.HasExited, "the program ended");
-					string mine = Directory.Exists(registry) ? Directory.GetFiles(registry).FirstOrDefault(f => File.ReadAllText(f).StartsWith(process.Id + "\n")) : null;
-					if (mine != null) window = long.Parse(Path.GetFileName(mine));
-					else Thread.Sleep(100);
-				}
-				Assert.NotEqual(0, window);
-				Assert.True(PBWindowMessages.Post(window, 1026, program.Own, 0));
-				Assert.True(PBWindowMessages.Post(window, 1052, program.Own, 0));
-				for (int i = 0; i < 300 && !program.Answered(1052, 0); i++) Thread.Sleep(100);
-				Assert.True(program.Answered(1052, 0), "no answer 1052");
-				Assert.Contains("<pat_nom>", File.ReadAllText(Path.Combine(dir, "eid.xml")));
+			long window = HandlersTests.RunningProgram.Start(ini, dir, out process);
+			Assert.True(PBWindowMessages.Post(window, 1026, program.Own, 0));
+			Assert.True(PBWindowMessages.Post(window, 1052, program.Own, 0));
+			for (int i = 0; i < 300 && !program.Answered(1052, 0); i++) Thread.Sleep(100);
+			Assert.True(program.Answered(1052, 0), "no answer 1052");
+			Assert.Contains("<pat_nom>", File.ReadAllText(Path.Combine(dir, "eid.xml")));
 
-				// as each run of the example caller posts it: on the connected program, the
-				// "Transaction already connected" box, which pm_close does not wait for
-				Assert.True(PBWindowMessages.Post(window, 1026, program.Own, 0));
-				Assert.True(PBWindowMessages.Post(window, 1027, 0, 0));
-				Assert.True(process.WaitForExit(20000), "pm_close did not end the program");
-				Assert.False(PBWindowMessages.Post(window, 1026, program.Own, 0));
-			}
-			finally
+			// as each run of the example caller posts it: on the connected program, the
+			// "Transaction already connected" box, which pm_close does not wait for
+			Assert.True(PBWindowMessages.Post(window, 1026, program.Own, 0));
+			Assert.True(PBWindowMessages.Post(window, 1027, 0, 0));
+			Assert.True(process.WaitForExit(20000), "pm_close did not end the program");
+			Assert.False(PBWindowMessages.Post(window, 1026, program.Own, 0));
+		}
+		finally
+		{
+			if (process != null)
 			{
 				if (!process.HasExited) process.Kill();
+				process.Dispose();
 			}
 		}
 	}
