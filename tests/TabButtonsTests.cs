@@ -193,6 +193,8 @@ public class TabButtonsTests : IClassFixture<TabButtonsTests.OpenWindow>
 		string flat = Response("TELECHARGER DOCUMENT FLAT N° " + audit + " : ");
 		Assert.StartsWith("920000000001000001", flat);
 		Assert.Contains("950000000001000002", flat);
+		// the two 901-character records as they are, their trailing spaces kept
+		Assert.Equal(2 * 901, flat.Length);
 	}
 
 	[Fact]

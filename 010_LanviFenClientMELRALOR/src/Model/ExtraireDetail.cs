@@ -178,7 +178,7 @@ namespace LanviFen.Client.MELRALOR.Model
             {
                 // Type du résultat est une chaîne de caractères
 
-                String response = Encoding.UTF8.GetString(detailFileStream.GetBuffer());
+                String response = Encoding.UTF8.GetString(detailFileStream.GetBuffer(), 0, (int)detailFileStream.Length);
                 detailFile = (DetailType) (Object) response.Replace('\0', ' ');
             }
             else

@@ -132,7 +132,7 @@ namespace LanviFen.Client.MELRALOR.Model
         ExtraireAsyncDetailEnChaine oDetail = new ExtraireAsyncDetailEnChaine();
         oDetail.CareProviderDocument = oRes.CareProviderDocument;
         oDetail.ExecuteWithoutWS();
-        string sContenu = oDetail.DetailFile.TrimEnd(' ');
+        string sContenu = oDetail.DetailFile;
         if (bXml)
         {
           XmlDocument oDoc = new XmlDocument();
