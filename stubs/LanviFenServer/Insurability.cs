@@ -15,7 +15,6 @@ namespace LanviFenServer
 	public static class Insurability
 	{
 		public const string CarenetNs = "urn:be:cin:lanvifen:1.0:carenet:types";
-		public const string SoapNs = "http://schemas.xmlsoap.org/soap/envelope/";
 		public const string XsiNs = "http://www.w3.org/2001/XMLSchema-instance";
 		public const string XmimeNs = "http://www.w3.org/2005/05/xmlmime";
 
@@ -165,11 +164,8 @@ namespace LanviFenServer
 		/// <summary>soap:Envelope whose Body holds one element, returned for filling.</summary>
 		public static XmlElement Reply(out XmlDocument envelope, string localName, string ns)
 		{
-			envelope = new XmlDocument();
-			XmlElement env = envelope.CreateElement("soap", "Envelope", SoapNs);
-			envelope.AppendChild(env);
-			XmlElement body = envelope.CreateElement("soap", "Body", SoapNs);
-			env.AppendChild(body);
+			XmlElement body;
+			envelope = Program.Envelope(out body);
 			XmlElement e = envelope.CreateElement(localName, ns);
 			body.AppendChild(e);
 			return e;
@@ -180,7 +176,7 @@ namespace LanviFenServer
 		{
 			foreach (XmlNode n in envelope.DocumentElement.ChildNodes)
 			{
-				if (n is XmlElement && n.LocalName == "Body" && n.NamespaceURI == SoapNs)
+				if (n is XmlElement && n.LocalName == "Body" && n.NamespaceURI == Program.SoapNs)
 				{
 					foreach (XmlNode c in n.ChildNodes)
 					{

@@ -30,11 +30,12 @@ namespace LanviFenServer
 
 		public static void Register(RSA key, DateTime notBefore, DateTime notOnOrAfter)
 		{
+			string name = Name(key);
 			SessionKey entry = new SessionKey { NotBefore = notBefore.ToUniversalTime(), NotOnOrAfter = notOnOrAfter.ToUniversalTime() };
 			lock (sync)
 			{
-				keys[Name(key)] = entry;
-				File.AppendAllText(file, Name(key) + " " + entry.NotBefore.Ticks + " " + entry.NotOnOrAfter.Ticks + "\n");
+				keys[name] = entry;
+				File.AppendAllText(file, name + " " + entry.NotBefore.Ticks + " " + entry.NotOnOrAfter.Ticks + "\n");
 			}
 		}
 

@@ -17,31 +17,25 @@ namespace LanviFenServer
 		static readonly TimeSpan Skew = TimeSpan.FromMinutes(5);
 
 		/// <summary>
-		/// Throws unless the envelope's WS-Security header is valid; returns what it holds (its
-		/// UsernameToken among the Tokens). The envelope must have been loaded with whitespace
-		/// preserved, as signed.
+		/// Throws unless the envelope's WS-Security header is valid. The envelope must have been
+		/// loaded with whitespace preserved, as signed.
 		/// </summary>
-		public static Security Check(XmlDocument envelope)
+		public static void Check(XmlDocument envelope)
 		{
 			SoapEnvelope copy = new SoapEnvelope();
 			copy.XmlResolver = null;
 			copy.LoadXml(envelope.OuterXml);
-			ServiceInputFilter filter = new ServiceInputFilter();
-			filter.ProcessMessage(copy);
-			return filter.Security;
+			new ServiceInputFilter().ProcessMessage(copy);
 		}
 
 		class ServiceInputFilter : ReceiveSecurityFilter
 		{
-			public Security Security;
-
 			public ServiceInputFilter() : base(string.Empty, false)
 			{
 			}
 
 			public override void ValidateMessageSecurity(SoapEnvelope envelope, Security security)
 			{
-				Security = security;
 				bool username = false;
 				foreach (SecurityToken token in security.Tokens)
 					username |= token is UsernameToken;

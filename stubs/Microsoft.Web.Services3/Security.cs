@@ -272,8 +272,6 @@ namespace Microsoft.Web.Services3.Security
 					signature.SignatureOptions |= SignatureOptions.IncludeTimestamp;
 				else if (id == bodyId)
 					signature.SignatureOptions |= SignatureOptions.IncludeSoapBody;
-				else if (FindToken(id) != null)
-					signature.SignedTokens.Add(FindToken(id));
 			}
 			return signature;
 		}
@@ -308,12 +306,10 @@ namespace Microsoft.Web.Services3.Security
 	public abstract class SendSecurityFilter : SoapFilter
 	{
 		private readonly string actor;
-		private readonly bool clientSide;
 
 		protected SendSecurityFilter(string actor, bool clientSide)
 		{
 			this.actor = actor;
-			this.clientSide = clientSide;
 		}
 
 		public abstract void SecureMessage(SoapEnvelope envelope, Security security);
@@ -330,12 +326,10 @@ namespace Microsoft.Web.Services3.Security
 	public abstract class ReceiveSecurityFilter : SoapFilter
 	{
 		private readonly string actor;
-		private readonly bool clientSide;
 
 		protected ReceiveSecurityFilter(string actor, bool clientSide)
 		{
 			this.actor = actor;
-			this.clientSide = clientSide;
 		}
 
 		public abstract void ValidateMessageSecurity(SoapEnvelope envelope, Security security);

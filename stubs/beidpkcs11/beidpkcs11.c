@@ -119,9 +119,7 @@ static void load_card_object(const char *label, const char *base, uint8_t id)
 	c->class = CKO_CERTIFICATE;
 	c->label = label;
 	c->id = id;
-	c->value = NULL;
 	c->valueLen = i2d_X509(cert, &c->value);
-	c->subject = NULL;
 	c->subjectLen = i2d_X509_NAME(X509_get_subject_name(cert), &c->subject);
 	X509_free(cert);
 
