@@ -26,30 +26,14 @@ namespace Sybase.PowerBuilder
 
 		public static implicit operator PBAny(PBString value) { return new PBAny(value); }
 		public static explicit operator PBString(PBAny value) { return value.To<PBString>(); }
-		public static implicit operator PBAny(PBBoolean value) { return new PBAny(value); }
-		public static explicit operator PBBoolean(PBAny value) { return value.To<PBBoolean>(); }
-		public static implicit operator PBAny(PBBlob value) { return new PBAny(value); }
-		public static explicit operator PBBlob(PBAny value) { return value.To<PBBlob>(); }
 		public static implicit operator PBAny(PBDate value) { return new PBAny(value); }
 		public static explicit operator PBDate(PBAny value) { return value.To<PBDate>(); }
-		public static implicit operator PBAny(PBTime value) { return new PBAny(value); }
-		public static explicit operator PBTime(PBAny value) { return value.To<PBTime>(); }
 		public static implicit operator PBAny(PBDateTime value) { return new PBAny(value); }
-		public static explicit operator PBDateTime(PBAny value) { return value.To<PBDateTime>(); }
-		public static implicit operator PBAny(PBInt value) { return new PBAny(value); }
-		public static explicit operator PBInt(PBAny value) { return value.To<PBInt>(); }
-		public static implicit operator PBAny(PBUInt value) { return new PBAny(value); }
-		public static explicit operator PBUInt(PBAny value) { return value.To<PBUInt>(); }
 		public static implicit operator PBAny(PBLong value) { return new PBAny(value); }
-		public static explicit operator PBLong(PBAny value) { return value.To<PBLong>(); }
-		public static implicit operator PBAny(PBULong value) { return new PBAny(value); }
-		public static explicit operator PBULong(PBAny value) { return value.To<PBULong>(); }
 		public static implicit operator PBAny(PBLongLong value) { return new PBAny(value); }
-		public static explicit operator PBLongLong(PBAny value) { return value.To<PBLongLong>(); }
 		public static explicit operator PBAny(PBArray value) { return new PBAny(value); }
 		public static explicit operator PBArray(PBAny value) { return (PBArray)value.Inner; }
 		public static implicit operator PBAny(string value) { return new PBAny(new PBString(value)); }
-		public static implicit operator PBAny(int value) { return new PBAny(new PBLong(value)); }
 
 		// String + string concatenates, numbers add; a null operand gives null.
 		public static PBAny operator +(PBAny a, PBAny b)

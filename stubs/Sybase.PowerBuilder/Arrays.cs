@@ -35,7 +35,6 @@ namespace Sybase.PowerBuilder
 
 		public bool IsNull { get { return false; } }
 		public object Value { get { return this; } }
-		public int Count { get { return items.Count; } }
 		public int UpperBound { get { return Bounded ? FixedUpperBound : LowerBound + items.Count - 1; } }
 
 		object NewElement()
@@ -95,7 +94,6 @@ namespace Sybase.PowerBuilder
 	public class PBUnboundedStringArray : PBUnboundedArray
 	{
 		public PBUnboundedStringArray() : base(typeof(PBString)) { }
-		public PBUnboundedStringArray(PBString[] values) : base(typeof(PBString)) { items.AddRange(values); }
 	}
 
 	public class PBUnboundedLongArray : PBUnboundedArray

@@ -7,7 +7,6 @@ namespace Sybase.PowerBuilder
 	{
 		public readonly PBEncoding Value;
 		public PBEncodingValue(PBEncoding value) { Value = value; }
-		public static implicit operator PBEncodingValue(PBEncoding value) { return new PBEncodingValue(value); }
 		public static implicit operator PBEncoding(PBEncodingValue value) { return value.Value; }
 	}
 

@@ -11,40 +11,22 @@ namespace Sybase.PowerBuilder
 		public PBInt(int value) { v = unchecked((short)value); }
 		public PBInt(long value) { v = unchecked((short)value); }
 		public PBInt(short value) { v = unchecked((short)value); }
-		public PBInt(ushort value) { v = unchecked((short)value); }
-		public PBInt(uint value) { v = unchecked((short)value); }
-		public PBInt(PBUInt value) { isNull = value.IsNull; v = unchecked((short)(long)value); }
-		public PBInt(PBLong value) { isNull = value.IsNull; v = unchecked((short)(long)value); }
-		public PBInt(PBULong value) { isNull = value.IsNull; v = unchecked((short)(long)value); }
-		public PBInt(PBLongLong value) { isNull = value.IsNull; v = unchecked((short)(long)value); }
 
 		public static PBInt DefaultValue { get { return new PBInt(0); } }
 		public static PBInt NullValue { get { return new PBInt() { isNull = true }; } }
 		public override object Value { get { return isNull ? null : (object)v; } }
 		internal override void SetFrom(object o) { if (o == null || o is DBNull) SetNull(); else { isNull = false; v = unchecked((short)Convert.ToInt64(o)); } }
-		public void AssignFrom(PBInt other) { isNull = other.isNull; v = other.v; }
 		public override string ToString() { return isNull ? null : v.ToString(); }
 		public override bool Equals(object o) { return o is PBInt && (((PBInt)o).isNull == isNull) && ((PBInt)o).v == v; }
 		public override int GetHashCode() { return v.GetHashCode(); }
 		static PBInt Of(long value, bool nul) { return nul ? NullValue : new PBInt(value); }
 
 		public static implicit operator PBInt(int value) { return new PBInt(value); }
-		public static explicit operator short(PBInt value) { return value.v; }
 
 		public static explicit operator long(PBInt value) { return value.v; }
 		public static explicit operator int(PBInt value) { return unchecked((int)value.v); }
-		public static implicit operator PBInt(short value) { return new PBInt(value); }
-		public static explicit operator PBInt(PBUInt value) { return Of((long)value, value.IsNull); }
 		public static explicit operator PBInt(PBLong value) { return Of((long)value, value.IsNull); }
-		public static explicit operator PBInt(PBULong value) { return Of((long)value, value.IsNull); }
-		public static explicit operator PBInt(PBLongLong value) { return Of((long)value, value.IsNull); }
 		public static PBInt operator +(PBInt a, PBInt b) { return Of((long)a.v + b.v, a.isNull || b.isNull); }
-		public static PBInt operator -(PBInt a, PBInt b) { return Of((long)a.v - b.v, a.isNull || b.isNull); }
-		public static PBInt operator *(PBInt a, PBInt b) { return Of((long)a.v * b.v, a.isNull || b.isNull); }
-		public static PBInt operator /(PBInt a, PBInt b) { return Of(b.v == 0 ? 0 : (long)a.v / b.v, a.isNull || b.isNull); }
-		public static PBInt operator -(PBInt a) { return Of(-(long)a.v, a.isNull); }
-		public static PBInt operator ++(PBInt a) { return Of((long)a.v + 1, a.isNull); }
-		public static PBInt operator --(PBInt a) { return Of((long)a.v - 1, a.isNull); }
 		public static PBBoolean operator ==(PBInt a, PBInt b) { return PBBoolean.Of(a.v == b.v, a.isNull || b.isNull); }
 		public static PBBoolean operator !=(PBInt a, PBInt b) { return PBBoolean.Of(a.v != b.v, a.isNull || b.isNull); }
 		public static PBBoolean operator <(PBInt a, PBInt b) { return PBBoolean.Of(a.v < b.v, a.isNull || b.isNull); }
@@ -59,19 +41,13 @@ namespace Sybase.PowerBuilder
 		public PBUInt() { }
 		public PBUInt(int value) { v = unchecked((ushort)value); }
 		public PBUInt(long value) { v = unchecked((ushort)value); }
-		public PBUInt(short value) { v = unchecked((ushort)value); }
 		public PBUInt(ushort value) { v = unchecked((ushort)value); }
 		public PBUInt(uint value) { v = unchecked((ushort)value); }
-		public PBUInt(PBInt value) { isNull = value.IsNull; v = unchecked((ushort)(long)value); }
-		public PBUInt(PBLong value) { isNull = value.IsNull; v = unchecked((ushort)(long)value); }
-		public PBUInt(PBULong value) { isNull = value.IsNull; v = unchecked((ushort)(long)value); }
-		public PBUInt(PBLongLong value) { isNull = value.IsNull; v = unchecked((ushort)(long)value); }
 
 		public static PBUInt DefaultValue { get { return new PBUInt(0); } }
 		public static PBUInt NullValue { get { return new PBUInt() { isNull = true }; } }
 		public override object Value { get { return isNull ? null : (object)v; } }
 		internal override void SetFrom(object o) { if (o == null || o is DBNull) SetNull(); else { isNull = false; v = unchecked((ushort)Convert.ToInt64(o)); } }
-		public void AssignFrom(PBUInt other) { isNull = other.isNull; v = other.v; }
 		public override string ToString() { return isNull ? null : v.ToString(); }
 		public override bool Equals(object o) { return o is PBUInt && (((PBUInt)o).isNull == isNull) && ((PBUInt)o).v == v; }
 		public override int GetHashCode() { return v.GetHashCode(); }
@@ -80,27 +56,8 @@ namespace Sybase.PowerBuilder
 		public static implicit operator PBUInt(int value) { return new PBUInt(value); }
 		public static explicit operator ushort(PBUInt value) { return value.v; }
 
-		public static explicit operator long(PBUInt value) { return value.v; }
-		public static explicit operator int(PBUInt value) { return unchecked((int)value.v); }
-		public static implicit operator PBUInt(ushort value) { return new PBUInt(value); }
 		public static implicit operator PBUInt(uint value) { return new PBUInt(value); }
 		public static explicit operator PBUInt(PBInt value) { return Of((long)value, value.IsNull); }
-		public static explicit operator PBUInt(PBLong value) { return Of((long)value, value.IsNull); }
-		public static explicit operator PBUInt(PBULong value) { return Of((long)value, value.IsNull); }
-		public static explicit operator PBUInt(PBLongLong value) { return Of((long)value, value.IsNull); }
-		public static PBUInt operator +(PBUInt a, PBUInt b) { return Of((long)a.v + b.v, a.isNull || b.isNull); }
-		public static PBUInt operator -(PBUInt a, PBUInt b) { return Of((long)a.v - b.v, a.isNull || b.isNull); }
-		public static PBUInt operator *(PBUInt a, PBUInt b) { return Of((long)a.v * b.v, a.isNull || b.isNull); }
-		public static PBUInt operator /(PBUInt a, PBUInt b) { return Of(b.v == 0 ? 0 : (long)a.v / b.v, a.isNull || b.isNull); }
-		public static PBUInt operator -(PBUInt a) { return Of(-(long)a.v, a.isNull); }
-		public static PBUInt operator ++(PBUInt a) { return Of((long)a.v + 1, a.isNull); }
-		public static PBUInt operator --(PBUInt a) { return Of((long)a.v - 1, a.isNull); }
-		public static PBBoolean operator ==(PBUInt a, PBUInt b) { return PBBoolean.Of(a.v == b.v, a.isNull || b.isNull); }
-		public static PBBoolean operator !=(PBUInt a, PBUInt b) { return PBBoolean.Of(a.v != b.v, a.isNull || b.isNull); }
-		public static PBBoolean operator <(PBUInt a, PBUInt b) { return PBBoolean.Of(a.v < b.v, a.isNull || b.isNull); }
-		public static PBBoolean operator >(PBUInt a, PBUInt b) { return PBBoolean.Of(a.v > b.v, a.isNull || b.isNull); }
-		public static PBBoolean operator <=(PBUInt a, PBUInt b) { return PBBoolean.Of(a.v <= b.v, a.isNull || b.isNull); }
-		public static PBBoolean operator >=(PBUInt a, PBUInt b) { return PBBoolean.Of(a.v >= b.v, a.isNull || b.isNull); }
 	}
 
 	public sealed class PBLong : PBValue
@@ -109,19 +66,12 @@ namespace Sybase.PowerBuilder
 		public PBLong() { }
 		public PBLong(int value) { v = unchecked((int)value); }
 		public PBLong(long value) { v = unchecked((int)value); }
-		public PBLong(short value) { v = unchecked((int)value); }
-		public PBLong(ushort value) { v = unchecked((int)value); }
-		public PBLong(uint value) { v = unchecked((int)value); }
 		public PBLong(PBInt value) { isNull = value.IsNull; v = unchecked((int)(long)value); }
-		public PBLong(PBUInt value) { isNull = value.IsNull; v = unchecked((int)(long)value); }
-		public PBLong(PBULong value) { isNull = value.IsNull; v = unchecked((int)(long)value); }
-		public PBLong(PBLongLong value) { isNull = value.IsNull; v = unchecked((int)(long)value); }
 
 		public static PBLong DefaultValue { get { return new PBLong(0); } }
 		public static PBLong NullValue { get { return new PBLong() { isNull = true }; } }
 		public override object Value { get { return isNull ? null : (object)v; } }
 		internal override void SetFrom(object o) { if (o == null || o is DBNull) SetNull(); else { isNull = false; v = unchecked((int)Convert.ToInt64(o)); } }
-		public void AssignFrom(PBLong other) { isNull = other.isNull; v = other.v; }
 		public override string ToString() { return isNull ? null : v.ToString(); }
 		public override bool Equals(object o) { return o is PBLong && (((PBLong)o).isNull == isNull) && ((PBLong)o).v == v; }
 		public override int GetHashCode() { return v.GetHashCode(); }
@@ -132,16 +82,10 @@ namespace Sybase.PowerBuilder
 
 		public static explicit operator long(PBLong value) { return value.v; }
 		public static implicit operator PBLong(PBInt value) { return Of((long)value, value.IsNull); }
-		public static implicit operator PBLong(PBUInt value) { return Of((long)value, value.IsNull); }
 		public static explicit operator PBLong(PBULong value) { return Of((long)value, value.IsNull); }
-		public static explicit operator PBLong(PBLongLong value) { return Of((long)value, value.IsNull); }
 		public static PBLong operator +(PBLong a, PBLong b) { return Of((long)a.v + b.v, a.isNull || b.isNull); }
 		public static PBLong operator -(PBLong a, PBLong b) { return Of((long)a.v - b.v, a.isNull || b.isNull); }
-		public static PBLong operator *(PBLong a, PBLong b) { return Of((long)a.v * b.v, a.isNull || b.isNull); }
-		public static PBLong operator /(PBLong a, PBLong b) { return Of(b.v == 0 ? 0 : (long)a.v / b.v, a.isNull || b.isNull); }
-		public static PBLong operator -(PBLong a) { return Of(-(long)a.v, a.isNull); }
 		public static PBLong operator ++(PBLong a) { return Of((long)a.v + 1, a.isNull); }
-		public static PBLong operator --(PBLong a) { return Of((long)a.v - 1, a.isNull); }
 		public static PBBoolean operator ==(PBLong a, PBLong b) { return PBBoolean.Of(a.v == b.v, a.isNull || b.isNull); }
 		public static PBBoolean operator !=(PBLong a, PBLong b) { return PBBoolean.Of(a.v != b.v, a.isNull || b.isNull); }
 		public static PBBoolean operator <(PBLong a, PBLong b) { return PBBoolean.Of(a.v < b.v, a.isNull || b.isNull); }
@@ -156,47 +100,22 @@ namespace Sybase.PowerBuilder
 		public PBULong() { }
 		public PBULong(int value) { v = unchecked((uint)value); }
 		public PBULong(long value) { v = unchecked((uint)value); }
-		public PBULong(short value) { v = unchecked((uint)value); }
-		public PBULong(ushort value) { v = unchecked((uint)value); }
 		public PBULong(uint value) { v = unchecked((uint)value); }
-		public PBULong(PBInt value) { isNull = value.IsNull; v = unchecked((uint)(long)value); }
-		public PBULong(PBUInt value) { isNull = value.IsNull; v = unchecked((uint)(long)value); }
-		public PBULong(PBLong value) { isNull = value.IsNull; v = unchecked((uint)(long)value); }
-		public PBULong(PBLongLong value) { isNull = value.IsNull; v = unchecked((uint)(long)value); }
 
 		public static PBULong DefaultValue { get { return new PBULong(0); } }
 		public static PBULong NullValue { get { return new PBULong() { isNull = true }; } }
 		public override object Value { get { return isNull ? null : (object)v; } }
 		internal override void SetFrom(object o) { if (o == null || o is DBNull) SetNull(); else { isNull = false; v = unchecked((uint)Convert.ToInt64(o)); } }
-		public void AssignFrom(PBULong other) { isNull = other.isNull; v = other.v; }
 		public override string ToString() { return isNull ? null : v.ToString(); }
 		public override bool Equals(object o) { return o is PBULong && (((PBULong)o).isNull == isNull) && ((PBULong)o).v == v; }
 		public override int GetHashCode() { return v.GetHashCode(); }
 		static PBULong Of(long value, bool nul) { return nul ? NullValue : new PBULong(value); }
 
-		public static implicit operator PBULong(int value) { return new PBULong(value); }
 		public static explicit operator uint(PBULong value) { return value.v; }
 
 		public static explicit operator long(PBULong value) { return value.v; }
-		public static explicit operator int(PBULong value) { return unchecked((int)value.v); }
-		public static implicit operator PBULong(uint value) { return new PBULong(value); }
 		public static explicit operator PBULong(PBInt value) { return Of((long)value, value.IsNull); }
-		public static implicit operator PBULong(PBUInt value) { return Of((long)value, value.IsNull); }
 		public static explicit operator PBULong(PBLong value) { return Of((long)value, value.IsNull); }
-		public static explicit operator PBULong(PBLongLong value) { return Of((long)value, value.IsNull); }
-		public static PBULong operator +(PBULong a, PBULong b) { return Of((long)a.v + b.v, a.isNull || b.isNull); }
-		public static PBULong operator -(PBULong a, PBULong b) { return Of((long)a.v - b.v, a.isNull || b.isNull); }
-		public static PBULong operator *(PBULong a, PBULong b) { return Of((long)a.v * b.v, a.isNull || b.isNull); }
-		public static PBULong operator /(PBULong a, PBULong b) { return Of(b.v == 0 ? 0 : (long)a.v / b.v, a.isNull || b.isNull); }
-		public static PBULong operator -(PBULong a) { return Of(-(long)a.v, a.isNull); }
-		public static PBULong operator ++(PBULong a) { return Of((long)a.v + 1, a.isNull); }
-		public static PBULong operator --(PBULong a) { return Of((long)a.v - 1, a.isNull); }
-		public static PBBoolean operator ==(PBULong a, PBULong b) { return PBBoolean.Of(a.v == b.v, a.isNull || b.isNull); }
-		public static PBBoolean operator !=(PBULong a, PBULong b) { return PBBoolean.Of(a.v != b.v, a.isNull || b.isNull); }
-		public static PBBoolean operator <(PBULong a, PBULong b) { return PBBoolean.Of(a.v < b.v, a.isNull || b.isNull); }
-		public static PBBoolean operator >(PBULong a, PBULong b) { return PBBoolean.Of(a.v > b.v, a.isNull || b.isNull); }
-		public static PBBoolean operator <=(PBULong a, PBULong b) { return PBBoolean.Of(a.v <= b.v, a.isNull || b.isNull); }
-		public static PBBoolean operator >=(PBULong a, PBULong b) { return PBBoolean.Of(a.v >= b.v, a.isNull || b.isNull); }
 	}
 
 	public sealed class PBLongLong : PBValue
@@ -205,46 +124,14 @@ namespace Sybase.PowerBuilder
 		public PBLongLong() { }
 		public PBLongLong(int value) { v = unchecked((long)value); }
 		public PBLongLong(long value) { v = unchecked((long)value); }
-		public PBLongLong(short value) { v = unchecked((long)value); }
-		public PBLongLong(ushort value) { v = unchecked((long)value); }
-		public PBLongLong(uint value) { v = unchecked((long)value); }
-		public PBLongLong(PBInt value) { isNull = value.IsNull; v = unchecked((long)(long)value); }
-		public PBLongLong(PBUInt value) { isNull = value.IsNull; v = unchecked((long)(long)value); }
-		public PBLongLong(PBLong value) { isNull = value.IsNull; v = unchecked((long)(long)value); }
-		public PBLongLong(PBULong value) { isNull = value.IsNull; v = unchecked((long)(long)value); }
 
 		public static PBLongLong DefaultValue { get { return new PBLongLong(0); } }
 		public static PBLongLong NullValue { get { return new PBLongLong() { isNull = true }; } }
 		public override object Value { get { return isNull ? null : (object)v; } }
 		internal override void SetFrom(object o) { if (o == null || o is DBNull) SetNull(); else { isNull = false; v = unchecked((long)Convert.ToInt64(o)); } }
-		public void AssignFrom(PBLongLong other) { isNull = other.isNull; v = other.v; }
 		public override string ToString() { return isNull ? null : v.ToString(); }
 		public override bool Equals(object o) { return o is PBLongLong && (((PBLongLong)o).isNull == isNull) && ((PBLongLong)o).v == v; }
 		public override int GetHashCode() { return v.GetHashCode(); }
-		static PBLongLong Of(long value, bool nul) { return nul ? NullValue : new PBLongLong(value); }
-
-		public static implicit operator PBLongLong(int value) { return new PBLongLong(value); }
-		public static explicit operator long(PBLongLong value) { return value.v; }
-
-		public static explicit operator int(PBLongLong value) { return unchecked((int)value.v); }
-		public static implicit operator PBLongLong(long value) { return new PBLongLong(value); }
-		public static implicit operator PBLongLong(PBInt value) { return Of((long)value, value.IsNull); }
-		public static implicit operator PBLongLong(PBUInt value) { return Of((long)value, value.IsNull); }
-		public static implicit operator PBLongLong(PBLong value) { return Of((long)value, value.IsNull); }
-		public static implicit operator PBLongLong(PBULong value) { return Of((long)value, value.IsNull); }
-		public static PBLongLong operator +(PBLongLong a, PBLongLong b) { return Of((long)a.v + b.v, a.isNull || b.isNull); }
-		public static PBLongLong operator -(PBLongLong a, PBLongLong b) { return Of((long)a.v - b.v, a.isNull || b.isNull); }
-		public static PBLongLong operator *(PBLongLong a, PBLongLong b) { return Of((long)a.v * b.v, a.isNull || b.isNull); }
-		public static PBLongLong operator /(PBLongLong a, PBLongLong b) { return Of(b.v == 0 ? 0 : (long)a.v / b.v, a.isNull || b.isNull); }
-		public static PBLongLong operator -(PBLongLong a) { return Of(-(long)a.v, a.isNull); }
-		public static PBLongLong operator ++(PBLongLong a) { return Of((long)a.v + 1, a.isNull); }
-		public static PBLongLong operator --(PBLongLong a) { return Of((long)a.v - 1, a.isNull); }
-		public static PBBoolean operator ==(PBLongLong a, PBLongLong b) { return PBBoolean.Of(a.v == b.v, a.isNull || b.isNull); }
-		public static PBBoolean operator !=(PBLongLong a, PBLongLong b) { return PBBoolean.Of(a.v != b.v, a.isNull || b.isNull); }
-		public static PBBoolean operator <(PBLongLong a, PBLongLong b) { return PBBoolean.Of(a.v < b.v, a.isNull || b.isNull); }
-		public static PBBoolean operator >(PBLongLong a, PBLongLong b) { return PBBoolean.Of(a.v > b.v, a.isNull || b.isNull); }
-		public static PBBoolean operator <=(PBLongLong a, PBLongLong b) { return PBBoolean.Of(a.v <= b.v, a.isNull || b.isNull); }
-		public static PBBoolean operator >=(PBLongLong a, PBLongLong b) { return PBBoolean.Of(a.v >= b.v, a.isNull || b.isNull); }
 	}
 
 }

@@ -113,7 +113,6 @@ namespace Sybase.PowerBuilder
 			}
 		}
 		// length bytes from start (1-based); a start past the end gives an empty blob.
-		public static PBBlob BlobMid(PBBlob b, PBULong start) { return BlobMid(b, start, new PBULong(uint.MaxValue)); }
 		public static PBBlob BlobMid(PBBlob b, PBULong start, PBULong length)
 		{
 			if (b.isNull || start.isNull || length.isNull) return new PBBlob(null);
@@ -127,7 +126,6 @@ namespace Sybase.PowerBuilder
 
 		// --- arrays
 		public static PBLong UpperBound(PBAny array) { return new PBLong(((PBArray)array).UpperBound); }
-		public static PBLong UpperBound(PBAny array, PBInt dimension) { return UpperBound(array); }
 
 		// --- conversions
 		public static PBLongLong LongLong(PBAny value)
@@ -187,7 +185,6 @@ namespace Sybase.PowerBuilder
 			if (System.DateTime.TryParseExact(s.v.Trim(), dateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return new PBDate(d);
 			return new PBDate(new System.DateTime(1900, 1, 1));
 		}
-		public static PBDate Date(PBDateTime dt) { return (PBDate)dt; }
 		public static PBTime Time(PBString s)
 		{
 			if (s.isNull) return PBTime.NullValue;
@@ -195,7 +192,6 @@ namespace Sybase.PowerBuilder
 			if (TimeSpan.TryParse(s.v.Trim(), CultureInfo.InvariantCulture, out t)) return new PBTime(t);
 			return new PBTime(TimeSpan.Zero);
 		}
-		public static PBDateTime DateTime(PBDate date) { return DateTime(date, new PBTime(TimeSpan.Zero)); }
 		public static PBDateTime DateTime(PBDate date, PBTime time) { return new PBDateTime(date, time); }
 		public static PBDate Today() { return new PBDate(System.DateTime.Today); }
 		public static PBTime Now() { return new PBTime(System.DateTime.Now.TimeOfDay); }

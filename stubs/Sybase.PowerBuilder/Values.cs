@@ -32,7 +32,6 @@ namespace Sybase.PowerBuilder
 		public static PBString NullValue { get { return new PBString(null); } }
 		public override object Value { get { return isNull ? null : v; } }
 		internal override void SetFrom(object o) { if (o == null || o is DBNull) { isNull = true; v = ""; } else { isNull = false; v = o is byte[] ? Encoding.Default.GetString((byte[])o) : Convert.ToString(o).TrimEnd('\0'); } }
-		public void AssignFrom(PBString other) { isNull = other.isNull; v = other.v; }
 		public override string ToString() { return isNull ? null : v; }
 		public override bool Equals(object o) { return o is PBString && ((PBString)o).isNull == isNull && ((PBString)o).v == v; }
 		public override int GetHashCode() { return v.GetHashCode(); }
@@ -57,11 +56,9 @@ namespace Sybase.PowerBuilder
 		public PBBoolean(bool value) { v = value; }
 		public static PBBoolean DefaultValue { get { return new PBBoolean(false); } }
 		public static PBBoolean True { get { return new PBBoolean(true); } }
-		public static PBBoolean False { get { return new PBBoolean(false); } }
 		public static PBBoolean NullValue { get { return new PBBoolean() { isNull = true }; } }
 		public override object Value { get { return isNull ? null : (object)v; } }
 		internal override void SetFrom(object o) { if (o == null || o is DBNull) SetNull(); else { isNull = false; v = Convert.ToBoolean(o); } }
-		public void AssignFrom(PBBoolean other) { isNull = other.isNull; v = other.v; }
 		public override string ToString() { return isNull ? null : (v ? "true" : "false"); }
 		public override bool Equals(object o) { return o is PBBoolean && ((PBBoolean)o).isNull == isNull && ((PBBoolean)o).v == v; }
 		public override int GetHashCode() { return v.GetHashCode(); }
@@ -96,11 +93,8 @@ namespace Sybase.PowerBuilder
 		public override object Value { get { return isNull ? null : v; } }
 		internal override void SetFrom(object o) { if (o == null || o is DBNull) { isNull = true; v = new byte[0]; } else { isNull = false; v = o as byte[] ?? Encoding.Default.GetBytes(Convert.ToString(o)); } }
 		public void AssignFrom(PBBlob other) { isNull = other.isNull; v = (byte[])other.v.Clone(); }
-		public int Length { get { return v.Length; } }
 		public byte[] ToArray() { return isNull ? null : (byte[])v.Clone(); }
 
-		public static implicit operator PBBlob(byte[] value) { return new PBBlob(value); }
-		public static explicit operator byte[](PBBlob value) { return (object)value == null || value.isNull ? null : value.v; }
 		public static PBBlob operator +(PBBlob a, PBBlob b)
 		{
 			byte[] r = new byte[a.v.Length + b.v.Length];
@@ -131,11 +125,9 @@ namespace Sybase.PowerBuilder
 	{
 		public PBDate() { }
 		public PBDate(DateTime value) { v = value.Date; }
-		public PBDate(int year, int month, int day) { v = new DateTime(year, month, day); }
 		public static PBDate DefaultValue { get { return new PBDate(new DateTime(1900, 1, 1)); } }
 		public static PBDate NullValue { get { return new PBDate() { isNull = true }; } }
 		internal override void Normalize() { v = v.Date; }
-		public void AssignFrom(PBDate other) { isNull = other.isNull; v = other.v; }
 		public override string ToString() { return isNull ? null : v.ToString("yyyy-MM-dd"); }
 		public override bool Equals(object o) { return o is PBDate && ((PBDate)o).isNull == isNull && ((PBDate)o).v == v; }
 		public static implicit operator PBDate(DateTime value) { return new PBDate(value); }
@@ -152,15 +144,11 @@ namespace Sybase.PowerBuilder
 	{
 		public PBTime() { }
 		public PBTime(TimeSpan value) { v = new DateTime(1900, 1, 1) + value; }
-		public PBTime(int hour, int minute, int second) { v = new DateTime(1900, 1, 1, hour, minute, second); }
 		public static PBTime DefaultValue { get { return new PBTime(TimeSpan.Zero); } }
 		public static PBTime NullValue { get { return new PBTime() { isNull = true }; } }
 		internal override void Normalize() { v = new DateTime(1900, 1, 1) + v.TimeOfDay; }
-		public TimeSpan TimeOfDay { get { return v.TimeOfDay; } }
-		public void AssignFrom(PBTime other) { isNull = other.isNull; v = other.v; }
 		public override string ToString() { return isNull ? null : v.ToString("HH:mm:ss"); }
 		public override bool Equals(object o) { return o is PBTime && ((PBTime)o).isNull == isNull && ((PBTime)o).v == v; }
-		public static explicit operator TimeSpan(PBTime value) { return value.v.TimeOfDay; }
 	}
 
 	public sealed class PBDateTime : PBDateTimeBase
@@ -170,13 +158,10 @@ namespace Sybase.PowerBuilder
 		public PBDateTime(PBDate date, PBTime time) { isNull = date.isNull || time.isNull; v = date.v.Date + time.v.TimeOfDay; }
 		public static PBDateTime DefaultValue { get { return new PBDateTime(new DateTime(1900, 1, 1)); } }
 		public static PBDateTime NullValue { get { return new PBDateTime() { isNull = true }; } }
-		public void AssignFrom(PBDateTime other) { isNull = other.isNull; v = other.v; }
 		public override string ToString() { return isNull ? null : v.ToString("yyyy-MM-dd HH:mm:ss"); }
 		public override bool Equals(object o) { return o is PBDateTime && ((PBDateTime)o).isNull == isNull && ((PBDateTime)o).v == v; }
-		public static implicit operator PBDateTime(DateTime value) { return new PBDateTime(value); }
 		public static explicit operator DateTime(PBDateTime value) { return value.v; }
 		public static explicit operator PBDate(PBDateTime value) { return value.isNull ? PBDate.NullValue : new PBDate(value.v); }
-		public static implicit operator PBDateTime(PBDate value) { return value.isNull ? NullValue : new PBDateTime(value.v); }
 		public static PBBoolean operator ==(PBDateTime a, PBDateTime b) { return PBBoolean.Of(a.v == b.v, a.isNull || b.isNull); }
 		public static PBBoolean operator !=(PBDateTime a, PBDateTime b) { return PBBoolean.Of(a.v != b.v, a.isNull || b.isNull); }
 		public static PBBoolean operator <(PBDateTime a, PBDateTime b) { return PBBoolean.Of(a.v < b.v, a.isNull || b.isNull); }

@@ -71,7 +71,6 @@ namespace Sybase.PowerBuilder.DB
 
 		public static void Update(IntPtr session, DBStatement statement, IPBValue[] inputs, PBTransaction trans) { Execute(statement, inputs, trans, statement.Sql); }
 		public static void Insert(IntPtr session, DBStatement statement, IPBValue[] inputs, PBTransaction trans) { Execute(statement, inputs, trans, statement.Sql); }
-		public static void Delete(IntPtr session, DBStatement statement, IPBValue[] inputs, PBTransaction trans) { Execute(statement, inputs, trans, statement.Sql); }
 
 		// UPDATEBLOB t SET c = :blob WHERE ...: the blob is the first host variable.
 		public static void UpdateBlob(IntPtr session, DBStatement statement, IPBValue[] inputs, PBBlob blob, PBTransaction trans)

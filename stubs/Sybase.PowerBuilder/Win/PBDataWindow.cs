@@ -215,14 +215,8 @@ namespace Sybase.PowerBuilder.Win
 
 		static object ToDb(PBAny any)
 		{
-			object v = any == null ? null : any.Value;
-			if (v == null || (v is IPBValue && ((IPBValue)v).IsNull)) return null;
-			if (v is PBString) return (string)(PBString)v;
-			if (v is PBDate) return (DateTime)(PBDate)v;
-			if (v is PBDateTime) return (DateTime)(PBDateTime)v;
-			if (v is PBLong) return (long)(PBLong)v;
-			if (v is PBInt) return (long)(int)(PBInt)v;
-			return v;
+			// PBAny.Value gives the held value unwrapped, null for a null value
+			return any == null ? null : any.Value;
 		}
 	}
 

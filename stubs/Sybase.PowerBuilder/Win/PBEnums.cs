@@ -8,7 +8,6 @@ namespace Sybase.PowerBuilder
 	{
 		public readonly PBPointer Value;
 		public PBPointerValue(PBPointer value) { Value = value; }
-		public static implicit operator PBPointerValue(PBPointer value) { return new PBPointerValue(value); }
 	}
 
 	// the MessageBox icon
@@ -17,7 +16,6 @@ namespace Sybase.PowerBuilder
 	{
 		public readonly PBIcon Value;
 		public PBIconValue(PBIcon value) { Value = value; }
-		public static implicit operator PBIconValue(PBIcon value) { return new PBIconValue(value); }
 	}
 
 	// a control's border
@@ -62,7 +60,6 @@ namespace Sybase.PowerBuilder
 	{
 		public readonly PBFileMode Value;
 		public PBFileModeValue(PBFileMode value) { Value = value; }
-		public static implicit operator PBFileModeValue(PBFileMode value) { return new PBFileModeValue(value); }
 	}
 
 	// FileOpen's access
@@ -71,7 +68,6 @@ namespace Sybase.PowerBuilder
 	{
 		public readonly PBFileAccess Value;
 		public PBFileAccessValue(PBFileAccess value) { Value = value; }
-		public static implicit operator PBFileAccessValue(PBFileAccess value) { return new PBFileAccessValue(value); }
 	}
 
 	// FileOpen's lock
@@ -80,7 +76,6 @@ namespace Sybase.PowerBuilder
 	{
 		public readonly PBFileLock Value;
 		public PBFileLockValue(PBFileLock value) { Value = value; }
-		public static implicit operator PBFileLockValue(PBFileLock value) { return new PBFileLockValue(value); }
 	}
 
 	// FileOpen's write mode
@@ -89,7 +84,6 @@ namespace Sybase.PowerBuilder
 	{
 		public readonly PBWriteMode Value;
 		public PBWriteModeValue(PBWriteMode value) { Value = value; }
-		public static implicit operator PBWriteModeValue(PBWriteMode value) { return new PBWriteModeValue(value); }
 	}
 
 	public static class PBPointers
