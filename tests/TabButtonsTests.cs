@@ -72,8 +72,12 @@ public class TabButtonsTests : IClassFixture<TabButtonsTests.OpenWindow>
 	}
 
 	// The file dialog a pick button opens, answered as by hand: the file name typed, Open.
+	// A window closed by an earlier test ended the message loop (Application.Exit): its quit,
+	// left on this thread, can end the first dialog's loop before it shows; then the button is
+	// clicked again.
 	static void Pick(string title, string file, Func<PBLong> click)
 	{
+		bool answered = false;
 		System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 300 };
 		timer.Tick += (s, e) =>
 		{
@@ -82,13 +86,11 @@ public class TabButtonsTests : IClassFixture<TabButtonsTests.OpenWindow>
 			ComboBox name = dialog == null ? null : dialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.*)"));
 			if (name == null) return;
 			name.Text = file;
+			answered = true;
 			dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
 		};
-		// a window closed by an earlier test ended the message loop (Application.Exit): its quit,
-		// still queued on this thread, would end the dialog's loop at once
-		Application.DoEvents();
 		timer.Start();
-		click();
+		for (int i = 0; i < 2 && !answered; i++) click();
 		timer.Dispose();
 	}
 
