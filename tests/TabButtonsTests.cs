@@ -72,9 +72,9 @@ public class TabButtonsTests : IClassFixture<TabButtonsTests.OpenWindow>
 	}
 
 	// The file dialog a pick button opens, answered as by hand: the file name typed, Open.
-	// A window closed by an earlier test ended the message loop (Application.Exit): its quit,
-	// left on this thread, can end the first dialog's loop before it shows; then the button is
-	// clicked again.
+	// Each window an earlier test closed ended the message loop (Application.Exit): the quits
+	// left on this thread end the dialogs' loops before they show, one each (two seen); the
+	// button is then clicked again.
 	static void Pick(string title, string file, Func<PBLong> click)
 	{
 		bool answered = false;
@@ -90,7 +90,7 @@ public class TabButtonsTests : IClassFixture<TabButtonsTests.OpenWindow>
 			dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
 		};
 		timer.Start();
-		for (int i = 0; i < 2 && !answered; i++) click();
+		for (int i = 0; i < 5 && !answered; i++) click();
 		timer.Dispose();
 	}
 
