@@ -129,7 +129,7 @@ public class HandlersTests : IClassFixture<HandlersTests.RunningProgram>
 		User = program.Base;
 		MailboxUser = program.Base + 1;
 		NoUser = program.Base + 9;
-		Keys = Enumerable.Range(program.Base, 8).ToArray();
+		Keys = Enumerable.Range(program.Base, 9).ToArray();
 		Gri = "H6" + program.Base;
 		NoGri = "H6" + (program.Base + 1);
 	}
@@ -309,6 +309,18 @@ public class HandlersTests : IClassFixture<HandlersTests.RunningProgram>
 		Assert.Equal(xml.Substring(423, 6), row[2]);
 		Assert.Equal(xml.Substring(443, 14), row[3]);
 		Assert.Empty(Rows("select inde_msd from mycn_msg_det where key_msg = ?", Keys[5]));
+	}
+
+	// A single flat document that is no XML: its XML download fails, and so does the request.
+	[Fact]
+	public void DocumentThatIsNoXmlStoresNokAndTheError()
+	{
+		string audit = PostFlat(program.Nihii, ("920000" + new string('0', 30)).PadRight(901, '9'));
+		Request(Keys[8], User, "DOC", "", null, null, audit);
+		Call(1040, Keys[8]);
+		object[] row = Row(Keys[8]);
+		Assert.Equal("NOK", row[0]);
+		Assert.StartsWith("Erreur inconnue : ", (string)row[1]);
 	}
 
 	[Fact]

@@ -41,4 +41,29 @@ public class ModelTests
 		Assert.False(r.bEffectue);
 		Assert.StartsWith("Erreur inconnue", r.sErreur);
 	}
+
+	// The invoice or document file that a send reads is closed at once: the practice program
+	// can write it again.
+	[Fact]
+	public void FileReadForASendCanBeWrittenAgainAtOnce()
+	{
+		string file = Path.Combine(Path.GetTempPath(), "sent-" + Guid.NewGuid().ToString("N") + ".txt");
+		File.WriteAllText(file, "920000");
+		Assert.Equal(6, Facturation.FichierVersByteArray(file).Length);
+		File.WriteAllText(file, "410000");
+		Assert.Equal(6, Documents.FichierVersByteArray(file).Length);
+		File.WriteAllText(file, "");
+	}
+
+	// An async document's plain-text detail is its text as it stands.
+	[Fact]
+	public void PlainTextDetailOfAnAsyncDocumentIsItsText()
+	{
+		ExtraireAsyncDetailEnChaine detail = new ExtraireAsyncDetailEnChaine();
+		detail.CareProviderDocument = new LanviFen.Client.MELRALOR.Proxy.Async.CareProviderDocumentType();
+		detail.CareProviderDocument.DetailFile = new LanviFen.Client.MELRALOR.Proxy.Async.DetailFileType();
+		detail.CareProviderDocument.DetailFile.Value = "Réponse 410000";
+		detail.ExecuteWithoutWS();
+		Assert.Equal("Réponse 410000", detail.DetailFile);
+	}
 }

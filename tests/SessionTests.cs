@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
+using System.Threading;
 using System.Web.Services.Protocols;
 using LanviFen.Client;
 using LanviFen.Client.Config.Defaults;
@@ -52,6 +53,29 @@ public class SessionTests
 
 		Assert.True(certificate.HasPrivateKey);
 		Assert.NotNull(LanviFenServer.SessionKeys.Valid((RSA)certificate.PublicKey.Key));
+	}
+
+	// Callers on several threads at once share the one certificate of a global lifetime.
+	[Fact]
+	public void CallersAtOnceShareOneCertificate()
+	{
+		EnsureServer();
+		SessionManager manager = new SessionManager(Parametres());
+		object[] got = new object[3];
+		Thread[] threads = new Thread[got.Length];
+		for (int i = 0; i < threads.Length; i++)
+		{
+			int n = i;
+			threads[n] = new Thread(() =>
+			{
+				try { got[n] = manager.CurrentCertificate; }
+				catch (Exception e) { got[n] = e; }
+			});
+		}
+		foreach (Thread t in threads) t.Start();
+		foreach (Thread t in threads) t.Join();
+		foreach (object o in got)
+			Assert.Equal(((X509Certificate2)got[0]).Thumbprint, Assert.IsType<X509Certificate2>(o).Thumbprint);
 	}
 
 	[Fact]

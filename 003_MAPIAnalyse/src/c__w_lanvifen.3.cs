@@ -108,6 +108,8 @@ public partial class c__w_lanvifen : PBWindow {
                 // looked up and inserted under the converted value rather than the text shown on
                 // screen.
                 l_num_mes = Sybase.PowerBuilder.PBSystemFunctions.LongLong((PBAny)l_num_doc);
+                // A document already in the mailbox is listed with no status of its own.
+                l_stat_doc = new PBString("");
 
                 // Check if downloadable file already exists in mailbox entries
                 l_values = new IPBValue[] { l_key_mai };

@@ -131,6 +131,7 @@ public partial class c__w_lanvifen : PBWindow
 		{
 			mle_msg.Text = (PBString)mle_msg.Text + (PBString)"RESPONSE : " + (PBString)rt__.sReponse + (PBString)"\r\n";
 			sReponse__ = (PBString)rt__.sReponse;
+			sReturnCode__ = (PBString)("OK");
 			// The first two characters of the flat answer decide between a batch answer and a
 			// single document.
 			sXMLMsg__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Left(sReponse__, (PBLong)(new PBInt(2)));
@@ -148,19 +149,28 @@ public partial class c__w_lanvifen : PBWindow
 			{
 				bMultireps__ = (PBBoolean)(new PBBoolean(false));
 				// A single document is fetched a second time in full XML. Only that second answer
-				// is kept.
+				// is kept; when it fails, its error is stored as for a failed first download.
 				rt1__ = LanviFen.Client.MELRALOR.Model.Téléchargement.TelechargerDocumentAsync((string)(sToken__),(string)(sCleXkms__),(string)(sCleP12__),(string)(sPassP12__),(string)(sInami__),(string)(sOrgsType__),(string)(sOrgtmp__),(string)(sMtype__),(string)(sOrgtype__),(string)(sMsType__),(string)(sMantmp__),(string)(sService__));
-				sReponse__ = (PBString)rt1__.sReponse;
-				xmldoc__.AssignFrom((PBBlob)Sybase.PowerBuilder.PBSystemFunctions.Blob((PBAny)sReponse__));
-				// Type and reference are read at fixed offsets in the XML text: 6 characters from
-				// 424, and 14 characters from 444.
-				sTypeXML__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Mid(sReponse__, (PBLong)(new PBInt(424)), (PBLong)(new PBInt(6)));
-				sRef__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Mid(sReponse__, (PBLong)(new PBInt(444)), (PBLong)(new PBInt(14)));
-				// This is cleared so the text update writes an empty resp_msg. The XML reaches
-				// that column through the blob update below.
-				sReponse__ = (PBString)(new PBString(""));
+				if(rt1__.bEffectue)
+				{
+					sReponse__ = (PBString)rt1__.sReponse;
+					xmldoc__.AssignFrom((PBBlob)Sybase.PowerBuilder.PBSystemFunctions.Blob((PBAny)sReponse__));
+					// Type and reference are read at fixed offsets in the XML text: 6 characters from
+					// 424, and 14 characters from 444.
+					sTypeXML__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Mid(sReponse__, (PBLong)(new PBInt(424)), (PBLong)(new PBInt(6)));
+					sRef__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Mid(sReponse__, (PBLong)(new PBInt(444)), (PBLong)(new PBInt(14)));
+					// This is cleared so the text update writes an empty resp_msg. The XML reaches
+					// that column through the blob update below.
+					sReponse__ = (PBString)(new PBString(""));
+				}
+				else
+				{
+					mle_msg.Text = (PBString)mle_msg.Text + (PBString)"ERREUR : " + (PBString)rt1__.sErreur + (PBString)"\r\n";
+					sReturnCode__ = (PBString)("NOK");
+					sReponse__ = (PBString)rt1__.sErreur;
+					sTypeXML__ = (PBString)(new PBString(""));
+				}
 			}
-			sReturnCode__ = (PBString)("OK");
 		}
 		else
 		{

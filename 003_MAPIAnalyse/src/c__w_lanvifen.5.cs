@@ -169,9 +169,10 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
 			
 			ls_filenamm = new PBString("");
 			// ls_filenamm is filled by the generator and stored as refe_msg. A false result
-			// returns with the file still open.
+			// closes the file and returns.
 			if (!c__f_generate_type_410000.f_generate_type_410000(li_FileNum, this.dw_print, ref ls_filenamm))
 			{
+				PBSystemFunctions.FileClose(li_FileNum);
 				return new PBLong(0);
 			}
 			

@@ -38,36 +38,42 @@ public partial class c__w_lanvifen : PBWindow
 		// with no check, so an absent reader or card makes these calls fail before any file is
 		// written.
 		BEID_ReaderSet.initSDK();
-		lo_ReaderContext = BEID_ReaderSet.instance().getReader();
-		lo_EIDCard = lo_ReaderContext.getEIDCard();
-		lo_eId = lo_EIDCard.getID();
-		ls_xml = new PBString( "<eid>\r\n");
-		// Each card field passes through ifnull so a missing value still gives an empty element
-		// rather than a null string that would break the concatenation. Values go in as they are,
-		// without escaping, so a name holding '<' or '&' would produce text the reader must
-		// tolerate.
-		ls_xml = ls_xml + new PBString( "<pat_prn>" ) + c__ifnull.ifnull((PBString)lo_eId.getFirstName()) + new PBString( "</pat_prn>\r\n");
-		ls_xml = ls_xml + new PBString( "<pat_nom>" ) + c__ifnull.ifnull((PBString)lo_eId.getSurname()) + new PBString( "</pat_nom>\r\n");
-		ls_xml = ls_xml + new PBString( "<pat_sex>" ) + c__ifnull.ifnull((PBString)lo_eId.getGender()) + new PBString( "</pat_sex>\r\n");
-		// The birth date needs its own handling because the card text keeps extra characters
-		// before the year; null is mapped through ifnull first so the LastPos and Mid calls below
-		// never see a null.
-		ls_date = c__ifnull.ifnull((PBString)lo_eId.getDateOfBirth());
-		ll_pos = Sybase.PowerBuilder.PBSystemFunctions.LastPos( ls_date , new PBString( " " ));
-		// Drops the two characters before the last space and keeps the rest from that space on, so
-		// for "12 MAR  1980" the two spaces before the year go, giving "12 MAR 1980". If the date
-		// has no space, ll_pos is 0 and the string shrinks to the text from the start, so the
-		// field must come in with a space.
-		ls_date = Sybase.PowerBuilder.PBSystemFunctions.Mid( ls_date , new PBInt( 1 ), ll_pos - new PBInt( 2 ) ) + Sybase.PowerBuilder.PBSystemFunctions.Mid( ls_date , ll_pos );
-		ls_xml = ls_xml + new PBString( "<pat_dn>" ) + ls_date + new PBString( "</pat_dn>\r\n");
-		ls_xml = ls_xml + new PBString( "<pat_mat>" ) + c__ifnull.ifnull((PBString)lo_eId.getNationalNumber()) + new PBString( "</pat_mat>\r\n");
-		ls_xml = ls_xml + new PBString( "<pat_adr>" ) + c__ifnull.ifnull((PBString)lo_eId.getStreet()) + new PBString( "</pat_adr>\r\n");
-		ls_xml = ls_xml + new PBString( "<code_cp>" ) + c__ifnull.ifnull((PBString)lo_eId.getZipCode()) + new PBString( "</code_cp>\r\n");
-		ls_xml = ls_xml + new PBString( "<loc_lib>" ) + c__ifnull.ifnull((PBString)lo_eId.getMunicipality()) + new PBString( "</loc_lib>\r\n");
-		ls_xml = ls_xml + new PBString( "</eid>" );
-		// The SDK is released only after every field has been read; reading after this point would
-		// go through a released reader context.
-		BEID_ReaderSet.releaseSDK();
+		try
+		{
+			lo_ReaderContext = BEID_ReaderSet.instance().getReader();
+			lo_EIDCard = lo_ReaderContext.getEIDCard();
+			lo_eId = lo_EIDCard.getID();
+			ls_xml = new PBString( "<eid>\r\n");
+			// Each card field passes through ifnull so a missing value still gives an empty element
+			// rather than a null string that would break the concatenation. Values go in as they are,
+			// without escaping, so a name holding '<' or '&' would produce text the reader must
+			// tolerate.
+			ls_xml = ls_xml + new PBString( "<pat_prn>" ) + c__ifnull.ifnull((PBString)lo_eId.getFirstName()) + new PBString( "</pat_prn>\r\n");
+			ls_xml = ls_xml + new PBString( "<pat_nom>" ) + c__ifnull.ifnull((PBString)lo_eId.getSurname()) + new PBString( "</pat_nom>\r\n");
+			ls_xml = ls_xml + new PBString( "<pat_sex>" ) + c__ifnull.ifnull((PBString)lo_eId.getGender()) + new PBString( "</pat_sex>\r\n");
+			// The birth date needs its own handling because the card text keeps extra characters
+			// before the year; null is mapped through ifnull first so the LastPos and Mid calls below
+			// never see a null.
+			ls_date = c__ifnull.ifnull((PBString)lo_eId.getDateOfBirth());
+			ll_pos = Sybase.PowerBuilder.PBSystemFunctions.LastPos( ls_date , new PBString( " " ));
+			// Drops the two characters before the last space and keeps the rest from that space on, so
+			// for "12 MAR  1980" the two spaces before the year go, giving "12 MAR 1980". If the date
+			// has no space, ll_pos is 0 and the string shrinks to the text from the start, so the
+			// field must come in with a space.
+			ls_date = Sybase.PowerBuilder.PBSystemFunctions.Mid( ls_date , new PBInt( 1 ), ll_pos - new PBInt( 2 ) ) + Sybase.PowerBuilder.PBSystemFunctions.Mid( ls_date , ll_pos );
+			ls_xml = ls_xml + new PBString( "<pat_dn>" ) + ls_date + new PBString( "</pat_dn>\r\n");
+			ls_xml = ls_xml + new PBString( "<pat_mat>" ) + c__ifnull.ifnull((PBString)lo_eId.getNationalNumber()) + new PBString( "</pat_mat>\r\n");
+			ls_xml = ls_xml + new PBString( "<pat_adr>" ) + c__ifnull.ifnull((PBString)lo_eId.getStreet()) + new PBString( "</pat_adr>\r\n");
+			ls_xml = ls_xml + new PBString( "<code_cp>" ) + c__ifnull.ifnull((PBString)lo_eId.getZipCode()) + new PBString( "</code_cp>\r\n");
+			ls_xml = ls_xml + new PBString( "<loc_lib>" ) + c__ifnull.ifnull((PBString)lo_eId.getMunicipality()) + new PBString( "</loc_lib>\r\n");
+			ls_xml = ls_xml + new PBString( "</eid>" );
+		}
+		finally
+		{
+			// The SDK is released only after every field has been read, or when a reader or card
+			// call failed; reading after this point would go through a released reader context.
+			BEID_ReaderSet.releaseSDK();
+		}
 		// The path comes from the Repertoire_Utilisateur key in the Framework section of the ini
 		// file; when the key is missing the default empty string gives "\eid.xml" at the root of
 		// the current drive.

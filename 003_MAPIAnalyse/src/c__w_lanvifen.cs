@@ -39,10 +39,10 @@ public partial class c__w_lanvifen : PBWindow {
 			c__a_lanvifen.GetCurrentApplication().sqlca.AutoCommit = false;
 			// LogID is cut out of DBParm in two steps. First it takes everything after "uid=",
 			// then everything before the next ";". For example, "dsn=x;uid=doc;pwd=p" gives
-			// "doc;pwd=p" and then "doc". If "uid=" is absent, PosA returns 0 and the first step
-			// starts at character 4. If no ";" follows, the second step gets a negative length.
-			c__a_lanvifen.GetCurrentApplication().sqlca.LogID = Sybase.PowerBuilder.PBSystemFunctions.MidA(c__a_lanvifen.GetCurrentApplication().sqlca.DBParm,Sybase.PowerBuilder.PBSystemFunctions.PosA(c__a_lanvifen.GetCurrentApplication().sqlca.DBParm,"uid=") + 4);
-			c__a_lanvifen.GetCurrentApplication().sqlca.LogID = Sybase.PowerBuilder.PBSystemFunctions.MidA(c__a_lanvifen.GetCurrentApplication().sqlca.LogID,1,Sybase.PowerBuilder.PBSystemFunctions.PosA(c__a_lanvifen.GetCurrentApplication().sqlca.LogID,";") - 1);
+			// "doc;pwd=p" and then "doc". The "uid=" and ";" put at the ends are found only when
+			// DBParm has none of its own, so "dsn=x;uid=doc" gives "doc" and "dsn=x" gives "".
+			c__a_lanvifen.GetCurrentApplication().sqlca.LogID = Sybase.PowerBuilder.PBSystemFunctions.MidA(c__a_lanvifen.GetCurrentApplication().sqlca.DBParm + ";uid=",Sybase.PowerBuilder.PBSystemFunctions.PosA(c__a_lanvifen.GetCurrentApplication().sqlca.DBParm + ";uid=","uid=") + 4);
+			c__a_lanvifen.GetCurrentApplication().sqlca.LogID = Sybase.PowerBuilder.PBSystemFunctions.MidA(c__a_lanvifen.GetCurrentApplication().sqlca.LogID,1,Sybase.PowerBuilder.PBSystemFunctions.PosA(c__a_lanvifen.GetCurrentApplication().sqlca.LogID + ";",";") - 1);
 			c__a_lanvifen.GetCurrentApplication().sqlca.LogPass = "<DB_PASSWORD>";
 		}
 		PBSQL.Start(((PBSessionBase)Sybase.PowerBuilder.Win.PBSession.CurrentSession).rtthis,c__a_lanvifen.GetCurrentApplication().sqlca,(bool)c__a_lanvifen.GetCurrentApplication().FreeDBLibraries);

@@ -324,6 +324,12 @@ public  class c__f_generate_type_410000 : PBFunction_Object
                         {
                                 result+=new PBString("3");  // p29  1
                         }
+                        else
+                        {
+                            // Any other severity is refused like a missing one.
+                            Sybase.PowerBuilder.Win.PBSystemFunctions.MessageBox(new PBString("LanviFen"),new PBString("MYCN_DSM3R_INV"),new PBIconValue(Sybase.PowerBuilder.PBIcon.Exclamation)); 
+                            return new PBBoolean(false); 
+                        }
                      }
                         else
                         {

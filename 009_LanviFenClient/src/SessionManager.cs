@@ -239,7 +239,7 @@ namespace LanviFen.Client
         }
 
         /// <summary>
-        /// Returns the stored notOnOrAfter as the service gave it. It applies no 10-minute margin
+        /// Returns the stored notOnOrAfter as the service gave it, in UTC. It applies no 10-minute margin
         /// and does not check that the entry is still active. It is null only when this key has no
         /// entry.
         /// </summary>
@@ -354,35 +354,40 @@ namespace LanviFen.Client
                     Trace.CorrelationManager.ActivityId = traceAId;
                     trace.TraceEvent(TraceEventType.Resume, 0, "Accessing SessionManager (CurrentCertificate)");
 
-                    // Retreive the threads identifier, there is a cert for each thread!
-                    int threadId = CurrentThreadId;
-
-                    // Process according the state
-                    if (!InternalIsActive(threadId))
+                    // One caller at a time checks, renews and reads the entries, so callers that come at
+                    // once share the one certificate that the first of them registered.
+                    lock (certs)
                     {
-                        // first remove the old cert
-                        CertEntry entry;
-                        if (certs.ContainsKey(threadId))
+                        // Retreive the threads identifier, there is a cert for each thread!
+                        int threadId = CurrentThreadId;
+
+                        // Process according the state
+                        if (!InternalIsActive(threadId))
                         {
-                            entry = certs[threadId];
-                            // The old key is removed locally and its entry dropped before the new
-                            // key is registered. If registration then fails, this key has no
-                            // entry, and the next call simply tries again.
-                            factory.RemoveKey(entry.cert);
-                            certs.Remove(threadId);
+                            // first remove the old cert
+                            CertEntry entry;
+                            if (certs.ContainsKey(threadId))
+                            {
+                                entry = certs[threadId];
+                                // The old key is removed locally and its entry dropped before the new
+                                // key is registered. If registration then fails, this key has no
+                                // entry, and the next call simply tries again.
+                                factory.RemoveKey(entry.cert);
+                                certs.Remove(threadId);
+                            }
+
+                            // register the new key
+                            CertEntry newEntry = RegisterNewKey();
+                            // The entry is only added after registration succeeded. The key was
+                            // removed above, so Add cannot hit a duplicate.
+                            certs.Add(threadId, newEntry);
+
+                            // return the new registered cert
+                            return newEntry.cert;
                         }
-
-                        // register the new key
-                        CertEntry newEntry = RegisterNewKey();
-                        // The entry is only added after registration succeeded. The key was
-                        // removed above, so Add cannot hit a duplicate.
-                        certs.Add(threadId, newEntry);
-
-                        // return the new registered cert
-                        return newEntry.cert;
+                        else
+                            return certs[threadId].cert;
                     }
-                    else
-                        return certs[threadId].cert;
                 }
                 catch (Exception ex)
                 {

@@ -27,7 +27,6 @@ namespace Sybase.PowerBuilder
 		clicked = Clicked,
 		PBM_CLICKED = Clicked,
 		pbm_bnclicked = Clicked,
-		W_mousedown,
 	}
 
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]

@@ -16,7 +16,7 @@ using LanviFen.Client.MELRALOR.Model;
 				/// </summary>
 				[PBFieldInfoCollectionAttribute(new object[] { "X", 1152, typeof(PBInt), "Y", 32, typeof(PBInt), "Width", 699, typeof(PBInt), "Height", 96, typeof(PBInt), "TabOrder", 20, typeof(PBInt), "TextSize", -8, typeof(PBInt), "Weight", 400, typeof(PBInt), "FaceName", "MS Sans Serif", typeof(PBString), "Text", "Télécharger document (XML)", typeof(PBString) })]
 				public class c__cb_6 : PBCommandButton {
-					[PBEventTokenAttribute(PBEventTokens.W_mousedown)]
+					[PBEventTokenAttribute(PBEventTokens.Clicked)]
 					[PBEventAttribute("clicked")]
 					public override PBLong clicked() {
 						PBString sEntrepriseLANVIFEN = PBString.DefaultValue;

@@ -399,6 +399,7 @@ namespace LanviFen.Client.Xkms2 {
                                         break;
                                     default:
                                         trace.TraceEvent(System.Diagnostics.TraceEventType.Error, 0, "Encountered an invalid eID parameter locator: {0}", locationParts[1]);
+                                        cryptoki.Dispose();
                                         throw new LanviFenException(Properties.Resources.XKMS_ParamLocatorInvalid);
                                 }
                                 break;
@@ -443,6 +444,7 @@ namespace LanviFen.Client.Xkms2 {
                                         break;
                                     default:
                                         trace.TraceEvent(System.Diagnostics.TraceEventType.Error, 0, "Encountered an invalid eID parameter locator: {0}", locationParts[1]);
+                                        cryptoki.Dispose();
                                         throw new LanviFenException(Properties.Resources.XKMS_ParamLocatorInvalid);
                                 }
                                 break;

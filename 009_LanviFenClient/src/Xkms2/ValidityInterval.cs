@@ -90,9 +90,9 @@ namespace LanviFen.Client.Xkms2
 			try
 			{
 				// Null or empty input leaves the bound unset. AssumeLocal applies only when no
-				// offset is present, and parsed values are not converted to UTC the way the
-				// setters convert them.
-				this.notBefore = string.IsNullOrEmpty(notBefore) ? (DateTime?) null : DateTime.ParseExact(notBefore, dateTimeFormats, dateTimeFormatInfo, DateTimeStyles.AssumeLocal);
+				// offset is present, and parsed values are converted to UTC as the setters
+				// convert them.
+				this.notBefore = string.IsNullOrEmpty(notBefore) ? (DateTime?) null : ToUniversalTime(DateTime.ParseExact(notBefore, dateTimeFormats, dateTimeFormatInfo, DateTimeStyles.AssumeLocal));
 			}
 			catch (FormatException ex)
 			{
@@ -102,7 +102,7 @@ namespace LanviFen.Client.Xkms2
 			}
 			try
 			{
-				this.notOnOrAfter = string.IsNullOrEmpty(notOnOrAfter) ? (DateTime?) null : DateTime.ParseExact(notOnOrAfter, dateTimeFormats, dateTimeFormatInfo, DateTimeStyles.AssumeLocal);
+				this.notOnOrAfter = string.IsNullOrEmpty(notOnOrAfter) ? (DateTime?) null : ToUniversalTime(DateTime.ParseExact(notOnOrAfter, dateTimeFormats, dateTimeFormatInfo, DateTimeStyles.AssumeLocal));
 			}
 			catch (FormatException ex)
 			{
@@ -121,9 +121,8 @@ namespace LanviFen.Client.Xkms2
 			}
 			set
 			{
-				// A value set through this property is stored in UTC. A value from the string
-				// constructor keeps the kind ParseExact produced, so the two paths can hold
-				// different kinds for the same instant.
+				// A value set through this property is stored in UTC, as the string constructor
+				// stores its values.
 				this.notBefore = ToUniversalTime(value);
 			}
 		}

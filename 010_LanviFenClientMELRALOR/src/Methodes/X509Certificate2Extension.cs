@@ -76,6 +76,7 @@ namespace LanviFen.Client.MELRALOR.Methodes
 
             DialogResult dialogResult = form.ShowDialog();
             value = textBox.Text;
+            form.Dispose();
             return dialogResult;
         }
 

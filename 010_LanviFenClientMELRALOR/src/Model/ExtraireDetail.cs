@@ -129,7 +129,8 @@ namespace LanviFen.Client.MELRALOR.Model
             else if (asyncPlainText != null)
             {
                 // Réponse async avec encapsulé texte en UTF-8 (inline), normalement jamais utilisé !!! car provoque destruction de caractères comme ISO-8895
-                detailFileZipped = Convert.FromBase64String(asyncPlainText.Value);
+                byte[] plainTextValue = Encoding.UTF8.GetBytes(asyncPlainText.Value);
+                detailFileStream = new MemoryStream(plainTextValue, 0, plainTextValue.Length, false, true);
             }
             else if (syncPlainText != null)
             {

@@ -34,10 +34,12 @@ namespace LanviFen.Client.MELRALOR.Model
         public static byte[] FichierVersByteArray(string fileName)
         {
             byte[] buff = null;
-            FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
-            BinaryReader br = new BinaryReader(fs);
-            long numBytes = new FileInfo(fileName).Length;
-            buff = br.ReadBytes((int)numBytes);
+            using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+            using (BinaryReader br = new BinaryReader(fs))
+            {
+                long numBytes = new FileInfo(fileName).Length;
+                buff = br.ReadBytes((int)numBytes);
+            }
             return buff;
         }
         #endregion

@@ -212,11 +212,17 @@ namespace LanviFen.Client.Eid.Cryptoki
                 }
                 else if (returnType == typeof(X500DistinguishedName))
                 {	/* We have a X500DN, but it's fixed length, with 0's padding it up to its full length in the buffer.
-                     * The length returned by the API is the full buffer length, but we only need the true string length, so
-                     * find out the real length by finding the first null char and encoding the string up till the char before that*/
-                    int len = 0;
-                    while (buffer[len] != 0)
-                        len++;
+                     * The length returned by the API is the full buffer length, and the name itself may hold zero bytes, so
+                     * its real length is read from its DER header: the tag, then the length in one byte, or 0x80 + n and n bytes*/
+                    int len = buffer[1] & 0x7F, head = 2;
+                    if (buffer[1] > 0x80)
+                    {
+                        head += len;
+                        len = 0;
+                        for (int i = 2; i < head; i++)
+                            len = (len << 8) | buffer[i];
+                    }
+                    len += head;
                     /* Now copy the relevant data to a new buffer, with the correct length */
                     byte[] data = new byte[len];
                     Array.Copy(buffer, data, len);					

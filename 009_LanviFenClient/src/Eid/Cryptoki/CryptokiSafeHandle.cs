@@ -14,6 +14,10 @@ namespace LanviFen.Client.Eid.Cryptoki
         /// and finalized by the last.
         /// </summary>
         private static int HandlerCount;
+        /// <summary>
+        /// The slot that holds the card, found by the first handle; every session is opened on it.
+        /// </summary>
+        private static int SlotId;
 
         public CryptokiSafeHandle() : base(IntPtr.Zero, true)
         { }
@@ -48,6 +52,7 @@ namespace LanviFen.Client.Eid.Cryptoki
 
                     if (rc != 401 && slotList.Length < 1)
                         throw new EidNotFoundException(Resources.Cryptoki_SlotListEmpty);
+                    SlotId = slotList.Length > 0 ? slotList[0] : 0;
                 }
 
                 HandlerCount++;
@@ -55,11 +60,20 @@ namespace LanviFen.Client.Eid.Cryptoki
                 
 
             // 4 is CKF_SERIAL_SESSION, which every session must set. The session is read-only and
-            // always uses slot 0.
+            // uses the card's slot.
             const int SessionFlags = 4;
-            rc = NativeMethods.C_OpenSession((int) 0, SessionFlags, IntPtr.Zero, IntPtr.Zero, out handle);
+            rc = NativeMethods.C_OpenSession(SlotId, SessionFlags, IntPtr.Zero, IntPtr.Zero, out handle);
             if (rc != 0)
+            {
+                // No handle to release later: this one gives back its count now.
+                lock (SyncObject)
+                {
+                    HandlerCount--;
+                    if (HandlerCount == 0)
+                        NativeMethods.C_Finalize(IntPtr.Zero);
+                }
                 throw new LanviFenException(string.Format(CultureInfo.CurrentCulture, Resources.Cryptoki_OpenSessionError, rc));
+            }
         }
 
         public override bool IsInvalid
