@@ -66,12 +66,7 @@ namespace LanviFen.Client.Eid.Cryptoki
             if (rc != 0)
             {
                 // No handle to release later: this one gives back its count now.
-                lock (SyncObject)
-                {
-                    HandlerCount--;
-                    if (HandlerCount == 0)
-                        NativeMethods.C_Finalize(IntPtr.Zero);
-                }
+                ReleaseCount();
                 throw new LanviFenException(string.Format(CultureInfo.CurrentCulture, Resources.Cryptoki_OpenSessionError, rc));
             }
         }
@@ -93,14 +88,22 @@ namespace LanviFen.Client.Eid.Cryptoki
             NativeMethods.C_CloseSession(handle);
             handle = IntPtr.Zero;
             
+            ReleaseCount();
+
+            return true;
+        }
+
+        /// <summary>
+        /// Gives back one handle's count; the last one finalizes the library.
+        /// </summary>
+        private static void ReleaseCount()
+        {
             lock (SyncObject)
             {
                 HandlerCount--;
                 if (HandlerCount == 0)
                     NativeMethods.C_Finalize(IntPtr.Zero);
             }
-
-            return true;
         }
     }
 }
