@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Builds everything, starts the service stand-in and runs the tests under Mono (under Xvfb when no
-# display is open). Needs stubs/setup.sh and 003_MAPIAnalyse/db/setup.sh run once on the machine.
+# display is open). Needs stubs/setup.sh and lanvifen_dormelor/db/setup.sh run once on the machine.
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build Security.slnx -nologo -v q

@@ -4,7 +4,7 @@ using Sybase.PowerBuilder.DB;
 using Xunit;
 
 // The program's database work through the embedded-SQL stand-in and the real PostgreSQL that
-// 003_MAPIAnalyse/db/setup.sh prepares. Each test works inside the connection's open transaction
+// lanvifen_dormelor/db/setup.sh prepares. Each test works inside the connection's open transaction
 // and rolls it back, so the shared tables keep their rows.
 public class DatabaseTests : IDisposable
 {
