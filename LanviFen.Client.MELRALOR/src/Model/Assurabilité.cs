@@ -142,13 +142,13 @@ namespace LanviFen.Client.MELRALOR.Model
 
                 // The request travels inline as an XML element: it is serialized to text and
                 // reparsed so that Any receives the root element.
-                LanviFen.Client.MELRALOR.Proxy.Sync.Inline inLineArticle = new LanviFen.Client.MELRALOR.Proxy.Sync.Inline();
+                LanviFen.Client.MELRALOR.Proxy.Sync.Inline inlineRequest = new LanviFen.Client.MELRALOR.Proxy.Sync.Inline();
 
-                System.IO.StringWriter textStringArticle = new System.IO.StringWriter();
-                XmlSerializer serArticle = new XmlSerializer(typeof(LanviFen.Client.MELRALOR.Domain.SingleInsurabilityRequestType));
-                serArticle.Serialize(textStringArticle, insurabilityRequest);
-                DOMDoc.LoadXml(textStringArticle.ToString());
-                inLineArticle.Any = DOMDoc.DocumentElement;
+                System.IO.StringWriter requestWriter = new System.IO.StringWriter();
+                XmlSerializer serializer = new XmlSerializer(typeof(LanviFen.Client.MELRALOR.Domain.SingleInsurabilityRequestType));
+                serializer.Serialize(requestWriter, insurabilityRequest);
+                DOMDoc.LoadXml(requestWriter.ToString());
+                inlineRequest.Any = DOMDoc.DocumentElement;
 
                 // Propriétés de la CareProviderDocument
                 LanviFen.Client.MELRALOR.Proxy.Sync.CareProviderDocumentType docType = new LanviFen.Client.MELRALOR.Proxy.Sync.CareProviderDocumentType();
@@ -191,7 +191,7 @@ namespace LanviFen.Client.MELRALOR.Model
                 // One detail record, matching the single inline request.
                 docType.DetailRecordCount = 1;
                 docType.DetailRecordCountSpecified = true;
-                docType.DetailFile = inLineArticle;
+                docType.DetailFile = inlineRequest;
 
                 LanviFen.Client.MELRALOR.Proxy.Sync.CareProviderDocumentWrapperType docWrappingType = new LanviFen.Client.MELRALOR.Proxy.Sync.CareProviderDocumentWrapperType();
                 docWrappingType.CareProviderDocument = docType;
@@ -338,8 +338,8 @@ namespace LanviFen.Client.MELRALOR.Model
                 System.DateTime date = System.DateTime.Now;
 
                 MemoryStream textStream = new MemoryStream();
-                byte[] response;
-                using (MemoryStream textStringArticle = textStream)
+                byte[] requestBytes;
+                using (MemoryStream requestStream = textStream)
                 {
                     // Synchronous must be false before Serialize runs, since the flag is written
                     // into the XML.
@@ -350,8 +350,8 @@ namespace LanviFen.Client.MELRALOR.Model
                     //me designer comme reception asynchrone
                     insurabilityRequest.Synchronous = false;
                     inRequests.SingleInsurabilityRequest[0] = insurabilityRequest;
-                    ser.Serialize(textStringArticle, inRequests);
-                    response = textStream.ToArray();
+                    ser.Serialize(requestStream, inRequests);
+                    requestBytes = textStream.ToArray();
                 }
 
                 MemoryStream zipMemoryStream = new MemoryStream();
@@ -366,7 +366,7 @@ namespace LanviFen.Client.MELRALOR.Model
                 entry.DateTime = date;
 
                 zipFile.PutNextEntry(entry);
-                zipFile.Write(response, 0, response.Length);
+                zipFile.Write(requestBytes, 0, requestBytes.Length);
                 // Close also closes zipMemoryStream. ToArray on a closed MemoryStream still
                 // returns its content, so reading it afterwards works.
                 zipFile.Finish();

@@ -13,19 +13,19 @@ namespace LanviFen.Client.MELRALOR.Model
 {
     /// <summary>
     /// Reads the DetailFile property of a sync or async care-provider document by reflection and
-    /// turns its content into DetailType: a stream, a string, or an XML-deserialized object.
+    /// turns its content into TDetail: a stream, a string, or an XML-deserialized object.
     /// </summary>
-    public class ExtraireDétail<CareProviderDocumentType, DetailType>
+    public class ExtraireDétail<TDocument, TDetail>
     {
-        private CareProviderDocumentType careProviderDocument;
-        public CareProviderDocumentType CareProviderDocument
+        private TDocument careProviderDocument;
+        public TDocument CareProviderDocument
         {
             get { return this.careProviderDocument; }
             set { this.careProviderDocument = value; }
         }
 
-        private DetailType detailFile;
-        public DetailType DetailFile
+        private TDetail detailFile;
+        public TDetail DetailFile
         {
             get { return this.detailFile; }
         }
@@ -169,34 +169,34 @@ namespace LanviFen.Client.MELRALOR.Model
             }
 
             // Définition du résultat en fonction des possibilités
-            if (typeof(DetailType).IsAssignableFrom(detailFileStream.GetType()))
+            if (typeof(TDetail).IsAssignableFrom(detailFileStream.GetType()))
             {
                 // Type du résultat est un type de flux
-                detailFile = (DetailType) (Object) detailFileStream;
+                detailFile = (TDetail) (Object) detailFileStream;
 
             }
-            else if (typeof(DetailType) == typeof(String))
+            else if (typeof(TDetail) == typeof(String))
             {
                 // Type du résultat est une chaîne de caractères
 
                 String response = Encoding.UTF8.GetString(detailFileStream.GetBuffer(), 0, (int)detailFileStream.Length);
-                detailFile = (DetailType) (Object) response.Replace('\0', ' ');
+                detailFile = (TDetail) (Object) response.Replace('\0', ' ');
             }
             else
             {
                 // Type du résultat est du XML
                 XmlReader reader = XmlReader.Create(detailFileStream);
-                XmlSerializer serializer = new XmlSerializer(typeof(DetailType));
+                XmlSerializer serializer = new XmlSerializer(typeof(TDetail));
 
-                // CanDeserialize checks that the root element matches DetailType before reading,
+                // CanDeserialize checks that the root element matches TDetail before reading,
                 // giving a clear error instead of an exception from Deserialize.
                 if (serializer.CanDeserialize(reader))
                 {
-                    detailFile = (DetailType) serializer.Deserialize(reader);
+                    detailFile = (TDetail) serializer.Deserialize(reader);
                 }
                 else
                 {
-                    throw new LanviFenException("The detail file does not contain an element of the provide type: " + typeof(DetailType));
+                    throw new LanviFenException("The detail file does not contain an element of the provide type: " + typeof(TDetail));
                 }
             }
         }

@@ -17,7 +17,7 @@ namespace LanviFen.Client.Wse3
 		public AssignerLanviFenPolicy(string sLogin, string sPass) : base(new PolicyAssertion[] { }) {
 
 			// Créer l'action du policy (Assertion)
-			LanviFenAssertion agenda = new LanviFenAssertion();
+			LanviFenAssertion assertion = new LanviFenAssertion();
 
 			// Créer le provider d'authentification
 			UsernameTokenProvider userProvider = new UsernameTokenProvider();
@@ -28,14 +28,14 @@ namespace LanviFen.Client.Wse3
 			userProvider.Password = sPass;
 
 			// Lier le provider à l'action
-			agenda.LicenseProvider = userProvider;
+			assertion.LicenseProvider = userProvider;
 
 			// Remplir l'action
-			agenda.LicenseProvider.Username = sLogin;
-			agenda.LicenseProvider.Password = sPass;
+			assertion.LicenseProvider.Username = sLogin;
+			assertion.LicenseProvider.Password = sPass;
 
 			// Ajouter l'action au policy
-			this.Assertions.Add(agenda);
+			this.Assertions.Add(assertion);
 		} // Fin constructeur
 	} // Fin AssignerLanviFenPolicy
 } // Fin namespace LanviFen.Client.Wse3
