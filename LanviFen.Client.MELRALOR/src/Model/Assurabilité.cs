@@ -56,7 +56,6 @@ namespace LanviFen.Client.MELRALOR.Model
 
             XmlDocument DOMDoc = new XmlDocument();
             SingleInsurabilityRequestType insurabilityRequest;
-            LanviFen.Client.MELRALOR.Proxy.Sync.CareProviderDocumentType docType2;
             LanviFen.Client.MELRALOR.Model.ExtraireSyncDetailEnChaine DetailSync = new ExtraireSyncDetailEnChaine();
             Random rndNum = new Random();
 
@@ -203,9 +202,7 @@ namespace LanviFen.Client.MELRALOR.Model
                 // Appeler le proxy (le Webservice) avec la liste des paramètres d'appel
                 docWrappingType = serviceProxy.ProcessCareProviderDocument(docWrappingType);
 
-                docType2 = docWrappingType.CareProviderDocument;
-
-				DetailSync.CareProviderDocument = docType2;
+				DetailSync.CareProviderDocument = docWrappingType.CareProviderDocument;
 				DetailSync.ExecuteWithoutWS();
 
                 retour.sReponse += DetailSync.DetailFile.ToString() + "\r\n";
@@ -262,7 +259,6 @@ namespace LanviFen.Client.MELRALOR.Model
             XmlDocument DOMDoc = new XmlDocument();
 
 			SingleInsurabilityRequestType insurabilityRequest;
-			string idRef;
 
 			Random rndNum = new Random();
 			try
@@ -442,10 +438,8 @@ namespace LanviFen.Client.MELRALOR.Model
 
                 // The audit number identifies the posted file. It becomes both the return value
                 // and part of the archive file name.
-                idRef = postFileResultType.AuditNumber;
-
                 retour.bEffectue = true;
-                retour.sReponse = idRef.ToString();
+                retour.sReponse = postFileResultType.AuditNumber.ToString();
 
                 // On sauvegarde le fichier en local
                 if (ConfigurationActuelle.archivageFichiers)

@@ -79,7 +79,6 @@ namespace LanviFen.Client.MELRALOR.Model
             
             try
             {
-                string strCorrelationID;
                 DateTime dt;
                 // One timestamp is used for both the zip entry date and MessageCreationDateTime so
                 // the two agree.
@@ -192,14 +191,12 @@ namespace LanviFen.Client.MELRALOR.Model
                 asyncRequest.CareProviderDocument = detailedPostFileRequest;
                 PostFileResultType asyncResult = ProxyASyncLanviFen.PostFile(asyncRequest);
                 
-                strCorrelationID = asyncResult.AuditNumber;
-                
                 réponse.bEffectue = true;
                 #endregion
 
                 #region Réponse
                 // The audit number becomes sReponse and also the archive file name below.
-                réponse.sReponse += strCorrelationID.ToString();
+                réponse.sReponse += asyncResult.AuditNumber.ToString();
 
                 // on ne fait l'archivage que lorsque l'on paramètre l'activation
                 if (ConfigurationActuelle.archivageFichiers)

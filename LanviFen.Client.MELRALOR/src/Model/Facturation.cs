@@ -74,7 +74,6 @@ namespace LanviFen.Client.MELRALOR.Model
 
             try
             {
-                string strCorrelationID;
                 DateTime dt;
                 dt = DateTime.Now;
 
@@ -180,14 +179,12 @@ namespace LanviFen.Client.MELRALOR.Model
                 asyncRequest.CareProviderDocument = detailedPostFileRequest;
                 PostFileResultType asyncResult = ProxyASyncLanviFen.PostFile(asyncRequest);
 
-                strCorrelationID = asyncResult.AuditNumber;
-
                 réponse.bEffectue = true;
 
                 #endregion
 
                 #region Réponse
-                réponse.sReponse += strCorrelationID.ToString();
+                réponse.sReponse += asyncResult.AuditNumber.ToString();
                 // on ne fait l'archivage que lorsque l'on paramètre l'activation
                 if (ConfigurationActuelle.archivageFichiers)
                 {
