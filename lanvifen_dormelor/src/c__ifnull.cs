@@ -6,10 +6,10 @@ public class c__ifnull
 	public static PBString ifnull(PBString string_arg)
 	{
 
-		if ((bool) ( PBSystemFunctions.IsNull((PBAny) ( string_arg))))
+		if (PBSystemFunctions.IsNull(string_arg))
 		{
 			// Null input yields an empty string; non-null values pass through unchanged.
-			string_arg = (PBString) new PBString("");
+			string_arg = new PBString("");
 		}
 
 		return string_arg;
