@@ -12,34 +12,28 @@ public class c__f_make_key_mai : PBFunction_Object
 		PBLong l_key_mai = PBLong.DefaultValue;
 
 		// The select writes its result into this array, so the key must be read back from it.
-		IPBValue[] foolist = { l_key_mai };
+		IPBValue[] into_values = { l_key_mai };
 
 		PBSession pbsession = PBSession.CurrentSession;
-		IntPtr idthis = pbsession.rtthis;
+		IntPtr rt_this = pbsession.rtthis;
 
-		DBStatement dbs_1 = new DBStatement(new[] {"select Max (key_mai) from mycn_mailbox "}, null);
+		DBStatement sql_statement = new DBStatement(new[] {"select Max (key_mai) from mycn_mailbox "}, null);
 
-		DBStatement dbs_2 = new DBStatement(dbs_1, new DBOutputVarInfo[] {new DBOutputVarInfo(false)});
+		DBStatement select_statement = new DBStatement(sql_statement, new DBOutputVarInfo[] {new DBOutputVarInfo(false)});
 
-		PBDataType[] outs_DT = new PBDataType[1];
-		outs_DT[0] = PBDataType.LONG;
-		PBSQL.Select(idthis, dbs_2, null, foolist, outs_DT, c__a_lanvifen.GetCurrentApplication().sqlca);
-		l_key_mai = (PBLong) (foolist[0]);
+		PBDataType[] into_types = new PBDataType[1];
+		into_types[0] = PBDataType.LONG;
+		PBSQL.Select(rt_this, select_statement, null, into_values, into_types, c__a_lanvifen.GetCurrentApplication().sqlca);
+		l_key_mai = (PBLong) (into_values[0]);
 
-		if (!((bool) (c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < new PBInt(0))))
-		{
-		}
-		else
+		if (c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < new PBInt(0))
 		{
 			// The error is only shown; the code carries on, so a failed select still yields a key,
 			// 1 when nothing was read.
 			Sybase.PowerBuilder.Win.PBSystemFunctions.MessageBox(new PBString("ERROR"), new PBString("f_make_key_mai : ") + c__a_lanvifen.GetCurrentApplication().sqlca.SQLErrText);
 		}
 
-		if (!((bool) (Sybase.PowerBuilder.PBSystemFunctions.IsNull(l_key_mai))))
-		{
-		}
-		else
+		if (Sybase.PowerBuilder.PBSystemFunctions.IsNull(l_key_mai))
 		{
 			// MAX over an empty table yields NULL, so this makes the first key 1.
 			l_key_mai = new PBInt(0);
