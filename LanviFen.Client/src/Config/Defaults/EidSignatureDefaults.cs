@@ -23,11 +23,11 @@ namespace LanviFen.Client.Config.Defaults
 		/// Validate rejects an empty label only while FixForOldEid is set, so clearing this is
 		/// allowed when the fix is off.
 		/// </summary>
-		private string labelOfCertifcateOnEid = "Authentication";
+		private string labelOfCertificateOnEid = "Authentication";
 		public string LabelOfCertificateOnEid
 		{
-			set { labelOfCertifcateOnEid = value; }
-			get { return labelOfCertifcateOnEid; }
+			set { labelOfCertificateOnEid = value; }
+			get { return labelOfCertificateOnEid; }
 		}
 		#endregion
 

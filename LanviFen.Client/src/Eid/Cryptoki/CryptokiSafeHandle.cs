@@ -13,7 +13,7 @@ namespace LanviFen.Client.Eid.Cryptoki
         /// Counts open handles across all instances, so the library is initialized by the first one
         /// and finalized by the last.
         /// </summary>
-        private static int HandlerCount;
+        private static int HandleCount;
         /// <summary>
         /// The slot that holds the card, found by the first handle; every session is opened on it.
         /// </summary>
@@ -29,7 +29,7 @@ namespace LanviFen.Client.Eid.Cryptoki
 
             lock (SyncObject)
             {
-                if (HandlerCount == 0)
+                if (HandleCount == 0)
                 {
                     rc = NativeMethods.C_Initialize(IntPtr.Zero);
                     // 401 is CKR_CRYPTOKI_ALREADY_INITIALIZED. It is accepted so that an earlier
@@ -55,7 +55,7 @@ namespace LanviFen.Client.Eid.Cryptoki
                     SlotId = slotList.Length > 0 ? slotList[0] : 0;
                 }
 
-                HandlerCount++;
+                HandleCount++;
             }
                 
 
@@ -100,8 +100,8 @@ namespace LanviFen.Client.Eid.Cryptoki
         {
             lock (SyncObject)
             {
-                HandlerCount--;
-                if (HandlerCount == 0)
+                HandleCount--;
+                if (HandleCount == 0)
                     NativeMethods.C_Finalize(IntPtr.Zero);
             }
         }
