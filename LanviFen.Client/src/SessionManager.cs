@@ -29,7 +29,7 @@ namespace LanviFen.Client
         private Dictionary<int, CertEntry> certs = new Dictionary<int, CertEntry>();
         private IKeyFactory factory = null;
         private IRoot config = null;
-        private TraceSource trace = new TraceSource("LanviFen.Client");
+        private TraceSource trace = new TraceSource(Constants.TraceSourceName);
         /// <summary>
         /// One activity id per instance, so all trace events of this manager correlate under it,
         /// whichever caller's activity was current.
@@ -100,7 +100,7 @@ namespace LanviFen.Client
                 {
                     // The "as" cast yields null both when the section is absent and when it is of
                     // another type. Both cases fall back to the assembly defaults.
-                    this.config = ConfigurationManager.GetSection("lanviFen.client/core") as RootSection;
+                    this.config = ConfigurationManager.GetSection(Constants.ConfigSectionGroup + "/core") as RootSection;
                     if (this.config == null)
                     {
                         // When no app.config or web.config is found
@@ -575,9 +575,9 @@ namespace LanviFen.Client
                             // Only the SOAP 1.1 envelope namespace is registered. A fault in any
                             // other envelope namespace is not matched and is reported as an XML
                             // error that is not a SOAP-Fault.
-                            nsm.AddNamespace("soap11", "http://schemas.xmlsoap.org/soap/envelope/");
+                            nsm.AddNamespace(XmlNamespaces.SOAP11_PREFIX, XmlNamespaces.SOAP11_NS);
                             XmlNode fault = xml.SelectSingleNode(
-                                String.Format(CultureInfo.InvariantCulture, "{0}:Envelope/{0}:Body/{0}:Fault", "soap11"),
+                                String.Format(CultureInfo.InvariantCulture, "{0}:Envelope/{0}:Body/{0}:Fault", XmlNamespaces.SOAP11_PREFIX),
                                 nsm
                             );
                             if (fault == null)
@@ -600,7 +600,7 @@ namespace LanviFen.Client
                             // service used.
                             XmlQualifiedName faultCode = new XmlQualifiedName(
                                 faultCodeElem.InnerText.Substring(faultCodeElem.InnerText.IndexOf(':') + 1),
-                                "http://schemas.xmlsoap.org/soap/envelope/"
+                                XmlNamespaces.SOAP11_NS
                             );
 
                             // Get other fields of exception

@@ -43,7 +43,7 @@ namespace LanviFen.Client.Xkms2 {
 
         #region Tracing
 
-        private System.Diagnostics.TraceSource trace = new System.Diagnostics.TraceSource("LanviFen.Client");
+        private System.Diagnostics.TraceSource trace = new System.Diagnostics.TraceSource(LanviFen.Client.Plugin.Constants.TraceSourceName);
         private Guid traceAId = Guid.NewGuid();
         private Guid traceAuthAId = Guid.NewGuid();
         private Guid tracePossessionAId = Guid.NewGuid();
@@ -224,15 +224,15 @@ namespace LanviFen.Client.Xkms2 {
         }
 
         private void GenerateRequest() {
-            XmlElement envelope = domTree.CreateElement("soap11", "Envelope", "http://schemas.xmlsoap.org/soap/envelope/");
+            XmlElement envelope = domTree.CreateElement(XmlNamespaces.SOAP11_PREFIX, "Envelope", XmlNamespaces.SOAP11_NS);
             domTree.AppendChild(envelope);
 
-            XmlElement body = domTree.CreateElement("soap11", "Body", "http://schemas.xmlsoap.org/soap/envelope/");
+            XmlElement body = domTree.CreateElement(XmlNamespaces.SOAP11_PREFIX, "Body", XmlNamespaces.SOAP11_NS);
             envelope.AppendChild(body);
 
             trace.TraceEvent(System.Diagnostics.TraceEventType.Verbose, 0, "Created SOAP elements");
 
-            request = domTree.CreateElement("xkms2", "RegisterRequest", "http://www.w3.org/2002/03/xkms#");
+            request = domTree.CreateElement(XmlNamespaces.XKMS2_PREFIX, "RegisterRequest", XmlNamespaces.XKMS2_NS);
             body.AppendChild(request);
 
             XmlAttribute id = domTree.CreateAttribute("Id");
@@ -246,18 +246,18 @@ namespace LanviFen.Client.Xkms2 {
             service.Value = "urn:be:cin:lanvifen:1.0";
 
             // prototype key binding
-            keyBinding = domTree.CreateElement("xkms2", "PrototypeKeyBinding", "http://www.w3.org/2002/03/xkms#");
+            keyBinding = domTree.CreateElement(XmlNamespaces.XKMS2_PREFIX, "PrototypeKeyBinding", XmlNamespaces.XKMS2_NS);
             request.AppendChild(keyBinding);
 
             // authentication element
-            XmlElement authentication = domTree.CreateElement("xkms2", "Authentication", "http://www.w3.org/2002/03/xkms#");
+            XmlElement authentication = domTree.CreateElement(XmlNamespaces.XKMS2_PREFIX, "Authentication", XmlNamespaces.XKMS2_NS);
             request.AppendChild(authentication);
 
-            keyBindingAuthentication = domTree.CreateElement("xkms2", "KeyBindingAuthentication", "http://www.w3.org/2002/03/xkms#");
+            keyBindingAuthentication = domTree.CreateElement(XmlNamespaces.XKMS2_PREFIX, "KeyBindingAuthentication", XmlNamespaces.XKMS2_NS);
             authentication.AppendChild(keyBindingAuthentication);
 
             // proof of possession element
-            proofOfPossession = domTree.CreateElement("xkms2", "ProofOfPossession", "http://www.w3.org/2002/03/xkms#");
+            proofOfPossession = domTree.CreateElement(XmlNamespaces.XKMS2_PREFIX, "ProofOfPossession", XmlNamespaces.XKMS2_NS);
             request.AppendChild(proofOfPossession);
 
             trace.TraceEvent(System.Diagnostics.TraceEventType.Verbose, 0, "Created XKMS2 Request skeleton");
@@ -304,18 +304,18 @@ namespace LanviFen.Client.Xkms2 {
                 trace.TraceEvent(System.Diagnostics.TraceEventType.Verbose, 0, "Added Key Info Clause:\n{0}", keyInfoClause);
 
                 // add key usage "signature"
-                XmlElement keyUsage = domTree.CreateElement("xkms2", "KeyUsage", "http://www.w3.org/2002/03/xkms#");
+                XmlElement keyUsage = domTree.CreateElement(XmlNamespaces.XKMS2_PREFIX, "KeyUsage", XmlNamespaces.XKMS2_NS);
                 // Children are appended in the order KeyInfo, KeyUsage, ValidityInterval.
                 keyBinding.AppendChild(keyUsage);
 
                 // The key is registered for signature use only.
-                XmlText keyUsageText = domTree.CreateTextNode("http://www.w3.org/2002/03/xkms#Signature");
+                XmlText keyUsageText = domTree.CreateTextNode(XmlNamespaces.XKMS2_NS + "Signature");
                 keyUsage.AppendChild(keyUsageText);
 
                 trace.TraceEvent(System.Diagnostics.TraceEventType.Verbose, 0, "Added Key usage: Signature");
 
                 // add key validity interval
-                XmlElement keyValidityInterval = domTree.CreateElement("xkms2", "ValidityInterval", "http://www.w3.org/2002/03/xkms#");
+                XmlElement keyValidityInterval = domTree.CreateElement(XmlNamespaces.XKMS2_PREFIX, "ValidityInterval", XmlNamespaces.XKMS2_NS);
                 keyBinding.AppendChild(keyValidityInterval);
 
                 // A new DateTimeFormatInfo is culture-independent, so the current culture cannot
@@ -487,7 +487,7 @@ namespace LanviFen.Client.Xkms2 {
                         // description to be registered in CryptoConfig for the rsa-sha1 URI,
                         // otherwise it throws.
                         if (config.Authentication.Signature.FixForOldEid) {
-                            object sha1Test = CryptoConfig.CreateFromName("http://www.w3.org/2000/09/xmldsig#rsa-sha1");
+                            object sha1Test = CryptoConfig.CreateFromName(SignedXml.XmlDsigRSASHA1Url);
 
                             if (sha1Test is LanviFen.Client.Eid.RSAPKCS1SHA1SignatureDescription) {
                                 signedXml.SigningKey = new LanviFen.Client.Eid.EidCryptoServiceProvider();

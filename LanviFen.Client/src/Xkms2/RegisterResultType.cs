@@ -53,12 +53,12 @@ namespace LanviFen.Client.Xkms2
 
 			XPathNavigator navigator = domTree.CreateNavigator();
 			XmlNamespaceManager manager = new XmlNamespaceManager(navigator.NameTable);
-			manager.AddNamespace("soap11", "http://schemas.xmlsoap.org/soap/envelope/");
-			manager.AddNamespace("xkms2", "http://www.w3.org/2002/03/xkms#");
+			manager.AddNamespace(XmlNamespaces.SOAP11_PREFIX, XmlNamespaces.SOAP11_NS);
+			manager.AddNamespace(XmlNamespaces.XKMS2_PREFIX, XmlNamespaces.XKMS2_NS);
 
 			// The prefixes are bound only in this manager, so the reply may use any prefixes for
 			// the same namespace URIs.
-			registerResult = navigator.SelectSingleNode(String.Format(CultureInfo.InvariantCulture, "/{0}:Envelope/{0}:Body/{1}:RegisterResult", "soap11", "xkms2"), manager);
+			registerResult = navigator.SelectSingleNode(String.Format(CultureInfo.InvariantCulture, "/{0}:Envelope/{0}:Body/{1}:RegisterResult", XmlNamespaces.SOAP11_PREFIX, XmlNamespaces.XKMS2_PREFIX), manager);
 			if (registerResult != null) {
 				// Queries are compiled once, relative to RegisterResult, and bound to the manager
 				// so the xkms2 prefix resolves when they are evaluated later.
@@ -68,13 +68,13 @@ namespace LanviFen.Client.Xkms2
 				resultMinorQuery = registerResult.Compile("@ResultMinor");
 				resultMinorQuery.SetContext(manager);
 
-				statusQuery = registerResult.Compile(String.Format(CultureInfo.InvariantCulture, "{0}:KeyBinding/{0}:Status/@StatusValue", "xkms2"));
+				statusQuery = registerResult.Compile(String.Format(CultureInfo.InvariantCulture, "{0}:KeyBinding/{0}:Status/@StatusValue", XmlNamespaces.XKMS2_PREFIX));
 				statusQuery.SetContext(manager);
 
-				notBeforeQuery = registerResult.Compile(String.Format(CultureInfo.InvariantCulture, "{0}:KeyBinding/{0}:ValidityInterval/@NotBefore", "xkms2"));
+				notBeforeQuery = registerResult.Compile(String.Format(CultureInfo.InvariantCulture, "{0}:KeyBinding/{0}:ValidityInterval/@NotBefore", XmlNamespaces.XKMS2_PREFIX));
 				notBeforeQuery.SetContext(manager);
 
-				notOnOrAfterQuery = registerResult.Compile(String.Format(CultureInfo.InvariantCulture, "{0}:KeyBinding/{0}:ValidityInterval/@NotOnOrAfter", "xkms2"));
+				notOnOrAfterQuery = registerResult.Compile(String.Format(CultureInfo.InvariantCulture, "{0}:KeyBinding/{0}:ValidityInterval/@NotOnOrAfter", XmlNamespaces.XKMS2_PREFIX));
 				notOnOrAfterQuery.SetContext(manager);
 			}
 		}

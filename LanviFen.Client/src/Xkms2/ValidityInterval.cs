@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Globalization;
 using LanviFen.Client.Config.Element;
+using LanviFen.Client.Plugin;
 using LanviFen.Properties;
 
 namespace LanviFen.Client.Xkms2
@@ -82,7 +83,7 @@ namespace LanviFen.Client.Xkms2
 		/// <param name="notOnOrAfter">The <b>NotOnOrAfter</b> value.</param>
 		public ValidityInterval(string notBefore, string notOnOrAfter)
 		{
-			trace = new TraceSource("LanviFen.Client");
+			trace = new TraceSource(Constants.TraceSourceName);
 			// The formats use "/" and ":" as placeholders, and this info maps them to "-" and ":".
 			// So "2009/01/31\THH:mm:ss" accepts "2009-01-31T10:00:00", independent of the current
 			// culture.
