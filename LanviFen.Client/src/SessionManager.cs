@@ -507,10 +507,10 @@ namespace LanviFen.Client
                         entry.cert = cert;
 
                         // notBefore never can become an undefined value, yet can become more true!
-                        entry.notBefore = new DateTime?(result.Validity.NotBefore.Value);
+                        entry.notBefore = result.Validity.NotBefore.Value;
 
                         // notOnOrAfter could become undefined, but can also be more true! The * is managed in the IsActive by defining the buffertime
-                        entry.notOnOrAfter = new DateTime?(result.Validity.NotOnOrAfter.Value);
+                        entry.notOnOrAfter = result.Validity.NotOnOrAfter.Value;
 
                         // Everything is OK
                         trace.TraceEvent(TraceEventType.Information, 0, "A new session key pair is generated and registered");
@@ -563,8 +563,7 @@ namespace LanviFen.Client
                                 trace.TraceEvent(TraceEventType.Error, 0, "The xkms2 service returned a text (probably html) error: {0}", error);
 
                                 // pass thrue generic exception (done like this in the webservices tools)
-                                ApplicationException e = new ApplicationException(error);
-                                throw new LanviFenException(Resources.XKMS_InvalidRespSeeTrace, e);
+                                throw new LanviFenException(Resources.XKMS_InvalidRespSeeTrace, new ApplicationException(error));
                             }
 
                             // Exception happend in the XKMS processing and not a standard SoapFault, expection to be plain xml!
@@ -584,8 +583,7 @@ namespace LanviFen.Client
                             {
                                 // pass thrue generic exception (done like this in the webservices tools)
                                 trace.TraceEvent(TraceEventType.Error, 0, "The xkms2 service returned a XML error that is not a SOAP-Fault", xml.OuterXml);
-                                ApplicationException e = new ApplicationException(xml.OuterXml);
-                                throw new LanviFenException(Resources.XKMS_InvalidRespSeeTrace, e);
+                                throw new LanviFenException(Resources.XKMS_InvalidRespSeeTrace, new ApplicationException(xml.OuterXml));
                             }
 
                             // Parse the very much simplified SOAP Exception!

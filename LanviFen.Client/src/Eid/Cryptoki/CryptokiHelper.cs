@@ -207,8 +207,7 @@ namespace LanviFen.Client.Eid.Cryptoki
                     int len = 0;
                     while (buffer[len] != 0)
                         len++;
-                    string val = Encoding.UTF8.GetString(buffer, 0, len);
-                    return val;
+                    return Encoding.UTF8.GetString(buffer, 0, len);
                 }
                 else if (returnType == typeof(X500DistinguishedName))
                 {	/* We have a X500DN, but it's fixed length, with 0's padding it up to its full length in the buffer.
@@ -227,8 +226,7 @@ namespace LanviFen.Client.Eid.Cryptoki
                     byte[] data = new byte[len];
                     Array.Copy(buffer, data, len);					
                     
-                    X500DistinguishedName value = new X500DistinguishedName(data);
-                    return value;
+                    return new X500DistinguishedName(data);
                 }	
                 else if (returnType == typeof(byte[]))
                 {
@@ -239,13 +237,11 @@ namespace LanviFen.Client.Eid.Cryptoki
                 else if (returnType == typeof(int))
                 {
                     // Read in machine byte order.
-                    int value = BitConverter.ToInt32(buffer, 0);
-                    return value;
+                    return BitConverter.ToInt32(buffer, 0);
                 }
                 else if (returnType == typeof(byte))
                 {
-                    byte value = buffer[0];
-                    return value;
+                    return buffer[0];
                 }
                 else
                     throw new NotSupportedException(
