@@ -121,11 +121,11 @@ namespace LanviFen.Client.Eid.Cryptoki
                     rc = NativeMethods.C_FindObjectsInit(session, attribs, attribs.Length);
 
                     // Matches beyond 20 are not returned by this single C_FindObjects call.
-                    int maxCertsPerCKI = 20;
-                    loadedObjects = new IntPtr[maxCertsPerCKI];
+                    int maxObjects = 20;
+                    loadedObjects = new IntPtr[maxObjects];
 
-                    int certsFound;
-                    rc = NativeMethods.C_FindObjects(session, loadedObjects, maxCertsPerCKI, out certsFound);
+                    int objectsFound;
+                    rc = NativeMethods.C_FindObjects(session, loadedObjects, maxObjects, out objectsFound);
 
                     if (rc != 0)
                         throw new LanviFenException(string.Format(CultureInfo.CurrentCulture, Resources.Cryptoki_FindCertsError, rc));
@@ -133,7 +133,7 @@ namespace LanviFen.Client.Eid.Cryptoki
                     // Recorded so Sign can refuse handles that are not private keys.
                     loadedObjectsType = classId;
 
-                    return certsFound;
+                    return objectsFound;
                 }
                 finally
                 {
