@@ -121,11 +121,11 @@ namespace LanviFen.Client.Eid.Cryptoki
                     rc = NativeMethods.C_FindObjectsInit(session, attribs, attribs.Length);
 
                     // Matches beyond 20 are not returned by this single C_FindObjects call.
-                    int maxCertsPerCKI = 20;
-                    loadedObjects = new IntPtr[maxCertsPerCKI];
+                    int maxObjects = 20;
+                    loadedObjects = new IntPtr[maxObjects];
 
-                    int certsFound;
-                    rc = NativeMethods.C_FindObjects(session, loadedObjects, maxCertsPerCKI, out certsFound);
+                    int objectsFound;
+                    rc = NativeMethods.C_FindObjects(session, loadedObjects, maxObjects, out objectsFound);
 
                     if (rc != 0)
                         throw new LanviFenException(string.Format(CultureInfo.CurrentCulture, Resources.Cryptoki_FindCertsError, rc));
@@ -133,7 +133,7 @@ namespace LanviFen.Client.Eid.Cryptoki
                     // Recorded so Sign can refuse handles that are not private keys.
                     loadedObjectsType = classId;
 
-                    return certsFound;
+                    return objectsFound;
                 }
                 finally
                 {
@@ -207,8 +207,7 @@ namespace LanviFen.Client.Eid.Cryptoki
                     int len = 0;
                     while (buffer[len] != 0)
                         len++;
-                    string val = Encoding.UTF8.GetString(buffer, 0, len);
-                    return val;
+                    return Encoding.UTF8.GetString(buffer, 0, len);
                 }
                 else if (returnType == typeof(X500DistinguishedName))
                 {	/* We have a X500DN, but it's fixed length, with 0's padding it up to its full length in the buffer.
@@ -227,8 +226,7 @@ namespace LanviFen.Client.Eid.Cryptoki
                     byte[] data = new byte[len];
                     Array.Copy(buffer, data, len);					
                     
-                    X500DistinguishedName value = new X500DistinguishedName(data);
-                    return value;
+                    return new X500DistinguishedName(data);
                 }	
                 else if (returnType == typeof(byte[]))
                 {
@@ -239,13 +237,11 @@ namespace LanviFen.Client.Eid.Cryptoki
                 else if (returnType == typeof(int))
                 {
                     // Read in machine byte order.
-                    int value = BitConverter.ToInt32(buffer, 0);
-                    return value;
+                    return BitConverter.ToInt32(buffer, 0);
                 }
                 else if (returnType == typeof(byte))
                 {
-                    byte value = buffer[0];
-                    return value;
+                    return buffer[0];
                 }
                 else
                     throw new NotSupportedException(
