@@ -15,43 +15,43 @@ public partial class c__w_lanvifen : PBWindow
 	{
 		PBULong wpar__ = PBULong.DefaultValue;
 		PBLong lpar__ = PBLong.DefaultValue;
-		PBLong nbtests__ = PBLong.DefaultValue;
-		PBLong idmsg__ = PBLong.DefaultValue;
+		PBLong rowno__ = PBLong.DefaultValue;
+		PBLong keyuser__ = PBLong.DefaultValue;
 		PBLongLong iddoc__ = PBLongLong.DefaultValue;
 		PBString sReponse__ = PBString.DefaultValue;
-		PBString sXMLMsg__;
-		PBString sService__ = PBString.DefaultValue;
+		PBString sPrefix__;
+		PBString sNumDoc__ = PBString.DefaultValue;
 		PBString sInami__ = PBString.DefaultValue;
-		PBString sOrgtype__ = PBString.DefaultValue;
-		PBString sOrgsType__ = PBString.DefaultValue;
-		PBString sOrgtmp__ = PBString.DefaultValue;
-		PBString sMtype__ = PBString.DefaultValue;
-		PBString sMsType__ = PBString.DefaultValue;
-		PBString sMantmp__ = PBString.DefaultValue;
-		PBString sToken__ = PBString.DefaultValue;
-		PBString sCleXkms__ = PBString.DefaultValue;
-		PBString sCleP12__ = PBString.DefaultValue;
-		PBString sPassP12__ = PBString.DefaultValue;
+		PBString sMand__ = PBString.DefaultValue;
+		PBString sOrg__ = PBString.DefaultValue;
+		PBString sOrgType__ = PBString.DefaultValue;
+		PBString sOrgSType__ = PBString.DefaultValue;
+		PBString sMandType__ = PBString.DefaultValue;
+		PBString sMandSType__ = PBString.DefaultValue;
+		PBString sLogin__ = PBString.DefaultValue;
+		PBString sPass__ = PBString.DefaultValue;
+		PBString sXkms2__ = PBString.DefaultValue;
+		PBString sWseAsync__ = PBString.DefaultValue;
 		PBString sReturnCode__ = PBString.DefaultValue;
 		PBString sTypeXML__ = PBString.DefaultValue;
 		PBString sRef__ = PBString.DefaultValue;
-		PBString sAppErreur__ = PBString.DefaultValue;
+		PBString sRespMsg__ = PBString.DefaultValue;
 		PBBlob xmldoc__ = PBBlob.DefaultValue;
 		PBBoolean bMultireps__ = PBBoolean.DefaultValue;
-		PBString r__ = PBString.DefaultValue;
-		PBString indic__ = PBString.DefaultValue;
-		PBString typxml__ = PBString.DefaultValue;
-		LanviFen.Client.MELRALOR.Model.Téléchargement.RetourTéléchargement rt__;
-		LanviFen.Client.MELRALOR.Model.Téléchargement.RetourTéléchargement rt1__;
+		PBString row__ = PBString.DefaultValue;
+		PBString typdoc__ = PBString.DefaultValue;
+		PBString memo__ = PBString.DefaultValue;
+		LanviFen.Client.MELRALOR.Model.Téléchargement.RetourTéléchargement rtFlat__;
+		LanviFen.Client.MELRALOR.Model.Téléchargement.RetourTéléchargement rtXml__;
 
 		// statements
 		Sybase.PowerBuilder.Win.PBSystemFunctions.SetPointer(new PBPointerValue(PBPointer.HourGlass));
 		wpar__ = wparam;
 		lpar__ = lparam;
 		{
-						IPBValue[] __params = new IPBValue[]{(PBLong)(idmsg__), (PBLongLong)(iddoc__)};
+						IPBValue[] __params = new IPBValue[]{(PBLong)(keyuser__), (PBLongLong)(iddoc__)};
 
-		// Loads the message's user key into idmsg__ and its document number into iddoc__. Output
+		// Loads the message's user key into keyuser__ and its document number into iddoc__. Output
 		// values bind by position to __params, in the order of the selected columns.
 		PBSQL.Select(PBSession.CurrentSession.rtthis, new DBStatement(new DBStatement(new string[]{
                     "select key_user,numdoc_msg     from mycn_msg    WHERE key_msg = ",
@@ -62,7 +62,7 @@ public partial class c__w_lanvifen : PBWindow
                 PBDataType.LONG,
                 PBDataType.LONGLONG
             }, c__a_lanvifen.GetCurrentApplication().sqlca);
-			idmsg__ = (PBLong)(__params[0]);
+			keyuser__ = (PBLong)(__params[0]);
 			iddoc__ = (PBLongLong)(__params[1]);
 		}
 		// A SQL error only shows a message box. Processing continues with whatever values the
@@ -73,14 +73,14 @@ public partial class c__w_lanvifen : PBWindow
 		}
 		{
 						
-		IPBValue[] __params = new IPBValue[]{(PBString)(sInami__), (PBString)(sOrgtype__), (PBString)(sOrgsType__), (PBString)(sOrgtmp__), (PBString)(sMtype__), (PBString)(sMsType__), (PBString)(sMantmp__)};
+		IPBValue[] __params = new IPBValue[]{(PBString)(sInami__), (PBString)(sMand__), (PBString)(sOrg__), (PBString)(sOrgType__), (PBString)(sOrgSType__), (PBString)(sMandType__), (PBString)(sMandSType__)};
 
-		// Columns bind by position, so sInami__ receives nihii_mycn, sOrgtype__ receives
-		// mand_mycn, sOrgsType__ receives org_mycn, and so on. Reordering either the columns or
+		// Columns bind by position, so sInami__ receives nihii_mycn, sMand__ receives
+		// mand_mycn, sOrg__ receives org_mycn, and so on. Reordering either the columns or
 		// __params changes which value each variable gets.
 		PBSQL.Select(PBSession.CurrentSession.rtthis, new DBStatement(new DBStatement(new string[]{
                     "select nihii_mycn,mand_mycn,org_mycn,orgtype_mycn,orgstype_mycn,   mandtype_mycn,mandstype_mycn     from mycn_users    WHERE key_user = ",
-                    " "}, new IPBValue[]{idmsg__}), new DBOutputVarInfo[]{
+                    " "}, new IPBValue[]{keyuser__}), new DBOutputVarInfo[]{
                     new DBOutputVarInfo(false),
                     new DBOutputVarInfo(false),
                     new DBOutputVarInfo(false),
@@ -88,7 +88,7 @@ public partial class c__w_lanvifen : PBWindow
                     new DBOutputVarInfo(false),
                     new DBOutputVarInfo(false),
                     new DBOutputVarInfo(false)
-                }), new IPBValue[]{idmsg__}, __params, new PBDataType[]{
+                }), new IPBValue[]{keyuser__}, __params, new PBDataType[]{
                 PBDataType.STRING,
                 PBDataType.STRING,
                 PBDataType.STRING,
@@ -98,46 +98,46 @@ public partial class c__w_lanvifen : PBWindow
                 PBDataType.STRING
             }, c__a_lanvifen.GetCurrentApplication().sqlca);
 			sInami__ = (PBString)(__params[0]);
-			sOrgtype__ = (PBString)(__params[1]);
-			sOrgsType__ = (PBString)(__params[2]);
-			sOrgtmp__ = (PBString)(__params[3]);
-			sMtype__ = (PBString)(__params[4]);
-			sMsType__ = (PBString)(__params[5]);
-			sMantmp__ = (PBString)(__params[6]);
+			sMand__ = (PBString)(__params[1]);
+			sOrg__ = (PBString)(__params[2]);
+			sOrgType__ = (PBString)(__params[3]);
+			sOrgSType__ = (PBString)(__params[4]);
+			sMandType__ = (PBString)(__params[5]);
+			sMandSType__ = (PBString)(__params[6]);
 		}
 		if(System.Convert.ToBoolean(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (PBLong)(new PBInt(0))))
 		{
 			Sybase.PowerBuilder.Win.PBSystemFunctions.MessageBox(this.Title, (PBString)"ERROR pm_document 020 : " + c__a_lanvifen.GetCurrentApplication().sqlca.SQLErrText);
 		}
 		// The document number is sent to the wrapper as text, as its last argument.
-		sService__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.String((PBAny)iddoc__);
+		sNumDoc__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.String((PBAny)iddoc__);
 		Sybase.PowerBuilder.Win.PBSystemFunctions.SetPointer(new PBPointerValue(PBPointer.HourGlass));
 		// AcceptText commits any pending edit in dw_1 so the credential columns below read the
 		// typed values.
 		dw_1.AcceptText();
 		// The four credentials come from row 1 of dw_1: login, pass, xkms2 and wseasync, in that
 		// order.
-		sToken__ = (PBString)((PBExtObject)dw_1.Object)[(PBString)"login", new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{(PBLong)(new PBInt(1))}), PBBoolean.True];
-		sCleXkms__ = (PBString)((PBExtObject)dw_1.Object)[(PBString)"pass", new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{(PBLong)(new PBInt(1))}), PBBoolean.True];
-		sCleP12__ = (PBString)((PBExtObject)dw_1.Object)[(PBString)"xkms2", new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{(PBLong)(new PBInt(1))}), PBBoolean.True];
-		sPassP12__ = (PBString)((PBExtObject)dw_1.Object)[(PBString)"wseasync", new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{(PBLong)(new PBInt(1))}), PBBoolean.True];
+		sLogin__ = (PBString)((PBExtObject)dw_1.Object)[(PBString)"login", new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{(PBLong)(new PBInt(1))}), PBBoolean.True];
+		sPass__ = (PBString)((PBExtObject)dw_1.Object)[(PBString)"pass", new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{(PBLong)(new PBInt(1))}), PBBoolean.True];
+		sXkms2__ = (PBString)((PBExtObject)dw_1.Object)[(PBString)"xkms2", new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{(PBLong)(new PBInt(1))}), PBBoolean.True];
+		sWseAsync__ = (PBString)((PBExtObject)dw_1.Object)[(PBString)"wseasync", new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{(PBLong)(new PBInt(1))}), PBBoolean.True];
 		// --- MAINTENANT on appelle le WRAPPER !!!!
 		Sybase.PowerBuilder.Win.PBSystemFunctions.SetPointer(new PBPointerValue(PBPointer.HourGlass));
-		mle_msg.Text = (PBString)"TELECHARGER DOCUMENT N° " + (PBString)sService__ + (PBString)" : " + (PBString)"\r\n";
-		// The argument order must match the wrapper signature, which takes sOrgsType__ and
-		// sOrgtmp__ before sMtype__ and sOrgtype__. The same order is reused for the second call.
-		rt__ = LanviFen.Client.MELRALOR.Model.Téléchargement.TelechargerDocumentFlatAsync((string)(sToken__),(string)(sCleXkms__),(string)(sCleP12__),(string)(sPassP12__),(string)(sInami__),(string)(sOrgsType__),(string)(sOrgtmp__),(string)(sMtype__),(string)(sOrgtype__),(string)(sMsType__),(string)(sMantmp__),(string)(sService__));
-		if(rt__.bEffectue)
+		mle_msg.Text = (PBString)"TELECHARGER DOCUMENT N° " + (PBString)sNumDoc__ + (PBString)" : " + (PBString)"\r\n";
+		// The argument order must match the wrapper signature, which takes sOrg__ and
+		// sOrgType__ before sOrgSType__ and sMand__. The same order is reused for the second call.
+		rtFlat__ = LanviFen.Client.MELRALOR.Model.Téléchargement.TelechargerDocumentFlatAsync((string)(sLogin__),(string)(sPass__),(string)(sXkms2__),(string)(sWseAsync__),(string)(sInami__),(string)(sOrg__),(string)(sOrgType__),(string)(sOrgSType__),(string)(sMand__),(string)(sMandType__),(string)(sMandSType__),(string)(sNumDoc__));
+		if(rtFlat__.bEffectue)
 		{
-			mle_msg.Text = (PBString)mle_msg.Text + (PBString)"RESPONSE : " + (PBString)rt__.sReponse + (PBString)"\r\n";
-			sReponse__ = (PBString)rt__.sReponse;
+			mle_msg.Text = (PBString)mle_msg.Text + (PBString)"RESPONSE : " + (PBString)rtFlat__.sReponse + (PBString)"\r\n";
+			sReponse__ = (PBString)rtFlat__.sReponse;
 			sReturnCode__ = (PBString)("OK");
 			// The first two characters of the flat answer decide between a batch answer and a
 			// single document.
-			sXMLMsg__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Left(sReponse__, (PBLong)(new PBInt(2)));
+			sPrefix__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Left(sReponse__, (PBLong)(new PBInt(2)));
 			// Prefixes 41, 42, 43 and 89 mark a batch answer. Its rows are split out after the
 			// message is updated.
-			if ((PBBoolean)(sXMLMsg__ == (PBString)("41")) || (PBBoolean)(sXMLMsg__ == (PBString)("42")) || (PBBoolean)(sXMLMsg__ == (PBString)("43")) || (PBBoolean)(sXMLMsg__ == (PBString)("89")))
+			if ((PBBoolean)(sPrefix__ == (PBString)("41")) || (PBBoolean)(sPrefix__ == (PBString)("42")) || (PBBoolean)(sPrefix__ == (PBString)("43")) || (PBBoolean)(sPrefix__ == (PBString)("89")))
 			{
 				bMultireps__ = (PBBoolean)(new PBBoolean(true));
 				sTypeXML__ = (PBString)("MEDICO_ADM");
@@ -150,10 +150,10 @@ public partial class c__w_lanvifen : PBWindow
 				bMultireps__ = (PBBoolean)(new PBBoolean(false));
 				// A single document is fetched a second time in full XML. Only that second answer
 				// is kept; when it fails, its error is stored as for a failed first download.
-				rt1__ = LanviFen.Client.MELRALOR.Model.Téléchargement.TelechargerDocumentAsync((string)(sToken__),(string)(sCleXkms__),(string)(sCleP12__),(string)(sPassP12__),(string)(sInami__),(string)(sOrgsType__),(string)(sOrgtmp__),(string)(sMtype__),(string)(sOrgtype__),(string)(sMsType__),(string)(sMantmp__),(string)(sService__));
-				if(rt1__.bEffectue)
+				rtXml__ = LanviFen.Client.MELRALOR.Model.Téléchargement.TelechargerDocumentAsync((string)(sLogin__),(string)(sPass__),(string)(sXkms2__),(string)(sWseAsync__),(string)(sInami__),(string)(sOrg__),(string)(sOrgType__),(string)(sOrgSType__),(string)(sMand__),(string)(sMandType__),(string)(sMandSType__),(string)(sNumDoc__));
+				if(rtXml__.bEffectue)
 				{
-					sReponse__ = (PBString)rt1__.sReponse;
+					sReponse__ = (PBString)rtXml__.sReponse;
 					xmldoc__.AssignFrom((PBBlob)Sybase.PowerBuilder.PBSystemFunctions.Blob((PBAny)sReponse__));
 					// Type and reference are read at fixed offsets in the XML text: 6 characters from
 					// 424, and 14 characters from 444.
@@ -165,9 +165,9 @@ public partial class c__w_lanvifen : PBWindow
 				}
 				else
 				{
-					mle_msg.Text = (PBString)mle_msg.Text + (PBString)"ERREUR : " + (PBString)rt1__.sErreur + (PBString)"\r\n";
+					mle_msg.Text = (PBString)mle_msg.Text + (PBString)"ERREUR : " + (PBString)rtXml__.sErreur + (PBString)"\r\n";
 					sReturnCode__ = (PBString)("NOK");
-					sReponse__ = (PBString)rt1__.sErreur;
+					sReponse__ = (PBString)rtXml__.sErreur;
 					sTypeXML__ = (PBString)(new PBString(""));
 				}
 			}
@@ -176,16 +176,16 @@ public partial class c__w_lanvifen : PBWindow
 		{
 			// On failure sRef__ keeps its default value, and the error text is what gets stored in
 			// resp_msg.
-			mle_msg.Text = (PBString)mle_msg.Text + (PBString)"ERREUR : " + (PBString)rt__.sErreur + (PBString)"\r\n";
+			mle_msg.Text = (PBString)mle_msg.Text + (PBString)"ERREUR : " + (PBString)rtFlat__.sErreur + (PBString)"\r\n";
 			sReturnCode__ = (PBString)("NOK");
-			sReponse__ = (PBString)rt__.sErreur;
+			sReponse__ = (PBString)rtFlat__.sErreur;
 			sTypeXML__ = (PBString)(new PBString(""));
 		}
 		// Caps the text stored in resp_msg at 32000 characters.
-		sAppErreur__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Left(sReponse__, (PBLong)(new PBInt(32000)));
+		sRespMsg__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Left(sReponse__, (PBLong)(new PBInt(32000)));
 		{
 										
-		IPBValue[] __params = new IPBValue[]{(PBString)(sReturnCode__), (PBString)(sTypeXML__), (PBString)(sRef__), (PBString)(sAppErreur__), (PBLong)(lpar__)};
+		IPBValue[] __params = new IPBValue[]{(PBString)(sReturnCode__), (PBString)(sTypeXML__), (PBString)(sRef__), (PBString)(sRespMsg__), (PBLong)(lpar__)};
 
 		PBSQL.Update(PBSession.CurrentSession.rtthis, new DBStatement(new string[]{
                     "update mycn_msg    SET stat_msg = ",
@@ -193,7 +193,7 @@ public partial class c__w_lanvifen : PBWindow
                     ",refe_msg = ",
                     ",resp_msg = ",
                     "    WHERE key_msg = ",
-                    " "}, __params), new IPBValue[]{(PBString)sReturnCode__, (PBString)sTypeXML__, (PBString)sRef__, (PBString)sAppErreur__, (PBLong)lpar__}, c__a_lanvifen.GetCurrentApplication().sqlca);
+                    " "}, __params), new IPBValue[]{(PBString)sReturnCode__, (PBString)sTypeXML__, (PBString)sRef__, (PBString)sRespMsg__, (PBLong)lpar__}, c__a_lanvifen.GetCurrentApplication().sqlca);
 		}
 		if(System.Convert.ToBoolean(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (PBLong)(new PBInt(0))))
 		{
@@ -218,7 +218,7 @@ public partial class c__w_lanvifen : PBWindow
 		}
 		if(System.Convert.ToBoolean(bMultireps__))
 		{
-			nbtests__ = (PBLong)(new PBInt(0));
+			rowno__ = (PBLong)(new PBInt(0));
 			// A batch answer is cut into 901-character rows, with one separator character skipped
 			// between rows. A remainder of 6 characters or fewer ends the loop. For example, 1803
 			// characters give one row; the 902 characters left after it give a second row; the
@@ -226,15 +226,15 @@ public partial class c__w_lanvifen : PBWindow
 			while(System.Convert.ToBoolean(Sybase.PowerBuilder.PBSystemFunctions.Len(sReponse__) > (PBLong)(new PBInt(6))))
 			{
 				// Detail rows are numbered from 1 within this message.
-				nbtests__++;
-				r__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Left(sReponse__, (PBLong)(new PBInt(901)));
+				rowno__++;
+				row__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Left(sReponse__, (PBLong)(new PBInt(901)));
 				// The first 6 characters of the row go to typdoc_msd. The 14 characters from
 				// position 21 go to memo_msd.
-				indic__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Left(r__, (PBLong)(new PBInt(6)));
-				typxml__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Mid(r__, (PBLong)(new PBInt(21)), (PBLong)(new PBInt(14)));
+				typdoc__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Left(row__, (PBLong)(new PBInt(6)));
+				memo__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Mid(row__, (PBLong)(new PBInt(21)), (PBLong)(new PBInt(14)));
 				{
 										
-				IPBValue[] __params = new IPBValue[]{(PBLong)(lpar__), (PBLong)(nbtests__), (PBLongLong)(iddoc__), (PBString)(indic__), (PBString)(r__), (PBString)(typxml__)};
+				IPBValue[] __params = new IPBValue[]{(PBLong)(lpar__), (PBLong)(rowno__), (PBLongLong)(iddoc__), (PBString)(typdoc__), (PBString)(row__), (PBString)(memo__)};
 
 				PBSQL.Insert(PBSession.CurrentSession.rtthis, new DBStatement(new string[]{
                     "insert INTO mycn_msg_det    (key_msg,inde_msd,numdoc_msd,typdoc_msd,resp_msd,memo_msd)   VALUES (",
@@ -243,7 +243,7 @@ public partial class c__w_lanvifen : PBWindow
                     ",",
                     ",",
                     ",",
-                    ")"}, __params), new IPBValue[]{(PBLong)lpar__, (PBLong)nbtests__, (PBLongLong)iddoc__, (PBString)indic__, (PBString)r__, (PBString)typxml__}, c__a_lanvifen.GetCurrentApplication().sqlca);
+                    ")"}, __params), new IPBValue[]{(PBLong)lpar__, (PBLong)rowno__, (PBLongLong)iddoc__, (PBString)typdoc__, (PBString)row__, (PBString)memo__}, c__a_lanvifen.GetCurrentApplication().sqlca);
 				}
 				if(System.Convert.ToBoolean(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (PBLong)(new PBInt(0))))
 				{

@@ -13,7 +13,7 @@ public partial class c__w_lanvifen : PBWindow {
         PBLong l_lparam = PBLong.DefaultValue;
         PBLong l_cod_user = PBLong.DefaultValue;
         PBLong l_key_mai = PBLong.DefaultValue;
-        PBLongLong l_num_mes = PBLongLong.DefaultValue;
+        PBLongLong l_numdoc_mai = PBLongLong.DefaultValue;
         PBString l_nihii = PBString.DefaultValue;
         PBString l_mand = PBString.DefaultValue;
         PBString l_org = PBString.DefaultValue;
@@ -107,14 +107,14 @@ public partial class c__w_lanvifen : PBWindow {
                 // The document number is stored as a long long, so text that does not convert is
                 // looked up and inserted under the converted value rather than the text shown on
                 // screen.
-                l_num_mes = Sybase.PowerBuilder.PBSystemFunctions.LongLong((PBAny)l_num_doc);
+                l_numdoc_mai = Sybase.PowerBuilder.PBSystemFunctions.LongLong((PBAny)l_num_doc);
                 // A document already in the mailbox is listed with no status of its own.
                 l_stat_doc = new PBString("");
 
                 // Check if downloadable file already exists in mailbox entries
                 l_values = new IPBValue[] { l_key_mai };
-                l_stmt = new DBStatement(new DBStatement(new string[] { "select key_mai  from mycn_mailbox    WHERE code_gri = ", " AND numdoc_mai = ", " " }, new IPBValue[] { l_code_gri, l_num_mes }), new DBOutputVarInfo[] { new DBOutputVarInfo(false) });
-                PBSQL.Select(((PBSessionBase)PBSession.CurrentSession).rtthis, l_stmt, new IPBValue[] { l_code_gri, l_num_mes }, l_values, new PBDataType[] { PBDataType.Long }, c__a_lanvifen.GetCurrentApplication().sqlca);
+                l_stmt = new DBStatement(new DBStatement(new string[] { "select key_mai  from mycn_mailbox    WHERE code_gri = ", " AND numdoc_mai = ", " " }, new IPBValue[] { l_code_gri, l_numdoc_mai }), new DBOutputVarInfo[] { new DBOutputVarInfo(false) });
+                PBSQL.Select(((PBSessionBase)PBSession.CurrentSession).rtthis, l_stmt, new IPBValue[] { l_code_gri, l_numdoc_mai }, l_values, new PBDataType[] { PBDataType.Long }, c__a_lanvifen.GetCurrentApplication().sqlca);
                 l_key_mai = (PBLong)l_values[0];
                 if (!(bool)(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode >= new PBLong(0))) {
                     Sybase.PowerBuilder.Win.PBSystemFunctions.MessageBox(this.Title, new PBString("ERROR pm_mailbox 030 : ") + c__a_lanvifen.GetCurrentApplication().sqlca.SQLErrText);
@@ -126,8 +126,8 @@ public partial class c__w_lanvifen : PBWindow {
                     // A new key is made only when the document is not yet present, so no key is
                     // used up for existing entries.
                     l_key_mai = c__f_make_key_mai.f_make_key_mai();
-                    l_stmt = new DBStatement(new string[] { "insert INTO mycn_mailbox    (key_mai,code_gri,numdoc_mai,stat_mai,date_mai)   VALUES (", ",", ",", ",", ",CURRENT DATE)" }, new IPBValue[] { l_key_mai, l_code_gri, l_num_mes, l_stat_doc });
-                    PBSQL.Insert(((PBSessionBase)PBSession.CurrentSession).rtthis, l_stmt, new IPBValue[] { l_key_mai, l_code_gri, l_num_mes, l_stat_doc }, c__a_lanvifen.GetCurrentApplication().sqlca);
+                    l_stmt = new DBStatement(new string[] { "insert INTO mycn_mailbox    (key_mai,code_gri,numdoc_mai,stat_mai,date_mai)   VALUES (", ",", ",", ",", ",CURRENT DATE)" }, new IPBValue[] { l_key_mai, l_code_gri, l_numdoc_mai, l_stat_doc });
+                    PBSQL.Insert(((PBSessionBase)PBSession.CurrentSession).rtthis, l_stmt, new IPBValue[] { l_key_mai, l_code_gri, l_numdoc_mai, l_stat_doc }, c__a_lanvifen.GetCurrentApplication().sqlca);
                     if (!(bool)(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode >= new PBLong(0))) {
                         Sybase.PowerBuilder.Win.PBSystemFunctions.MessageBox(this.Title, new PBString("ERROR pm_mailbox 040 : ") + c__a_lanvifen.GetCurrentApplication().sqlca.SQLErrText);
                     }

@@ -16,7 +16,7 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
 	[PBEventAttribute("pm_medicoadm"), PBEventTokenAttribute(PBEventTokens.User + 0x6c)]
 	public virtual PBLong pm_medicoadm(PBULong wparam, PBLong lparam)
 	{
-		PBULong adt_handle = PBULong.DefaultValue;
+		PBULong lul_caller = PBULong.DefaultValue;
 		PBLong pl_key_msg = PBLong.DefaultValue;
 		PBLong pl_key_user = PBLong.DefaultValue;
 		PBLongLong pll_numdoc = PBLongLong.DefaultValue;
@@ -34,9 +34,9 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
 		PBString ls_file_msg = PBString.DefaultValue;
 		PBString ls_priority = PBString.DefaultValue;
 		PBString ls_kat_num = PBString.DefaultValue;
-		PBString ls_filenamm = PBString.DefaultValue;
+		PBString ls_refe_msg = PBString.DefaultValue;
 		PBString ls_basedir = PBString.DefaultValue;
-		PBString ls_patname = PBString.DefaultValue;
+		PBString ls_kat_adrt = PBString.DefaultValue;
 		PBInt li_FileNum = PBInt.DefaultValue;
 		PBString ls_user = PBString.DefaultValue;
 		PBString ls_pass = PBString.DefaultValue;
@@ -50,7 +50,7 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
 		PBSystemFunctions.SetPointer(new PBPointerValue(PBPointer.Hourglass));
 		// Keep the caller's handle; it receives message 1053 with this key once the status has
 		// been saved.
-		adt_handle = wparam;
+		lul_caller = wparam;
 		pl_key_msg = lparam;
 		
 		IPBValue[] lv_into = new IPBValue[] {pl_key_user, ls_code_gri, ls_file_msg, 
@@ -136,10 +136,10 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
 				return new PBLong(0);
 			}
 			
-			ls_patname = (PBString)this.dw_print.Object[(PBString)"katz_kat_adrt", new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[] {new PBLong(1)}), PBBoolean.True];
+			ls_kat_adrt = (PBString)this.dw_print.Object[(PBString)"katz_kat_adrt", new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[] {new PBLong(1)}), PBBoolean.True];
 			// With no address on the katz row, the patient's address, postal code and locality are
 			// copied onto it and saved first, so the generated file carries an address.
-			if (ls_patname == new PBString("") | Sybase.PowerBuilder.PBSystemFunctions.IsNull((PBAny)ls_patname))
+			if (ls_kat_adrt == new PBString("") | Sybase.PowerBuilder.PBSystemFunctions.IsNull((PBAny)ls_kat_adrt))
 			{
 				this.dw_print.Object[(PBString)"katz_kat_adrt", new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[] {new PBLong(1)})] = this.dw_print.Object[(PBString)"patient_pat_adrt", new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[] {new PBLong(1)}), PBBoolean.True];
 				this.dw_print.Object[(PBString)"katz_code_cpt", new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[] {new PBLong(1)})] = this.dw_print.Object[(PBString)"patient_code_cpt", new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[] {new PBLong(1)}), PBBoolean.True];
@@ -167,10 +167,10 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
 			}
 			
 			
-			ls_filenamm = new PBString("");
-			// ls_filenamm is filled by the generator and stored as refe_msg. A false result
+			ls_refe_msg = new PBString("");
+			// ls_refe_msg is filled by the generator and stored as refe_msg. A false result
 			// closes the file and returns.
-			if (!c__f_generate_type_410000.f_generate_type_410000(li_FileNum, this.dw_print, ref ls_filenamm))
+			if (!c__f_generate_type_410000.f_generate_type_410000(li_FileNum, this.dw_print, ref ls_refe_msg))
 			{
 				PBSystemFunctions.FileClose(li_FileNum);
 				return new PBLong(0);
@@ -178,9 +178,9 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
 			
 			ll_session = PBSession.CurrentSession.rtthis;
 			ls_sql = new string[] {"update mycn_msg    SET refe_msg = ", "    WHERE key_msg = ", " "};
-			lv_args = new IPBValue[] {ls_filenamm, pl_key_msg};
+			lv_args = new IPBValue[] {ls_refe_msg, pl_key_msg};
 			Sybase.PowerBuilder.DB.DBStatement lst_update = new Sybase.PowerBuilder.DB.DBStatement(ls_sql, lv_args);
-			lv_args = new IPBValue[] {ls_filenamm, pl_key_msg};
+			lv_args = new IPBValue[] {ls_refe_msg, pl_key_msg};
 			// An update failure is only shown; the file is still closed and sent.
 			PBSQL.Update(ll_session, lst_update, lv_args, c__a_lanvifen.GetCurrentApplication().sqlca);
 			if (!(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode >= new PBInt(0)))
@@ -270,7 +270,7 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
 		PBSQL.Commit(PBSession.CurrentSession.rtthis, c__a_lanvifen.GetCurrentApplication().sqlca);
 		// The caller is notified only after the commit, so it can re-read the saved status for
 		// this key.
-		PBSystemFunctions.Post((PBLong)adt_handle, (PBUInt)new PBInt(1053), new PBLong(0), pl_key_msg);
+		PBSystemFunctions.Post((PBLong)lul_caller, (PBUInt)new PBInt(1053), new PBLong(0), pl_key_msg);
 		return new PBLong(0);
 		
 	}

@@ -77,7 +77,7 @@ public partial class c__w_lanvifen : PBWindow {
 		PBULong ll_wparam = PBULong.DefaultValue;
 		PBLong ll_lparam = PBLong.DefaultValue;
 		PBLong ll_cle_user = PBLong.DefaultValue;
-		PBLong ll_nbls = PBLong.DefaultValue;
+		PBLong ll_pos = PBLong.DefaultValue;
 		PBString ls_requ_msg = PBString.DefaultValue;
 		PBString ls_nihii = PBString.DefaultValue;
 		PBString ls_mand = PBString.DefaultValue;
@@ -86,9 +86,9 @@ public partial class c__w_lanvifen : PBWindow {
 		PBString ls_orgstype = PBString.DefaultValue;
 		PBString ls_mandtype = PBString.DefaultValue;
 		PBString ls_mandstype = PBString.DefaultValue;
-		PBString ls_sessionId = PBString.DefaultValue;
-		PBString ls_request_id = PBString.DefaultValue;
-		PBString ls_attribut2 = PBString.DefaultValue;
+		PBString ls_login = PBString.DefaultValue;
+		PBString ls_pass = PBString.DefaultValue;
+		PBString ls_xkms2 = PBString.DefaultValue;
 		PBString ls_niss_patient = PBString.DefaultValue;
 		PBString ls_mut_patient = PBString.DefaultValue;
 		PBString ls_numinsc_patient = PBString.DefaultValue;
@@ -97,12 +97,12 @@ public partial class c__w_lanvifen : PBWindow {
 		PBString ls_resp_msg = PBString.DefaultValue;
 		PBString ls_typeass = PBString.DefaultValue;
 		PBString ls_type = PBString.DefaultValue;
-		PBDateTime ls_consultationDemande = PBDateTime.DefaultValue;
-		PBDateTime ls_consultationClient = PBDateTime.DefaultValue;
-		PBString ls_veMoment = PBString.DefaultValue;
-		PBString ls_norme = PBString.DefaultValue;
-		PBString ls_norme_agenda = PBString.DefaultValue;
-		PBBoolean lb_dataurl = PBBoolean.DefaultValue;
+		PBDateTime ldt_datedebut = PBDateTime.DefaultValue;
+		PBDateTime ldt_datefin = PBDateTime.DefaultValue;
+		PBString ls_ref = PBString.DefaultValue;
+		PBString ls_typecontact = PBString.DefaultValue;
+		PBString ls_wsesync = PBString.DefaultValue;
+		PBBoolean lb_testflag = PBBoolean.DefaultValue;
 		LanviFen.Client.MELRALOR.Model.Assurabilité.RetourAssurabilité linv_secu;
 		linv_secu = default(LanviFen.Client.MELRALOR.Model.Assurabilité.RetourAssurabilité);
 		Sybase.PowerBuilder.Win.PBSystemFunctions.SetPointer(new Sybase.PowerBuilder.PBPointerValue(Sybase.PowerBuilder.PBPointer.HourGlass));
@@ -204,15 +204,15 @@ public partial class c__w_lanvifen : PBWindow {
 		
 		// When the request text has no "FROM=" part, the requested coverage date defaults to 1
 		// January 2009. The client consultation date is always today at midnight.
-		ls_consultationDemande = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Date("01/01/2009"),Sybase.PowerBuilder.PBSystemFunctions.Time("00:00:00"));
-		ls_consultationClient = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Today(),Sybase.PowerBuilder.PBSystemFunctions.Time("00:00:00"));
-		ll_nbls = Sybase.PowerBuilder.PBSystemFunctions.Pos(ls_requ_msg,"FROM=");
-		if (ll_nbls > 0 )  {
+		ldt_datedebut = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Date("01/01/2009"),Sybase.PowerBuilder.PBSystemFunctions.Time("00:00:00"));
+		ldt_datefin = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Today(),Sybase.PowerBuilder.PBSystemFunctions.Time("00:00:00"));
+		ll_pos = Sybase.PowerBuilder.PBSystemFunctions.Pos(ls_requ_msg,"FROM=");
+		if (ll_pos > 0 )  {
 			// The date is read from the 5 characters after "FROM=". The request text is then cut
 			// to end two characters before "FROM=", which drops one separator character. For
 			// example, "MUT=123/xxxxxxxxx456;FROM=01/02/2024" is cut to "MUT=123/xxxxxxxxx456".
-			ls_consultationDemande = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Date(Sybase.PowerBuilder.PBSystemFunctions.Mid(ls_requ_msg,ll_nbls + 5)),Sybase.PowerBuilder.PBSystemFunctions.Time("00:00:00"));
-			ls_requ_msg = Sybase.PowerBuilder.PBSystemFunctions.Mid(ls_requ_msg,1,ll_nbls - 2);
+			ldt_datedebut = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Date(Sybase.PowerBuilder.PBSystemFunctions.Mid(ls_requ_msg,ll_pos + 5)),Sybase.PowerBuilder.PBSystemFunctions.Time("00:00:00"));
+			ls_requ_msg = Sybase.PowerBuilder.PBSystemFunctions.Mid(ls_requ_msg,1,ll_pos - 2);
 		}
 		
 		// A request holding "NISS=" identifies the patient only by that number, and the mutuality
@@ -225,11 +225,11 @@ public partial class c__w_lanvifen : PBWindow {
 			ls_numinsc_patient = "";
 			mle_msg.Text += ("Niss=" + ls_niss_patient) + "\r\n";
 		} else {
-			ll_nbls = Sybase.PowerBuilder.PBSystemFunctions.Pos(ls_requ_msg,"/");
+			ll_pos = Sybase.PowerBuilder.PBSystemFunctions.Pos(ls_requ_msg,"/");
 			// If there is no "/", Pos returns 0. The length is then negative, and the registration
 			// number starts at character 10.
-			ls_mut_patient = Sybase.PowerBuilder.PBSystemFunctions.Mid(ls_requ_msg,5,ll_nbls - 5);
-			ls_numinsc_patient = Sybase.PowerBuilder.PBSystemFunctions.Mid(ls_requ_msg,ll_nbls + 10);
+			ls_mut_patient = Sybase.PowerBuilder.PBSystemFunctions.Mid(ls_requ_msg,5,ll_pos - 5);
+			ls_numinsc_patient = Sybase.PowerBuilder.PBSystemFunctions.Mid(ls_requ_msg,ll_pos + 10);
 			ls_niss_patient = "";
 			mle_msg.Text += ("sNumMut=" + ls_mut_patient) + "\r\n";
 			mle_msg.Text += ("sMut=" + ls_numinsc_patient) + "\r\n";
@@ -241,13 +241,13 @@ public partial class c__w_lanvifen : PBWindow {
 		// below include what the user just typed.
 		dw_1.AcceptText();
 		
-		ls_sessionId = (PBString)(((PBExtObject)dw_1.Object)["login",new PBUInt((ushort)1),new Sybase.PowerBuilder.PBUnboundedLongArray(new PBLong[]{new PBLong(1)}),Sybase.PowerBuilder.PBBoolean.True]);
+		ls_login = (PBString)(((PBExtObject)dw_1.Object)["login",new PBUInt((ushort)1),new Sybase.PowerBuilder.PBUnboundedLongArray(new PBLong[]{new PBLong(1)}),Sybase.PowerBuilder.PBBoolean.True]);
 		
-		ls_request_id = (PBString)(((PBExtObject)dw_1.Object)["pass",new PBUInt((ushort)1),new Sybase.PowerBuilder.PBUnboundedLongArray(new PBLong[]{new PBLong(1)}),Sybase.PowerBuilder.PBBoolean.True]);
+		ls_pass = (PBString)(((PBExtObject)dw_1.Object)["pass",new PBUInt((ushort)1),new Sybase.PowerBuilder.PBUnboundedLongArray(new PBLong[]{new PBLong(1)}),Sybase.PowerBuilder.PBBoolean.True]);
 		
-		ls_attribut2 = (PBString)(((PBExtObject)dw_1.Object)["xkms2",new PBUInt((ushort)1),new Sybase.PowerBuilder.PBUnboundedLongArray(new PBLong[]{new PBLong(1)}),Sybase.PowerBuilder.PBBoolean.True]);
+		ls_xkms2 = (PBString)(((PBExtObject)dw_1.Object)["xkms2",new PBUInt((ushort)1),new Sybase.PowerBuilder.PBUnboundedLongArray(new PBLong[]{new PBLong(1)}),Sybase.PowerBuilder.PBBoolean.True]);
 		
-		ls_norme_agenda = (PBString)(((PBExtObject)dw_1.Object)["wsesync",new PBUInt((ushort)1),new Sybase.PowerBuilder.PBUnboundedLongArray(new PBLong[]{new PBLong(1)}),Sybase.PowerBuilder.PBBoolean.True]);
+		ls_wsesync = (PBString)(((PBExtObject)dw_1.Object)["wsesync",new PBUInt((ushort)1),new Sybase.PowerBuilder.PBUnboundedLongArray(new PBLong[]{new PBLong(1)}),Sybase.PowerBuilder.PBBoolean.True]);
 		
 		// Only ASS_1 and ASS_2 are mapped. Any other type_msg leaves ls_type at its default value
 		// when it is passed to the service.
@@ -258,11 +258,11 @@ public partial class c__w_lanvifen : PBWindow {
 			ls_type = "2";
 		}
 		
-		ls_veMoment = "SOFT33";
-		ls_norme = "1";
-		lb_dataurl = false;
+		ls_ref = "SOFT33";
+		ls_typecontact = "1";
+		lb_testflag = false;
 		mle_msg.Text += ("\r\nASSURABILITE SYNC") + "\r\n";
-		linv_secu = LanviFen.Client.MELRALOR.Model.Assurabilité.ExecuterDemandeAssurabilitéSync((string)ls_sessionId,(string)ls_request_id,(string)ls_attribut2,(string)ls_norme_agenda,(string)ls_nihii,(string)ls_org,(string)ls_orgtype,(string)ls_orgstype,(string)ls_mand,(string)ls_mandtype,(string)ls_mandstype,(string)ls_niss_patient,(string)ls_numinsc_patient,(string)ls_mut_patient,(System.DateTime)ls_consultationDemande,(System.DateTime)ls_consultationClient,(string)ls_veMoment,(string)ls_type,(string)ls_norme,(bool)lb_dataurl);
+		linv_secu = LanviFen.Client.MELRALOR.Model.Assurabilité.ExecuterDemandeAssurabilitéSync((string)ls_login,(string)ls_pass,(string)ls_xkms2,(string)ls_wsesync,(string)ls_nihii,(string)ls_org,(string)ls_orgtype,(string)ls_orgstype,(string)ls_mand,(string)ls_mandtype,(string)ls_mandstype,(string)ls_niss_patient,(string)ls_numinsc_patient,(string)ls_mut_patient,(System.DateTime)ldt_datedebut,(System.DateTime)ldt_datefin,(string)ls_ref,(string)ls_type,(string)ls_typecontact,(bool)lb_testflag);
 		// The stored response is either the service reply (status OK) or its error text (status
 		// NOK). This lets the calling application tell the two apart from stat_msg alone.
 		if (linv_secu.bEffectue)  {

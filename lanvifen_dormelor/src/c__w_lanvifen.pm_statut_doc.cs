@@ -11,7 +11,7 @@ using Sybase.PowerBuilder.Win;
 		[PBEventToken((PBEventTokens)96)]
 		[PBEvent("pm_statut_doc")]
 		public virtual PBLong pm_statut_doc(PBULong wparam, PBLong lparam) {
-			PBULong l_numtraitement = PBULong.DefaultValue;
+			PBULong l_wparam = PBULong.DefaultValue;
 			PBLong l_idmsg = PBLong.DefaultValue;
 			PBLong l_iduser = PBLong.DefaultValue;
 			PBLongLong l_numdocmsg = PBLongLong.DefaultValue;
@@ -28,11 +28,11 @@ using Sybase.PowerBuilder.Win;
 			PBString l_pass = PBString.DefaultValue;
 			PBString l_xkms2 = PBString.DefaultValue;
 			PBString l_wseasync = PBString.DefaultValue;
-			LanviFen.Client.MELRALOR.Model.Téléchargement.RetourStatutDuFicher r = default(LanviFen.Client.MELRALOR.Model.Téléchargement.RetourStatutDuFicher);
+			LanviFen.Client.MELRALOR.Model.Téléchargement.RetourStatutDuFicher l_retour = default(LanviFen.Client.MELRALOR.Model.Téléchargement.RetourStatutDuFicher);
 			IPBValue[] l_into;
 			
 			Sybase.PowerBuilder.Win.PBSystemFunctions.SetPointer(new PBPointerValue((PBPointer)8));
-			l_numtraitement = wparam;
+			l_wparam = wparam;
 			
 			l_idmsg = lparam;
 			
@@ -88,14 +88,14 @@ using Sybase.PowerBuilder.Win;
 			// The order of the twelve arguments must match what VérifierStatutDocument expects:
 			// the credentials and the two endpoint settings first, then the sender identity, then
 			// the document number. Swapping any two strings still compiles.
-			r = LanviFen.Client.MELRALOR.Model.Téléchargement.VérifierStatutDocument((string)l_login, (string)l_pass, (string)l_xkms2, (string)l_wseasync, (string)l_nihii, (string)l_org, (string)l_orgtype, (string)l_orgstype, (string)l_mand, (string)l_mandtype, (string)l_mandstype, (string)l_numdoc);
+			l_retour = LanviFen.Client.MELRALOR.Model.Téléchargement.VérifierStatutDocument((string)l_login, (string)l_pass, (string)l_xkms2, (string)l_wseasync, (string)l_nihii, (string)l_org, (string)l_orgtype, (string)l_orgstype, (string)l_mand, (string)l_mandtype, (string)l_mandstype, (string)l_numdoc);
 			// Whether the call succeeded or failed, one text is kept, so resp_msg holds either the
 			// answer or the error message. Nothing in that column records which of the two it is.
-			if (r.bEffectue) {
-				l_resp = (PBString)r.sReponse;
+			if (l_retour.bEffectue) {
+				l_resp = (PBString)l_retour.sReponse;
 			}
 			else {
-				l_resp = (PBString)r.sErreur;
+				l_resp = (PBString)l_retour.sErreur;
 			}
 			
 			///* enregistre la réponse dans le message */
@@ -111,7 +111,7 @@ using Sybase.PowerBuilder.Win;
 			// Posts message 1041 to the handle passed in wparam, with the message key in lparam,
 			// so the caller learns the status check has finished. Post queues the message and
 			// returns at once, so the caller handles it only after this event has returned.
-			Sybase.PowerBuilder.Win.PBSystemFunctions.Post((PBLong)l_numtraitement, new PBUInt((ushort)1041), new PBLong(0), l_idmsg);
+			Sybase.PowerBuilder.Win.PBSystemFunctions.Post((PBLong)l_wparam, new PBUInt((ushort)1041), new PBLong(0), l_idmsg);
 			return new PBLong(0);
 		}
 	}

@@ -87,11 +87,11 @@ public partial class c__w_lanvifen : PBWindow {
 				public override PBLong clicked() {
 					// login, password, xkms2 setting, web-service setting, then the message to
 					// echo, in the order the echo call takes them.
-					PBString valeur = null;
-					PBString valeur1 = null;
-					PBString valeur2 = null;
-					PBString valeur3 = null;
-					PBString valeur4 = null;
+					PBString ls_login = null;
+					PBString ls_pass = null;
+					PBString ls_xkms2 = null;
+					PBString ls_wseurl = null;
+					PBString ls_echo = null;
 					Echo.RetourEcho ret = default(Echo.RetourEcho);
 					// The hourglass is shown because the call below blocks the UI thread until the
 					// network answers. PowerBuilder restores the pointer when the event ends.
@@ -99,15 +99,15 @@ public partial class c__w_lanvifen : PBWindow {
 					((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.AcceptText();
 					// Reads row 1 of the primary buffer's current values. The settings are kept as
 					// a single row, so an empty dw_1 gives no row 1 to read from here.
-					valeur = (PBString)((PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new PBString("login"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
-					valeur1 = (PBString)((PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new PBString("pass"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
-					valeur2 = (PBString)((PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new PBString("xkms2"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
+					ls_login = (PBString)((PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new PBString("login"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
+					ls_pass = (PBString)((PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new PBString("pass"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
+					ls_xkms2 = (PBString)((PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new PBString("xkms2"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
 					// The async button reads column wseasync, while the sync button reads wsesync.
 					// Each mode has its own service setting.
-					valeur3 = (PBString)((PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new PBString("wseasync"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
-					valeur4 = ((c__tp_echo)this.Parent).sle_echo.Text;
-					((c__w_lanvifen)this.Parent.Parent.Parent).mle_msg.Text = "ECHO ASYNC : " + valeur4 + "\r\n";
-					ret = Echo.ExecuterEchoASync(valeur4, valeur, valeur1, valeur2, valeur3);
+					ls_wseurl = (PBString)((PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new PBString("wseasync"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
+					ls_echo = ((c__tp_echo)this.Parent).sle_echo.Text;
+					((c__w_lanvifen)this.Parent.Parent.Parent).mle_msg.Text = "ECHO ASYNC : " + ls_echo + "\r\n";
+					ret = Echo.ExecuterEchoASync(ls_echo, ls_login, ls_pass, ls_xkms2, ls_wseurl);
 					// bEffectue decides which field holds the outcome: sReponse on success,
 					// sErreur on failure. Only that one is shown.
 					if (ret.bEffectue) {
@@ -176,24 +176,24 @@ public partial class c__w_lanvifen : PBWindow {
 				[PBEvent(@"clicked")]
 				[PBEventToken(PBEventTokens.AncestorReturnValue)]
 				public override PBLong clicked() {
-					PBString valeur = null;
-					PBString valeur1 = null;
-					PBString valeur2 = null;
-					PBString valeur3 = null;
-					PBString valeur4 = null;
+					PBString ls_login = null;
+					PBString ls_pass = null;
+					PBString ls_xkms2 = null;
+					PBString ls_wseurl = null;
+					PBString ls_echo = null;
 					Echo.RetourEcho ret = default(Echo.RetourEcho);
 					PBSystemFunctions.SetPointer(new PBPointerValue(PBPointer.HourGlass));
 					((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.AcceptText();
-					valeur = (PBString)((PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new PBString("login"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
-					valeur1 = (PBString)((PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new PBString("pass"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
-					valeur2 = (PBString)((PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new PBString("xkms2"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
-					valeur3 = (PBString)((PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new PBString("wsesync"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
-					valeur4 = ((c__tp_echo)this.Parent).sle_echo.Text;
+					ls_login = (PBString)((PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new PBString("login"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
+					ls_pass = (PBString)((PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new PBString("pass"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
+					ls_xkms2 = (PBString)((PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new PBString("xkms2"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
+					ls_wseurl = (PBString)((PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new PBString("wsesync"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
+					ls_echo = ((c__tp_echo)this.Parent).sle_echo.Text;
 					// Sets the hourglass again just before the call. It is already set above, so
 					// this changes nothing visible.
 					PBSystemFunctions.SetPointer(new PBPointerValue(PBPointer.HourGlass));
-					((c__w_lanvifen)this.Parent.Parent.Parent).mle_msg.Text = "ECHO SYNC : " + valeur4 + "\r\n";
-					ret = Echo.ExecuterEchoSync(valeur4, valeur, valeur1, valeur2, valeur3);
+					((c__w_lanvifen)this.Parent.Parent.Parent).mle_msg.Text = "ECHO SYNC : " + ls_echo + "\r\n";
+					ret = Echo.ExecuterEchoSync(ls_echo, ls_login, ls_pass, ls_xkms2, ls_wseurl);
 					if (ret.bEffectue) {
 						((c__w_lanvifen)this.Parent.Parent.Parent).mle_msg.Text += "RESPONSE : " + ret.sReponse + "\r\n";
 					}

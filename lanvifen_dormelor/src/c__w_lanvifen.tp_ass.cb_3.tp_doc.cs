@@ -22,8 +22,8 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow
 					LanviFen.Client.MELRALOR.Model.Assurabilité.RetourAssurabilité lstr_Retour = default(LanviFen.Client.MELRALOR.Model.Assurabilité.RetourAssurabilité);
 					Sybase.PowerBuilder.PBString ic_login = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
 					Sybase.PowerBuilder.PBString ic_pwd = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
-					Sybase.PowerBuilder.PBString ic_keystore = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
-					Sybase.PowerBuilder.PBString ic_tokenid = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
+					Sybase.PowerBuilder.PBString ic_xkms2 = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
+					Sybase.PowerBuilder.PBString ic_wsesync = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
 					Sybase.PowerBuilder.PBString ic_nihii = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
 					Sybase.PowerBuilder.PBString ic_organisation = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
 					Sybase.PowerBuilder.PBString ic_mandate = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
@@ -34,12 +34,12 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow
 					Sybase.PowerBuilder.PBString ic_nat = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
 					Sybase.PowerBuilder.PBString ic_mat = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
 					Sybase.PowerBuilder.PBString ic_mut = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
-					Sybase.PowerBuilder.PBDateTime ic_datepresta = Sybase.PowerBuilder.PBDateTime.DefaultValue; // inline conversion added by PowerConvert
-					Sybase.PowerBuilder.PBDateTime ic_when = Sybase.PowerBuilder.PBDateTime.DefaultValue; // inline conversion added by PowerConvert
-					Sybase.PowerBuilder.PBString ic_messageid = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
-					Sybase.PowerBuilder.PBString ic_tierspayant = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
-					Sybase.PowerBuilder.PBString ic_modesave = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
-					Sybase.PowerBuilder.PBBoolean ic_bxsd = Sybase.PowerBuilder.PBBoolean.DefaultValue; // inline conversion added by PowerConvert
+					Sybase.PowerBuilder.PBDateTime ic_datedebut = Sybase.PowerBuilder.PBDateTime.DefaultValue; // inline conversion added by PowerConvert
+					Sybase.PowerBuilder.PBDateTime ic_datefin = Sybase.PowerBuilder.PBDateTime.DefaultValue; // inline conversion added by PowerConvert
+					Sybase.PowerBuilder.PBString ic_ref = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
+					Sybase.PowerBuilder.PBString ic_typedemande = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
+					Sybase.PowerBuilder.PBString ic_typecontact = Sybase.PowerBuilder.PBString.DefaultValue; // inline conversion added by PowerConvert
+					Sybase.PowerBuilder.PBBoolean ic_testflag = Sybase.PowerBuilder.PBBoolean.DefaultValue; // inline conversion added by PowerConvert
 					Sybase.PowerBuilder.PBInt li_file = Sybase.PowerBuilder.PBInt.DefaultValue; // inline conversion added by PowerConvert
 					
 					Sybase.PowerBuilder.Win.PBSystemFunctions.SetPointer(new Sybase.PowerBuilder.PBPointerValue(Sybase.PowerBuilder.PBPointer.HourGlass));
@@ -50,10 +50,10 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow
 					ic_pwd = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new Sybase.PowerBuilder.PBString("pass"), new Sybase.PowerBuilder.PBUInt((ushort)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong[] {
 						new Sybase.PowerBuilder.PBInt(1)
 					}), Sybase.PowerBuilder.PBBoolean.True];
-					ic_keystore = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new Sybase.PowerBuilder.PBString("xkms2"), new Sybase.PowerBuilder.PBUInt((ushort)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong[] {
+					ic_xkms2 = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new Sybase.PowerBuilder.PBString("xkms2"), new Sybase.PowerBuilder.PBUInt((ushort)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong[] {
 						new Sybase.PowerBuilder.PBInt(1)
 					}), Sybase.PowerBuilder.PBBoolean.True];
-					ic_tokenid = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new Sybase.PowerBuilder.PBString("wsesync"), new Sybase.PowerBuilder.PBUInt((ushort)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong[] {
+					ic_wsesync = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new Sybase.PowerBuilder.PBString("wsesync"), new Sybase.PowerBuilder.PBUInt((ushort)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong[] {
 						new Sybase.PowerBuilder.PBInt(1)
 					}), Sybase.PowerBuilder.PBBoolean.True];
 					ic_nihii = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)((c__w_lanvifen)this.Parent.Parent.Parent).dw_1.Object)[new Sybase.PowerBuilder.PBString("nihii"), new Sybase.PowerBuilder.PBUInt((ushort)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong[] {
@@ -80,15 +80,15 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow
 					ic_nat = ((c__tp_ass)this.Parent).sle_nat.Text;
 					ic_mat = ((c__tp_ass)this.Parent).sle_mat.Text;
 					ic_mut = ((c__tp_ass)this.Parent).sle_mut.Text;
-					ic_datepresta = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Date(new Sybase.PowerBuilder.PBString("01/01/2008")), Sybase.PowerBuilder.PBSystemFunctions.Time(new Sybase.PowerBuilder.PBString("00:00:00")));
-					ic_when = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Today(), Sybase.PowerBuilder.PBSystemFunctions.Time(new Sybase.PowerBuilder.PBString("00:00:00")));
-					ic_messageid = new Sybase.PowerBuilder.PBString("TEST DORMELOR");
-					ic_tierspayant = new Sybase.PowerBuilder.PBString("2");
-					ic_modesave = new Sybase.PowerBuilder.PBString("1");
-					ic_bxsd = new Sybase.PowerBuilder.PBBoolean(false);
+					ic_datedebut = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Date(new Sybase.PowerBuilder.PBString("01/01/2008")), Sybase.PowerBuilder.PBSystemFunctions.Time(new Sybase.PowerBuilder.PBString("00:00:00")));
+					ic_datefin = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Today(), Sybase.PowerBuilder.PBSystemFunctions.Time(new Sybase.PowerBuilder.PBString("00:00:00")));
+					ic_ref = new Sybase.PowerBuilder.PBString("TEST DORMELOR");
+					ic_typedemande = new Sybase.PowerBuilder.PBString("2");
+					ic_typecontact = new Sybase.PowerBuilder.PBString("1");
+					ic_testflag = new Sybase.PowerBuilder.PBBoolean(false);
 					
 					((c__w_lanvifen)this.Parent.Parent.Parent).mle_msg.Text = new Sybase.PowerBuilder.PBString("ASSURABILITE SYNC") + new Sybase.PowerBuilder.PBString("\r\n");
-					lstr_Retour = LanviFen.Client.MELRALOR.Model.Assurabilité.ExecuterDemandeAssurabilitéSync((string)ic_login, (string)ic_pwd, (string)ic_keystore, (string)ic_tokenid, (string)ic_nihii, (string)ic_organisation, (string)ic_orgtype, (string)ic_orgsoustype, (string)ic_mandate, (string)ic_mandtype, (string)ic_mandsoustype, (string)ic_nat, (string)ic_mat, (string)ic_mut, (System.DateTime)ic_datepresta, (System.DateTime)ic_when, (string)ic_messageid, (string)ic_tierspayant, (string)ic_modesave, (bool)ic_bxsd);
+					lstr_Retour = LanviFen.Client.MELRALOR.Model.Assurabilité.ExecuterDemandeAssurabilitéSync((string)ic_login, (string)ic_pwd, (string)ic_xkms2, (string)ic_wsesync, (string)ic_nihii, (string)ic_organisation, (string)ic_orgtype, (string)ic_orgsoustype, (string)ic_mandate, (string)ic_mandtype, (string)ic_mandsoustype, (string)ic_nat, (string)ic_mat, (string)ic_mut, (System.DateTime)ic_datedebut, (System.DateTime)ic_datefin, (string)ic_ref, (string)ic_typedemande, (string)ic_typecontact, (bool)ic_testflag);
 					
 					if (lstr_Retour.bEffectue) {
 						((c__w_lanvifen)this.Parent.Parent.Parent).mle_msg.Text = ((c__w_lanvifen)this.Parent.Parent.Parent).mle_msg.Text + new Sybase.PowerBuilder.PBString("RESPONSE : ") + (Sybase.PowerBuilder.PBString)lstr_Retour.sReponse + new Sybase.PowerBuilder.PBString("\r\n");

@@ -39,8 +39,8 @@ namespace a_lanvifen
 				Assurabilité.RetourAssurabilité lstr_Retour = default(Assurabilité.RetourAssurabilité);
 				PBString ic_login = PBString.DefaultValue; // inline conversion added by PowerConvert
 				PBString ic_pwd = PBString.DefaultValue; // inline conversion added by PowerConvert
-				PBString ic_keystore = PBString.DefaultValue; // inline conversion added by PowerConvert
-				PBString ic_tokenid = PBString.DefaultValue; // inline conversion added by PowerConvert
+				PBString ic_xkms2 = PBString.DefaultValue; // inline conversion added by PowerConvert
+				PBString ic_wsesync = PBString.DefaultValue; // inline conversion added by PowerConvert
 				PBString ic_nihii = PBString.DefaultValue; // inline conversion added by PowerConvert
 				PBString ic_organisation = PBString.DefaultValue; // inline conversion added by PowerConvert
 				PBString ic_mandate = PBString.DefaultValue; // inline conversion added by PowerConvert
@@ -51,12 +51,12 @@ namespace a_lanvifen
 				PBString ic_nat = PBString.DefaultValue; // inline conversion added by PowerConvert
 				PBString ic_mat = PBString.DefaultValue; // inline conversion added by PowerConvert
 				PBString ic_mut = PBString.DefaultValue; // inline conversion added by PowerConvert
-				PBDateTime ic_datepresta = PBDateTime.DefaultValue; // inline conversion added by PowerConvert
-				PBDateTime ic_when = PBDateTime.DefaultValue; // inline conversion added by PowerConvert
-				PBString ic_messageid = PBString.DefaultValue; // inline conversion added by PowerConvert
-				PBString ic_tierspayant = PBString.DefaultValue; // inline conversion added by PowerConvert
-				PBString ic_modesave = PBString.DefaultValue; // inline conversion added by PowerConvert
-				PBBoolean ic_bxsd = PBBoolean.DefaultValue; // inline conversion added by PowerConvert
+				PBDateTime ic_datedebut = PBDateTime.DefaultValue; // inline conversion added by PowerConvert
+				PBDateTime ic_datefin = PBDateTime.DefaultValue; // inline conversion added by PowerConvert
+				PBString ic_ref = PBString.DefaultValue; // inline conversion added by PowerConvert
+				PBString ic_typedemande = PBString.DefaultValue; // inline conversion added by PowerConvert
+				PBString ic_typecontact = PBString.DefaultValue; // inline conversion added by PowerConvert
+				PBBoolean ic_testflag = PBBoolean.DefaultValue; // inline conversion added by PowerConvert
 				PBInt li_file = PBInt.DefaultValue; // inline conversion added by PowerConvert
 
 
@@ -71,11 +71,11 @@ namespace a_lanvifen
 				{
 					new PBInt(1)
 				}), PBBoolean.True];
-				ic_keystore = (PBString)((PBExtObject)((c__w_lanvifen)Parent.Parent.Parent).dw_1.Object)[new PBString("xkms2"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]
+				ic_xkms2 = (PBString)((PBExtObject)((c__w_lanvifen)Parent.Parent.Parent).dw_1.Object)[new PBString("xkms2"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]
 				{
 					new PBInt(1)
 				}), PBBoolean.True];
-				ic_tokenid = (PBString)((PBExtObject)((c__w_lanvifen)Parent.Parent.Parent).dw_1.Object)[new PBString("wsesync"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]
+				ic_wsesync = (PBString)((PBExtObject)((c__w_lanvifen)Parent.Parent.Parent).dw_1.Object)[new PBString("wsesync"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]
 				{
 					new PBInt(1)
 				}), PBBoolean.True];
@@ -110,15 +110,15 @@ namespace a_lanvifen
 				ic_nat = ((c__tp_ass)Parent).sle_nat.Text;
 				ic_mat = ((c__tp_ass)Parent).sle_mat.Text;
 				ic_mut = ((c__tp_ass)Parent).sle_mut.Text;
-				ic_datepresta = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Date(new PBString("01/01/2008")), Sybase.PowerBuilder.PBSystemFunctions.Time(new PBString("00:00:00")));
-				ic_when = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Today(), Sybase.PowerBuilder.PBSystemFunctions.Time(new PBString("00:00:00")));
-				ic_messageid = new PBString("TEST DORMELOR");
-				ic_tierspayant = new PBString("2");
-				ic_modesave = new PBString("1");
-				ic_bxsd = new PBBoolean(false);
+				ic_datedebut = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Date(new PBString("01/01/2008")), Sybase.PowerBuilder.PBSystemFunctions.Time(new PBString("00:00:00")));
+				ic_datefin = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Today(), Sybase.PowerBuilder.PBSystemFunctions.Time(new PBString("00:00:00")));
+				ic_ref = new PBString("TEST DORMELOR");
+				ic_typedemande = new PBString("2");
+				ic_typecontact = new PBString("1");
+				ic_testflag = new PBBoolean(false);
 
 				((c__w_lanvifen)Parent.Parent.Parent).mle_msg.Text = new PBString("ASSURABILITE SYNC") + new PBString("\r\n");
-				lstr_Retour = Assurabilité.ExecuterDemandeAssurabilitéSync((string)ic_login, (string)ic_pwd, (string)ic_keystore, (string)ic_tokenid, (string)ic_nihii, (string)ic_organisation, (string)ic_orgtype, (string)ic_orgsoustype, (string)ic_mandate, (string)ic_mandtype, (string)ic_mandsoustype, (string)ic_nat, (string)ic_mat, (string)ic_mut, (System.DateTime)ic_datepresta, (System.DateTime)ic_when, (string)ic_messageid, (string)ic_tierspayant, (string)ic_modesave, (bool)ic_bxsd);
+				lstr_Retour = Assurabilité.ExecuterDemandeAssurabilitéSync((string)ic_login, (string)ic_pwd, (string)ic_xkms2, (string)ic_wsesync, (string)ic_nihii, (string)ic_organisation, (string)ic_orgtype, (string)ic_orgsoustype, (string)ic_mandate, (string)ic_mandtype, (string)ic_mandsoustype, (string)ic_nat, (string)ic_mat, (string)ic_mut, (System.DateTime)ic_datedebut, (System.DateTime)ic_datefin, (string)ic_ref, (string)ic_typedemande, (string)ic_typecontact, (bool)ic_testflag);
 				
 				if (lstr_Retour.bEffectue)					{
 					((c__w_lanvifen)Parent.Parent.Parent).mle_msg.Text = ((c__w_lanvifen)Parent.Parent.Parent).mle_msg.Text + new PBString("RESPONSE : ") + (PBString)lstr_Retour.sReponse + new PBString("\r\n");

@@ -34,8 +34,8 @@ public partial class c__w_lanvifen : PBWindow {
                 public override PBLong clicked() {
                     PBString login = PBString.DefaultValue;
                     PBString password = PBString.DefaultValue;
-                    PBString certificat = PBString.DefaultValue;
-                    PBString WseUrlAssurabilite = PBString.DefaultValue;
+                    PBString Xkms2 = PBString.DefaultValue;
+                    PBString WseAsync = PBString.DefaultValue;
                     PBString NihiiGestionnaire = PBString.DefaultValue;
                     PBString OrganismeAssureur = PBString.DefaultValue;
                     PBString OrgType = PBString.DefaultValue;
@@ -43,15 +43,15 @@ public partial class c__w_lanvifen : PBWindow {
                     PBString MandatType = PBString.DefaultValue;
                     PBString MandatSousType = PBString.DefaultValue;
                     PBString Mandat = PBString.DefaultValue;
-                    PBString NumAffiliationIPP = PBString.DefaultValue;
-                    PBString MutualiteIPP = PBString.DefaultValue;
-                    PBString MandatantMutualite = PBString.DefaultValue;
-                    PBString ProtocolReference = PBString.DefaultValue;
-                    PBString PrestationReference = PBString.DefaultValue;
-                    PBString PrestataireRelieReference = PBString.DefaultValue;
-                    PBDateTime Date_DebutHospi = PBDateTime.DefaultValue;
-                    PBDateTime Date_FinHospi = PBDateTime.DefaultValue;
-                    PBBoolean Forfait = PBBoolean.DefaultValue;
+                    PBString NumNational = PBString.DefaultValue;
+                    PBString NumAffiliation = PBString.DefaultValue;
+                    PBString Mutuelle = PBString.DefaultValue;
+                    PBString Reference = PBString.DefaultValue;
+                    PBString TypeDemande = PBString.DefaultValue;
+                    PBString TypeContact = PBString.DefaultValue;
+                    PBDateTime DateDebut = PBDateTime.DefaultValue;
+                    PBDateTime DateFin = PBDateTime.DefaultValue;
+                    PBBoolean TestFlag = PBBoolean.DefaultValue;
                     // The result type lives inside Assurabilité, which also provides the call that
                     // fills it.
                     Assurabilité.RetourAssurabilité Retour = default(Assurabilité.RetourAssurabilité);
@@ -70,9 +70,9 @@ public partial class c__w_lanvifen : PBWindow {
 
                     password = (PBString)((PBExtObject) ((c__w_lanvifen) this.Parent.Parent.Parent).dw_1.Object)["pass", (PBUInt) 01, new PBUnboundedLongArray(new PBLong[1] {(PBLong) new PBInt(1)}), (PBBoolean) true];
 
-                    certificat = (PBString)((PBExtObject) ((c__w_lanvifen) this.Parent.Parent.Parent).dw_1.Object)["xkms2", (PBUInt) 01, new PBUnboundedLongArray(new PBLong[1] {(PBLong) new PBInt(1)}), (PBBoolean) true];
+                    Xkms2 = (PBString)((PBExtObject) ((c__w_lanvifen) this.Parent.Parent.Parent).dw_1.Object)["xkms2", (PBUInt) 01, new PBUnboundedLongArray(new PBLong[1] {(PBLong) new PBInt(1)}), (PBBoolean) true];
 
-                    WseUrlAssurabilite = (PBString)((PBExtObject) ((c__w_lanvifen) this.Parent.Parent.Parent).dw_1.Object)["wseasync", (PBUInt) 01, new PBUnboundedLongArray(new PBLong[1] {(PBLong) new PBInt(1)}), (PBBoolean) true];
+                    WseAsync = (PBString)((PBExtObject) ((c__w_lanvifen) this.Parent.Parent.Parent).dw_1.Object)["wseasync", (PBUInt) 01, new PBUnboundedLongArray(new PBLong[1] {(PBLong) new PBInt(1)}), (PBBoolean) true];
 
                     NihiiGestionnaire = (PBString)((PBExtObject) ((c__w_lanvifen) this.Parent.Parent.Parent).dw_1.Object)["nihii", (PBUInt) 01, new PBUnboundedLongArray(new PBLong[1] {(PBLong) new PBInt(1)}), (PBBoolean) true];
 
@@ -90,36 +90,36 @@ public partial class c__w_lanvifen : PBWindow {
 
                     // The patient identifiers are passed exactly as typed, with no trimming or
                     // checks; empty fields go to the request as empty strings.
-                    NumAffiliationIPP = ((c__tp_ass) this.Parent).sle_nat.Text;
+                    NumNational = ((c__tp_ass) this.Parent).sle_nat.Text;
 
-                    MutualiteIPP = ((c__tp_ass) this.Parent).sle_mat.Text;
+                    NumAffiliation = ((c__tp_ass) this.Parent).sle_mat.Text;
 
-                    MandatantMutualite = ((c__tp_ass) this.Parent).sle_mut.Text;
+                    Mutuelle = ((c__tp_ass) this.Parent).sle_mut.Text;
 
                     // The cover period always starts at a fixed 1 January 2008 at midnight,
                     // whatever is typed on the screen.
-                    Date_DebutHospi = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Date("01/01/2008"), Sybase.PowerBuilder.PBSystemFunctions.Time("00:00:00"));
+                    DateDebut = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Date("01/01/2008"), Sybase.PowerBuilder.PBSystemFunctions.Time("00:00:00"));
 
                     // The period ends at midnight today, so a request made today checks cover from
                     // the fixed start date up to the start of the current day.
-                    Date_FinHospi = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Today(), Sybase.PowerBuilder.PBSystemFunctions.Time("00:00:00"));
+                    DateFin = Sybase.PowerBuilder.PBSystemFunctions.DateTime(Sybase.PowerBuilder.PBSystemFunctions.Today(), Sybase.PowerBuilder.PBSystemFunctions.Time("00:00:00"));
 
                     // These references and the flag are fixed for every request made from this
                     // button and cannot be changed from the screen.
-                    ProtocolReference = "";
+                    Reference = "";
 
-                    PrestationReference = "2";
+                    TypeDemande = "2";
 
-                    PrestataireRelieReference = "1";
+                    TypeContact = "1";
 
-                    Forfait = false;
+                    TestFlag = false;
 
                     ((c__w_lanvifen) this.Parent.Parent.Parent).mle_msg.Text = "ASSURABILITE ASYNC" + "\r\n";
 
                     // The call blocks this click handler until it returns; its result is read
                     // straight away below, so nothing else runs on the window while the request is
                     // in progress.
-                    Retour = Assurabilité.ExecuterDemandeAssurabilitéASync((string) login, (string) password, (string) certificat, (string) WseUrlAssurabilite, (string) NihiiGestionnaire, (string) OrganismeAssureur, (string) OrgType, (string) OrgSousType, (string) Mandat, (string) MandatType, (string) MandatSousType, (string) NumAffiliationIPP, (string) MutualiteIPP, (string) MandatantMutualite, (DateTime) Date_DebutHospi, (DateTime) Date_FinHospi, (string) ProtocolReference, (string) PrestationReference, (string) PrestataireRelieReference, (bool) Forfait);
+                    Retour = Assurabilité.ExecuterDemandeAssurabilitéASync((string) login, (string) password, (string) Xkms2, (string) WseAsync, (string) NihiiGestionnaire, (string) OrganismeAssureur, (string) OrgType, (string) OrgSousType, (string) Mandat, (string) MandatType, (string) MandatSousType, (string) NumNational, (string) NumAffiliation, (string) Mutuelle, (DateTime) DateDebut, (DateTime) DateFin, (string) Reference, (string) TypeDemande, (string) TypeContact, (bool) TestFlag);
 
                     // Only one of the reply or the error text is shown, depending on whether the
                     // request reports that it was carried out.

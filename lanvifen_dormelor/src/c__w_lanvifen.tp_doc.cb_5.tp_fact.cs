@@ -53,50 +53,50 @@ public partial class c__w_lanvifen : PBWindow
 
 					PBDWObject doo_dw_1;
 
-					PBString ls_login;
+					PBString ls_column;
 
-					PBString ls_statut;
+					PBString psLogin;
 
 					Téléchargement.RetourStatutDuFicher rc;
 
 					Sybase.PowerBuilder.Win.PBSystemFunctions.SetPointer(new PBPointerValue(PBPointer.HourGlass));
 					((c__w_lanvifen) (this.Parent.Parent.Parent)).dw_1.AcceptText();
 					doo_dw_1 = ((c__w_lanvifen) (this.Parent.Parent.Parent)).dw_1.Object;
-					ls_login = new PBString("login");
+					ls_column = new PBString("login");
 					// Every setting is read from row 1 of dw_1 only, as the original value (last
 					// argument True) rather than the edited buffer. The "login" column goes into
-					// ls_statut, which is passed as the first argument to VérifierStatutDocument.
-					ls_statut = (PBString) (((PBExtObject) (doo_dw_1))[ls_login, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
+					// psLogin, which is passed as the first argument to VérifierStatutDocument.
+					psLogin = (PBString) (((PBExtObject) (doo_dw_1))[ls_column, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
 					doo_dw_1 = ((c__w_lanvifen) (this.Parent.Parent.Parent)).dw_1.Object;
-					ls_login = new PBString("pass");
-					psPass = (PBString) (((PBExtObject) (doo_dw_1))[ls_login, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
+					ls_column = new PBString("pass");
+					psPass = (PBString) (((PBExtObject) (doo_dw_1))[ls_column, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
 					doo_dw_1 = ((c__w_lanvifen) (this.Parent.Parent.Parent)).dw_1.Object;
-					ls_login = new PBString("xkms2");
-					psXKMS_ID = (PBString) (((PBExtObject) (doo_dw_1))[ls_login, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
+					ls_column = new PBString("xkms2");
+					psXKMS_ID = (PBString) (((PBExtObject) (doo_dw_1))[ls_column, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
 					doo_dw_1 = ((c__w_lanvifen) (this.Parent.Parent.Parent)).dw_1.Object;
-					ls_login = new PBString("wseasync");
-					psEAS = (PBString) (((PBExtObject) (doo_dw_1))[ls_login, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
+					ls_column = new PBString("wseasync");
+					psEAS = (PBString) (((PBExtObject) (doo_dw_1))[ls_column, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
 					doo_dw_1 = ((c__w_lanvifen) (this.Parent.Parent.Parent)).dw_1.Object;
-					ls_login = new PBString("nihii");
-					psNIHII = (PBString) (((PBExtObject) (doo_dw_1))[ls_login, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
+					ls_column = new PBString("nihii");
+					psNIHII = (PBString) (((PBExtObject) (doo_dw_1))[ls_column, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
 					doo_dw_1 = ((c__w_lanvifen) (this.Parent.Parent.Parent)).dw_1.Object;
-					ls_login = new PBString("organisation");
-					psOrganisation = (PBString) (((PBExtObject) (doo_dw_1))[ls_login, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
+					ls_column = new PBString("organisation");
+					psOrganisation = (PBString) (((PBExtObject) (doo_dw_1))[ls_column, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
 					doo_dw_1 = ((c__w_lanvifen) (this.Parent.Parent.Parent)).dw_1.Object;
-					ls_login = new PBString("mandate");
-					psMandat = (PBString) (((PBExtObject) (doo_dw_1))[ls_login, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
+					ls_column = new PBString("mandate");
+					psMandat = (PBString) (((PBExtObject) (doo_dw_1))[ls_column, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
 					doo_dw_1 = ((c__w_lanvifen) (this.Parent.Parent.Parent)).dw_1.Object;
-					ls_login = new PBString("orgtype");
-					psOrgType = (PBString) (((PBExtObject) (doo_dw_1))[ls_login, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
+					ls_column = new PBString("orgtype");
+					psOrgType = (PBString) (((PBExtObject) (doo_dw_1))[ls_column, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
 					doo_dw_1 = ((c__w_lanvifen) (this.Parent.Parent.Parent)).dw_1.Object;
-					ls_login = new PBString("orgsoustype");
-					psOrgSousType = (PBString) (((PBExtObject) (doo_dw_1))[ls_login, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
+					ls_column = new PBString("orgsoustype");
+					psOrgSousType = (PBString) (((PBExtObject) (doo_dw_1))[ls_column, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
 					doo_dw_1 = ((c__w_lanvifen) (this.Parent.Parent.Parent)).dw_1.Object;
-					ls_login = new PBString("mandtype");
-					psManType = (PBString) (((PBExtObject) (doo_dw_1))[ls_login, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
+					ls_column = new PBString("mandtype");
+					psManType = (PBString) (((PBExtObject) (doo_dw_1))[ls_column, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
 					doo_dw_1 = ((c__w_lanvifen) (this.Parent.Parent.Parent)).dw_1.Object;
-					ls_login = new PBString("mandsoustype");
-					psManSousType = (PBString) (((PBExtObject) (doo_dw_1))[ls_login, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
+					ls_column = new PBString("mandsoustype");
+					psManSousType = (PBString) (((PBExtObject) (doo_dw_1))[ls_column, new PBUInt(1), new PBUnboundedLongArray(new PBLong[] { (PBLong) (new PBInt(1)) }), PBBoolean.True]);
 					// The document number is taken exactly as typed, with no trimming or check. An
 					// empty field is still sent.
 					psNodoc = ((c__w_lanvifen.c__tab_m.c__tp_doc) (this.Parent)).sle_doc.Text;
@@ -107,7 +107,7 @@ public partial class c__w_lanvifen : PBWindow
 					// All twelve values are passed positionally. The order must match the
 					// parameter list of VérifierStatutDocument, and swapping two strings compiles
 					// without error. Empty settings are passed through as they are.
-					rc = Téléchargement.VérifierStatutDocument((string) (ls_statut), (string) (psPass), (string) (psXKMS_ID), (string) (psEAS), (string) (psNIHII), (string) (psOrganisation), (string) (psOrgType), (string) (psOrgSousType), (string) (psMandat), (string) (psManType), (string) (psManSousType), (string) (psNodoc));
+					rc = Téléchargement.VérifierStatutDocument((string) (psLogin), (string) (psPass), (string) (psXKMS_ID), (string) (psEAS), (string) (psNIHII), (string) (psOrganisation), (string) (psOrgType), (string) (psOrgSousType), (string) (psMandat), (string) (psManType), (string) (psManSousType), (string) (psNodoc));
 					// bEffectue picks which text is shown: sReponse on success, sErreur otherwise.
 					// Only one of the two is appended.
 					if (rc.bEffectue)

@@ -54,22 +54,22 @@ using Sybase.PowerBuilder;
 						// medical-administrative tab page. Moving it to another container makes
 						// this cast fail at click time.
 						c__w_lanvifen.c__tab_m.c__tp_medico _this = (c__w_lanvifen.c__tab_m.c__tp_medico)this.Parent;
-						PBString _fname_ = PBString.DefaultValue;
-						PBString _fpath_ = PBString.DefaultValue;
-						PBInt _rtn_ = PBInt.DefaultValue;
+						PBString ls_pathname = PBString.DefaultValue;
+						PBString ls_filename = PBString.DefaultValue;
+						PBInt li_rtn = PBInt.DefaultValue;
 						PBLong _l_ = PBLong.DefaultValue;
 						// The second argument receives the full path of the chosen file and the
 						// third only its name. The filter is given as "description,pattern" pairs,
 						// so adding a type means appending another pair.
-						_rtn_ = Sybase.PowerBuilder.Win.PBSystemFunctions.GetFileOpenName(new PBString("Fichier document"), ref _fname_, ref _fpath_, new PBString("*.*"), new PBString("Tous les fichiers (*.*),*.*"));
+						li_rtn = Sybase.PowerBuilder.Win.PBSystemFunctions.GetFileOpenName(new PBString("Fichier document"), ref ls_pathname, ref ls_filename, new PBString("*.*"), new PBString("Tous les fichiers (*.*),*.*"));
 						// GetFileOpenName returns 1 only when a file was picked; cancel returns 0
 						// and an error returns -1. In those cases the path field keeps its current
 						// text.
-						if ((bool)(_rtn_ == (PBInt)(1)))
+						if ((bool)(li_rtn == (PBInt)(1)))
 						{
 							// The full path goes into the field, not just the file name, so the
 							// sending code can open the file directly.
-							_this.sle_medico.Text = (PBString)(_fname_);
+							_this.sle_medico.Text = (PBString)(ls_pathname);
 						}
 						// The return value of 0 is not used by the code shown; the click only
 						// updates the field.

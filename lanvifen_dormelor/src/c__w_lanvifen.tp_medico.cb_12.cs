@@ -115,18 +115,18 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow
         {
           Sybase.PowerBuilder.PBString ls_login = Sybase.PowerBuilder.PBString.DefaultValue;
           Sybase.PowerBuilder.PBString ls_password = Sybase.PowerBuilder.PBString.DefaultValue;
-          Sybase.PowerBuilder.PBString ls_kmehr = Sybase.PowerBuilder.PBString.DefaultValue;
-          Sybase.PowerBuilder.PBString ls_wstype = Sybase.PowerBuilder.PBString.DefaultValue;
+          Sybase.PowerBuilder.PBString ls_xkms2 = Sybase.PowerBuilder.PBString.DefaultValue;
+          Sybase.PowerBuilder.PBString ls_wseasync = Sybase.PowerBuilder.PBString.DefaultValue;
           Sybase.PowerBuilder.PBString ls_nihii = Sybase.PowerBuilder.PBString.DefaultValue;
-          Sybase.PowerBuilder.PBString ls_orgnihii = Sybase.PowerBuilder.PBString.DefaultValue;
+          Sybase.PowerBuilder.PBString ls_organisation = Sybase.PowerBuilder.PBString.DefaultValue;
           Sybase.PowerBuilder.PBString ls_orgtype = Sybase.PowerBuilder.PBString.DefaultValue;
           Sybase.PowerBuilder.PBString ls_orgsoustype = Sybase.PowerBuilder.PBString.DefaultValue;
-          Sybase.PowerBuilder.PBString ls_mandnihii = Sybase.PowerBuilder.PBString.DefaultValue;
+          Sybase.PowerBuilder.PBString ls_mandate = Sybase.PowerBuilder.PBString.DefaultValue;
           Sybase.PowerBuilder.PBString ls_mandtype = Sybase.PowerBuilder.PBString.DefaultValue;
           Sybase.PowerBuilder.PBString ls_mandsoustype = Sybase.PowerBuilder.PBString.DefaultValue;
-          Sybase.PowerBuilder.PBString ls_dest_id = Sybase.PowerBuilder.PBString.DefaultValue;
-          Sybase.PowerBuilder.PBString ls_dest_nihii = Sybase.PowerBuilder.PBString.DefaultValue;
-          Sybase.PowerBuilder.PBBoolean lb_file = Sybase.PowerBuilder.PBBoolean.DefaultValue;
+          Sybase.PowerBuilder.PBString ls_union = Sybase.PowerBuilder.PBString.DefaultValue;
+          Sybase.PowerBuilder.PBString ls_file = Sybase.PowerBuilder.PBString.DefaultValue;
+          Sybase.PowerBuilder.PBBoolean lb_testflag = Sybase.PowerBuilder.PBBoolean.DefaultValue;
           LanviFen.Client.MELRALOR.Model.Documents.RetourDocument lnv_doc = default(LanviFen.Client.MELRALOR.Model.Documents.RetourDocument);
           Sybase.PowerBuilder.PBLong ii = Sybase.PowerBuilder.PBLong.DefaultValue;
           Sybase.PowerBuilder.Win.PBSystemFunctions.SetPointer(new Sybase.PowerBuilder.PBPointerValue(Sybase.PowerBuilder.PBPointer.Hourglass));
@@ -137,16 +137,14 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow
           // fails only at runtime, when the button is clicked.
           ls_login = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)(Sybase.PowerBuilder.PBDWObject)((c__w_lanvifen)(object)Parent.Parent.Parent).dw_1.Object)["login", new Sybase.PowerBuilder.PBUInt((System.UInt16)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong((Sybase.PowerBuilder.PBInt)1)), Sybase.PowerBuilder.PBBoolean.True];
           ls_password = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)(Sybase.PowerBuilder.PBDWObject)((c__w_lanvifen)(object)Parent.Parent.Parent).dw_1.Object)["pass", new Sybase.PowerBuilder.PBUInt((System.UInt16)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong((Sybase.PowerBuilder.PBInt)1)), Sybase.PowerBuilder.PBBoolean.True];
-          // The column names differ from the variable names: "xkms2" fills ls_kmehr and "wseasync"
-          // fills ls_wstype. Keep these pairs aligned when renaming either side.
-          ls_kmehr = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)(Sybase.PowerBuilder.PBDWObject)((c__w_lanvifen)(object)Parent.Parent.Parent).dw_1.Object)["xkms2", new Sybase.PowerBuilder.PBUInt((System.UInt16)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong((Sybase.PowerBuilder.PBInt)1)), Sybase.PowerBuilder.PBBoolean.True];
-          ls_wstype = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)(Sybase.PowerBuilder.PBDWObject)((c__w_lanvifen)(object)Parent.Parent.Parent).dw_1.Object)["wseasync", new Sybase.PowerBuilder.PBUInt((System.UInt16)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong((Sybase.PowerBuilder.PBInt)1)), Sybase.PowerBuilder.PBBoolean.True];
+          ls_xkms2 = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)(Sybase.PowerBuilder.PBDWObject)((c__w_lanvifen)(object)Parent.Parent.Parent).dw_1.Object)["xkms2", new Sybase.PowerBuilder.PBUInt((System.UInt16)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong((Sybase.PowerBuilder.PBInt)1)), Sybase.PowerBuilder.PBBoolean.True];
+          ls_wseasync = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)(Sybase.PowerBuilder.PBDWObject)((c__w_lanvifen)(object)Parent.Parent.Parent).dw_1.Object)["wseasync", new Sybase.PowerBuilder.PBUInt((System.UInt16)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong((Sybase.PowerBuilder.PBInt)1)), Sybase.PowerBuilder.PBBoolean.True];
           ls_nihii = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)(Sybase.PowerBuilder.PBDWObject)((c__w_lanvifen)(object)Parent.Parent.Parent).dw_1.Object)["nihii", new Sybase.PowerBuilder.PBUInt((System.UInt16)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong((Sybase.PowerBuilder.PBInt)1)), Sybase.PowerBuilder.PBBoolean.True];
           // "organisation" and "mandate" hold the organisation and mandate identifiers. They are
           // read before their type and subtype columns, but the order of these reads does not
           // matter; only the argument order of the send call does.
-          ls_orgnihii = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)(Sybase.PowerBuilder.PBDWObject)((c__w_lanvifen)(object)Parent.Parent.Parent).dw_1.Object)["organisation", new Sybase.PowerBuilder.PBUInt((System.UInt16)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong((Sybase.PowerBuilder.PBInt)1)), Sybase.PowerBuilder.PBBoolean.True];
-          ls_mandnihii = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)(Sybase.PowerBuilder.PBDWObject)((c__w_lanvifen)(object)Parent.Parent.Parent).dw_1.Object)["mandate", new Sybase.PowerBuilder.PBUInt((System.UInt16)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong((Sybase.PowerBuilder.PBInt)1)), Sybase.PowerBuilder.PBBoolean.True];
+          ls_organisation = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)(Sybase.PowerBuilder.PBDWObject)((c__w_lanvifen)(object)Parent.Parent.Parent).dw_1.Object)["organisation", new Sybase.PowerBuilder.PBUInt((System.UInt16)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong((Sybase.PowerBuilder.PBInt)1)), Sybase.PowerBuilder.PBBoolean.True];
+          ls_mandate = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)(Sybase.PowerBuilder.PBDWObject)((c__w_lanvifen)(object)Parent.Parent.Parent).dw_1.Object)["mandate", new Sybase.PowerBuilder.PBUInt((System.UInt16)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong((Sybase.PowerBuilder.PBInt)1)), Sybase.PowerBuilder.PBBoolean.True];
           ls_orgtype = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)(Sybase.PowerBuilder.PBDWObject)((c__w_lanvifen)(object)Parent.Parent.Parent).dw_1.Object)["orgtype", new Sybase.PowerBuilder.PBUInt((System.UInt16)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong((Sybase.PowerBuilder.PBInt)1)), Sybase.PowerBuilder.PBBoolean.True];
           ls_orgsoustype = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)(Sybase.PowerBuilder.PBDWObject)((c__w_lanvifen)(object)Parent.Parent.Parent).dw_1.Object)["orgsoustype", new Sybase.PowerBuilder.PBUInt((System.UInt16)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong((Sybase.PowerBuilder.PBInt)1)), Sybase.PowerBuilder.PBBoolean.True];
           ls_mandtype = (Sybase.PowerBuilder.PBString)((Sybase.PowerBuilder.PBExtObject)(Sybase.PowerBuilder.PBDWObject)((c__w_lanvifen)(object)Parent.Parent.Parent).dw_1.Object)["mandtype", new Sybase.PowerBuilder.PBUInt((System.UInt16)1), new Sybase.PowerBuilder.PBUnboundedLongArray(new Sybase.PowerBuilder.PBLong((Sybase.PowerBuilder.PBInt)1)), Sybase.PowerBuilder.PBBoolean.True];
@@ -154,19 +152,19 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow
           // The insurer and recipient are taken from the text boxes on this tab page, not from
           // dw_1. They are passed as typed, with no trimming or validation, so an empty box is
           // sent as an empty string.
-          ls_dest_id = ((c__tp_medico)(object)Parent).sle_union2.Text;
-          ls_dest_nihii = ((c__tp_medico)(object)Parent).sle_medico.Text;
-          // The file flag is always true on this button. It is the last argument of the send call.
-          lb_file = new Sybase.PowerBuilder.PBBoolean(true);
+          ls_union = ((c__tp_medico)(object)Parent).sle_union2.Text;
+          ls_file = ((c__tp_medico)(object)Parent).sle_medico.Text;
+          // The test flag is always true on this button. It is the last argument of the send call.
+          lb_testflag = new Sybase.PowerBuilder.PBBoolean(true);
           // The cursor is set to the hourglass a second time, just before the call that can take a
           // while. As far as this method shows, it is never set back.
           Sybase.PowerBuilder.Win.PBSystemFunctions.SetPointer(new Sybase.PowerBuilder.PBPointerValue(Sybase.PowerBuilder.PBPointer.Hourglass));
-          ((c__w_lanvifen)(object)Parent.Parent.Parent).mle_msg.Text = (Sybase.PowerBuilder.PBString)new Sybase.PowerBuilder.PBString("ENVOI DOC MEDICO ADMIN. ") + (Sybase.PowerBuilder.PBString)ls_dest_nihii + (Sybase.PowerBuilder.PBString)new Sybase.PowerBuilder.PBString(" : ") + new Sybase.PowerBuilder.PBString("\r\n");
+          ((c__w_lanvifen)(object)Parent.Parent.Parent).mle_msg.Text = (Sybase.PowerBuilder.PBString)new Sybase.PowerBuilder.PBString("ENVOI DOC MEDICO ADMIN. ") + (Sybase.PowerBuilder.PBString)ls_file + (Sybase.PowerBuilder.PBString)new Sybase.PowerBuilder.PBString(" : ") + new Sybase.PowerBuilder.PBString("\r\n");
           // Sends the document in one call with thirteen strings plus the file flag. The arguments
           // are positional and all are strings, so swapping two of them still compiles and would
           // send wrong identifiers. The order here must match the library's parameter order
           // exactly.
-          lnv_doc = (LanviFen.Client.MELRALOR.Model.Documents.RetourDocument)LanviFen.Client.MELRALOR.Model.Documents.ExecuterEnvoiDocumentASync((System.String)ls_login, (System.String)ls_password, (System.String)ls_kmehr, (System.String)ls_wstype, (System.String)ls_nihii, (System.String)ls_orgnihii, (System.String)ls_orgtype, (System.String)ls_orgsoustype, (System.String)ls_mandnihii, (System.String)ls_mandtype, (System.String)ls_mandsoustype, (System.String)ls_dest_id, (System.String)ls_dest_nihii, (System.Boolean)((Sybase.PowerBuilder.PBBoolean)lb_file));
+          lnv_doc = (LanviFen.Client.MELRALOR.Model.Documents.RetourDocument)LanviFen.Client.MELRALOR.Model.Documents.ExecuterEnvoiDocumentASync((System.String)ls_login, (System.String)ls_password, (System.String)ls_xkms2, (System.String)ls_wseasync, (System.String)ls_nihii, (System.String)ls_organisation, (System.String)ls_orgtype, (System.String)ls_orgsoustype, (System.String)ls_mandate, (System.String)ls_mandtype, (System.String)ls_mandsoustype, (System.String)ls_union, (System.String)ls_file, (System.Boolean)((Sybase.PowerBuilder.PBBoolean)lb_testflag));
           // bEffectue decides which of the two result texts is shown. On success only sReponse is
           // written, and on failure only sErreur, so the other field is never displayed. If the
           // call returns no object, reading bEffectue throws before either branch runs.
