@@ -21,7 +21,7 @@ using LanviFen.Client.MELRALOR.Model;
 					public override PBLong clicked() {
 						PBString sEntrepriseLANVIFEN = PBString.DefaultValue;
 						PBString sMotdepasseLANVIFEN = PBString.DefaultValue;
-						PBString sXKMSKeyInfoBinarySecurityToken = PBString.DefaultValue;
+						PBString sAdrXKMS2 = PBString.DefaultValue;
 						PBString sWSEURL = PBString.DefaultValue;
 						PBString sNihiiprof = PBString.DefaultValue;
 						PBString sOrganisation = PBString.DefaultValue;
@@ -47,7 +47,7 @@ using LanviFen.Client.MELRALOR.Model;
 							, (PBUInt)1, 1, true];
 						sMotdepasseLANVIFEN = (PBString)((PBExtObject)(((c__w_lanvifen)Parent.Parent.Parent).dw_1.Object))["pass"
 							, (PBUInt)1, 1, true];
-						sXKMSKeyInfoBinarySecurityToken = (PBString)((PBExtObject)(((c__w_lanvifen)Parent.Parent.Parent).dw_1.Object))[
+						sAdrXKMS2 = (PBString)((PBExtObject)(((c__w_lanvifen)Parent.Parent.Parent).dw_1.Object))[
 							"xkms2", (PBUInt)1, 1, true];
 						sWSEURL = (PBString)((PBExtObject)(((c__w_lanvifen)Parent.Parent.Parent).dw_1.Object))["wseasync", (PBUInt)1, 1, true];
 						sNihiiprof = (PBString)((PBExtObject)(((c__w_lanvifen)Parent.Parent.Parent).dw_1.Object))["nihii", (PBUInt)1, 1, true];
@@ -74,7 +74,7 @@ using LanviFen.Client.MELRALOR.Model;
 						// Despite its name, this call's result is used at once as a value, with no
 						// await, so the window waits here until the download returns.
 						sRetour = LanviFen.Client.MELRALOR.Model.Téléchargement.TelechargerDocumentAsync((string)sEntrepriseLANVIFEN
-							, (string)sMotdepasseLANVIFEN, (string)sXKMSKeyInfoBinarySecurityToken, (string)sWSEURL, (string)sNihiiprof
+							, (string)sMotdepasseLANVIFEN, (string)sAdrXKMS2, (string)sWSEURL, (string)sNihiiprof
 							, (string)sOrganisation, (string)sOrgType, (string)sOrgSousType, (string)sMandate, (string)sMandType
 							, (string)sMandSousType, (string)sIDDoc);
 						// Only one of the two texts is shown: the response when the call reports

@@ -200,7 +200,7 @@ public partial class c__w_lanvifen : PBWindow
 					PBString mandsoustype = PBString.DefaultValue;
 					PBString sUnion = PBString.DefaultValue;
 					PBString sFichier = PBString.DefaultValue;
-					PBBoolean bProd = PBBoolean.DefaultValue;
+					PBBoolean bTest = PBBoolean.DefaultValue;
 					// This instance is only a placeholder. It is replaced by the result of the
 					// send call.
 					Facturation.RetourFacturation Resultat =  new Facturation.RetourFacturation();
@@ -239,17 +239,17 @@ public partial class c__w_lanvifen : PBWindow
 					// The file path is passed exactly as entered in sle_file. Its default text is
 					// a folder path ending in a backslash.
 					sFichier = ((c__w_lanvifen.c__tab_m.c__tp_fact)Parent).sle_file.Text;
-					// Every click sends in production mode. No control on this page changes the
+					// Every click sends in test mode. No control on this page changes the
 					// flag.
-					bProd = new PBBoolean(true);
+					bTest = new PBBoolean(true);
 					PBSystemFunctions.SetPointer(new PBPointerValue(PBPointer.HourGlass));
 					((c__w_lanvifen)Parent.Parent.Parent).mle_msg.Text = new PBString("ENVOI FACTURATION ") + sFichier + new PBString(" : ") + new PBString("\r\n");
-					// The call takes all thirteen settings plus the production flag, and the
+					// The call takes all thirteen settings plus the test flag, and the
 					// handler waits for its result before writing to the log. The window stays
 					// busy until the union replies or the call fails. Argument order matters:
 					// orgtype and orgsoustype come before mandate here, not in the order the
 					// fields were read.
-					Resultat = Facturation.ExecuterEnvoiFactureASync(login, pass, xkms2, wseasync, nihii, organisation, orgtype, orgsoustype, mandate, mandtype, mandsoustype, sUnion, sFichier, bProd);
+					Resultat = Facturation.ExecuterEnvoiFactureASync(login, pass, xkms2, wseasync, nihii, organisation, orgtype, orgsoustype, mandate, mandtype, mandsoustype, sUnion, sFichier, bTest);
 					// bEffectue alone decides what is shown. On success only sReponse is appended,
 					// otherwise only sErreur, never both.
 					if (Resultat.bEffectue) {

@@ -22,7 +22,7 @@ public partial class c__w_lanvifen : PBWindow
 	public virtual PBLong pm_eid(PBULong wparam, PBLong lparam)
 	{
 		PBString ls_xml = PBString.DefaultValue;
-		PBString ls_filet_id = PBString.DefaultValue;
+		PBString ls_file = PBString.DefaultValue;
 		PBString ls_date = PBString.DefaultValue;
 		PBLong ll_pbhand = PBLong.DefaultValue;
 		PBLong ll_pos = PBLong.DefaultValue;
@@ -77,14 +77,14 @@ public partial class c__w_lanvifen : PBWindow
 		// The path comes from the Repertoire_Utilisateur key in the Framework section of the ini
 		// file; when the key is missing the default empty string gives "\eid.xml" at the root of
 		// the current drive.
-		ls_filet_id = Sybase.PowerBuilder.Win.PBSystemFunctions.ProfileString( c__a_lanvifen.GetCurrentApplication().pm_ini_file , new PBString( "Framework" ), new PBString( "Repertoire_Utilisateur" ), new PBString( "" )) + new PBString( "\\eid.xml");
+		ls_file = Sybase.PowerBuilder.Win.PBSystemFunctions.ProfileString( c__a_lanvifen.GetCurrentApplication().pm_ini_file , new PBString( "Framework" ), new PBString( "Repertoire_Utilisateur" ), new PBString( "" )) + new PBString( "\\eid.xml");
 		// The old file is deleted first so the main program never reads a stale card from an
 		// earlier run when the write below does not complete.
-		Sybase.PowerBuilder.Win.PBSystemFunctions.FileDelete( ls_filet_id );
+		Sybase.PowerBuilder.Win.PBSystemFunctions.FileDelete( ls_file );
 		// The text is written as ANSI, so the reading program must decode with the same code page
 		// to keep accented names intact.
 		lb_blob.AssignFrom(Sybase.PowerBuilder.PBSystemFunctions.Blob( ls_xml , new PBEncodingValue( PBEncoding.ANSI ) ));
-		c__f_set_file_from_blob.f_set_file_from_blob( ls_filet_id , ref lb_blob );
+		c__f_set_file_from_blob.f_set_file_from_blob( ls_file , ref lb_blob );
 		// The caller's window handle came in wparam; message 1052 is posted to it only after the
 		// file is fully written, telling it the XML can be read.
 		Sybase.PowerBuilder.Win.PBSystemFunctions.Post( ll_pbhand , new PBUInt( 1052 ), new PBInt( 0 ), new PBInt( 0 ) );
