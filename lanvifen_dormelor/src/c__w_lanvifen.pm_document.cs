@@ -49,7 +49,7 @@ public partial class c__w_lanvifen : PBWindow
 		wpar__ = wparam;
 		lpar__ = lparam;
 		{
-						IPBValue[] __params = new IPBValue[]{(PBLong)(keyuser__), (PBLongLong)(iddoc__)};
+						IPBValue[] __params = new IPBValue[]{keyuser__, iddoc__};
 
 		// Loads the message's user key into keyuser__ and its document number into iddoc__. Output
 		// values bind by position to __params, in the order of the selected columns.
@@ -73,7 +73,7 @@ public partial class c__w_lanvifen : PBWindow
 		}
 		{
 						
-		IPBValue[] __params = new IPBValue[]{(PBString)(sInami__), (PBString)(sMand__), (PBString)(sOrg__), (PBString)(sOrgType__), (PBString)(sOrgSType__), (PBString)(sMandType__), (PBString)(sMandSType__)};
+		IPBValue[] __params = new IPBValue[]{sInami__, sMand__, sOrg__, sOrgType__, sOrgSType__, sMandType__, sMandSType__};
 
 		// Columns bind by position, so sInami__ receives nihii_mycn, sMand__ receives
 		// mand_mycn, sOrg__ receives org_mycn, and so on. Reordering either the columns or
@@ -123,7 +123,7 @@ public partial class c__w_lanvifen : PBWindow
 		sWseAsync__ = (PBString)((PBExtObject)dw_1.Object)[(PBString)"wseasync", new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{(PBLong)(new PBInt(1))}), PBBoolean.True];
 		// --- MAINTENANT on appelle le WRAPPER !!!!
 		Sybase.PowerBuilder.Win.PBSystemFunctions.SetPointer(new PBPointerValue(PBPointer.HourGlass));
-		mle_msg.Text = (PBString)"TELECHARGER DOCUMENT N° " + (PBString)sNumDoc__ + (PBString)" : " + (PBString)"\r\n";
+		mle_msg.Text = (PBString)"TELECHARGER DOCUMENT N° " + sNumDoc__ + (PBString)" : " + (PBString)"\r\n";
 		// The argument order must match the wrapper signature, which takes sOrg__ and
 		// sOrgType__ before sOrgSType__ and sMand__. The same order is reused for the second call.
 		rtFlat__ = LanviFen.Client.MELRALOR.Model.Téléchargement.TelechargerDocumentFlatAsync((string)(sLogin__),(string)(sPass__),(string)(sXkms2__),(string)(sWseAsync__),(string)(sInami__),(string)(sOrg__),(string)(sOrgType__),(string)(sOrgSType__),(string)(sMand__),(string)(sMandType__),(string)(sMandSType__),(string)(sNumDoc__));
@@ -139,7 +139,7 @@ public partial class c__w_lanvifen : PBWindow
 			// message is updated.
 			if ((PBBoolean)(sPrefix__ == (PBString)("41")) || (PBBoolean)(sPrefix__ == (PBString)("42")) || (PBBoolean)(sPrefix__ == (PBString)("43")) || (PBBoolean)(sPrefix__ == (PBString)("89")))
 			{
-				bMultireps__ = (PBBoolean)(new PBBoolean(true));
+				bMultireps__ = new PBBoolean(true);
 				sTypeXML__ = (PBString)("MEDICO_ADM");
 				// PowerBuilder Mid is 1-based, so this takes the 14 characters from position 21 to
 				// 34.
@@ -147,7 +147,7 @@ public partial class c__w_lanvifen : PBWindow
 			}
 			else
 			{
-				bMultireps__ = (PBBoolean)(new PBBoolean(false));
+				bMultireps__ = new PBBoolean(false);
 				// A single document is fetched a second time in full XML. Only that second answer
 				// is kept; when it fails, its error is stored as for a failed first download.
 				rtXml__ = LanviFen.Client.MELRALOR.Model.Téléchargement.TelechargerDocumentAsync((string)(sLogin__),(string)(sPass__),(string)(sXkms2__),(string)(sWseAsync__),(string)(sInami__),(string)(sOrg__),(string)(sOrgType__),(string)(sOrgSType__),(string)(sMand__),(string)(sMandType__),(string)(sMandSType__),(string)(sNumDoc__));
@@ -161,14 +161,14 @@ public partial class c__w_lanvifen : PBWindow
 					sRef__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Mid(sReponse__, (PBLong)(new PBInt(444)), (PBLong)(new PBInt(14)));
 					// This is cleared so the text update writes an empty resp_msg. The XML reaches
 					// that column through the blob update below.
-					sReponse__ = (PBString)(new PBString(""));
+					sReponse__ = new PBString("");
 				}
 				else
 				{
 					mle_msg.Text = (PBString)mle_msg.Text + (PBString)"ERREUR : " + (PBString)rtXml__.sErreur + (PBString)"\r\n";
 					sReturnCode__ = (PBString)("NOK");
 					sReponse__ = (PBString)rtXml__.sErreur;
-					sTypeXML__ = (PBString)(new PBString(""));
+					sTypeXML__ = new PBString("");
 				}
 			}
 		}
@@ -179,13 +179,13 @@ public partial class c__w_lanvifen : PBWindow
 			mle_msg.Text = (PBString)mle_msg.Text + (PBString)"ERREUR : " + (PBString)rtFlat__.sErreur + (PBString)"\r\n";
 			sReturnCode__ = (PBString)("NOK");
 			sReponse__ = (PBString)rtFlat__.sErreur;
-			sTypeXML__ = (PBString)(new PBString(""));
+			sTypeXML__ = new PBString("");
 		}
 		// Caps the text stored in resp_msg at 32000 characters.
 		sRespMsg__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Left(sReponse__, (PBLong)(new PBInt(32000)));
 		{
 										
-		IPBValue[] __params = new IPBValue[]{(PBString)(sReturnCode__), (PBString)(sTypeXML__), (PBString)(sRef__), (PBString)(sRespMsg__), (PBLong)(lpar__)};
+		IPBValue[] __params = new IPBValue[]{sReturnCode__, sTypeXML__, sRef__, sRespMsg__, lpar__};
 
 		PBSQL.Update(PBSession.CurrentSession.rtthis, new DBStatement(new string[]{
                     "update mycn_msg    SET stat_msg = ",
@@ -193,7 +193,7 @@ public partial class c__w_lanvifen : PBWindow
                     ",refe_msg = ",
                     ",resp_msg = ",
                     "    WHERE key_msg = ",
-                    " "}, __params), new IPBValue[]{(PBString)sReturnCode__, (PBString)sTypeXML__, (PBString)sRef__, (PBString)sRespMsg__, (PBLong)lpar__}, c__a_lanvifen.GetCurrentApplication().sqlca);
+                    " "}, __params), new IPBValue[]{sReturnCode__, sTypeXML__, sRef__, sRespMsg__, lpar__}, c__a_lanvifen.GetCurrentApplication().sqlca);
 		}
 		if(System.Convert.ToBoolean(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (PBLong)(new PBInt(0))))
 		{
@@ -204,12 +204,12 @@ public partial class c__w_lanvifen : PBWindow
 		if(System.Convert.ToBoolean(Sybase.PowerBuilder.PBSystemFunctions.Len(xmldoc__) > (PBLong)(new PBInt(0))))
 		{
 						
-		IPBValue[] __params = new IPBValue[]{(PBBlob)(xmldoc__), (PBLong)(lpar__)};
+		IPBValue[] __params = new IPBValue[]{xmldoc__, lpar__};
 
 		PBSQL.UpdateBlob(PBSession.CurrentSession.rtthis, new DBStatement(new string[]{
                     "updateblob mycn_msg    SET resp_msg = ",
                     "    WHERE key_msg = ",
-                    " "}, __params), new IPBValue[]{(PBBlob)(xmldoc__), (PBLong)(lpar__)}, (PBBlob)(xmldoc__), c__a_lanvifen.GetCurrentApplication().sqlca);
+                    " "}, __params), new IPBValue[]{xmldoc__, lpar__}, xmldoc__, c__a_lanvifen.GetCurrentApplication().sqlca);
 			if(System.Convert.ToBoolean(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (PBLong)(new PBInt(0))))
 			{
 								
@@ -234,7 +234,7 @@ public partial class c__w_lanvifen : PBWindow
 				memo__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Mid(row__, (PBLong)(new PBInt(21)), (PBLong)(new PBInt(14)));
 				{
 										
-				IPBValue[] __params = new IPBValue[]{(PBLong)(lpar__), (PBLong)(rowno__), (PBLongLong)(iddoc__), (PBString)(typdoc__), (PBString)(row__), (PBString)(memo__)};
+				IPBValue[] __params = new IPBValue[]{lpar__, rowno__, iddoc__, typdoc__, row__, memo__};
 
 				PBSQL.Insert(PBSession.CurrentSession.rtthis, new DBStatement(new string[]{
                     "insert INTO mycn_msg_det    (key_msg,inde_msd,numdoc_msd,typdoc_msd,resp_msd,memo_msd)   VALUES (",
@@ -243,7 +243,7 @@ public partial class c__w_lanvifen : PBWindow
                     ",",
                     ",",
                     ",",
-                    ")"}, __params), new IPBValue[]{(PBLong)lpar__, (PBLong)rowno__, (PBLongLong)iddoc__, (PBString)typdoc__, (PBString)row__, (PBString)memo__}, c__a_lanvifen.GetCurrentApplication().sqlca);
+                    ")"}, __params), new IPBValue[]{lpar__, rowno__, iddoc__, typdoc__, row__, memo__}, c__a_lanvifen.GetCurrentApplication().sqlca);
 				}
 				if(System.Convert.ToBoolean(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (PBLong)(new PBInt(0))))
 				{

@@ -31,10 +31,10 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
         messageKey = lparam;
         Sybase.PowerBuilder.IPBValue[] messageOutputs = new Sybase.PowerBuilder.IPBValue[]
         {
-            (Sybase.PowerBuilder.IPBValue)(object)userKey,
-            (Sybase.PowerBuilder.IPBValue)(object)gridCode,
-            (Sybase.PowerBuilder.IPBValue)(object)fileName,
-            (Sybase.PowerBuilder.IPBValue)(object)requestMessage
+            userKey,
+            gridCode,
+            fileName,
+            requestMessage
         };
         nint messageSession = ((Sybase.PowerBuilder.PBSessionBase)Sybase.PowerBuilder.Win.PBSession.CurrentSession).rtthis;
         string[] messageSql = new string[]
@@ -44,7 +44,7 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
         };
         Sybase.PowerBuilder.DB.DBStatement messageQuery = new Sybase.PowerBuilder.DB.DBStatement(messageSql, new Sybase.PowerBuilder.IPBValue[]
         {
-            (Sybase.PowerBuilder.IPBValue)(object)messageKey
+            messageKey
         });
         Sybase.PowerBuilder.DB.DBOutputVarInfo[] messageOutputInfo = new Sybase.PowerBuilder.DB.DBOutputVarInfo[]
         {
@@ -55,7 +55,7 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
         };
         Sybase.PowerBuilder.DB.DBStatement messageStatement = new Sybase.PowerBuilder.DB.DBStatement(messageQuery, messageOutputInfo);
         Sybase.PowerBuilder.IPBValue[] messageInputs = new Sybase.PowerBuilder.IPBValue[1];
-        messageInputs[0] = (Sybase.PowerBuilder.IPBValue)(object)messageKey;
+        messageInputs[0] = messageKey;
         Sybase.PowerBuilder.PBDataType[] messageTypes = new Sybase.PowerBuilder.PBDataType[]
         {
             Sybase.PowerBuilder.PBDataType.Long,
@@ -66,10 +66,10 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
         // Fills user key, grid code, file name and request text from the message row. The output
         // order must match the column order of the select.
         Sybase.PowerBuilder.DB.PBSQL.Select(messageSession, messageStatement, messageInputs, messageOutputs, messageTypes, c__a_lanvifen.GetCurrentApplication().sqlca);
-        userKey = (Sybase.PowerBuilder.PBLong)(object)messageOutputs[0];
-        gridCode = (Sybase.PowerBuilder.PBString)(object)messageOutputs[1];
-        fileName = (Sybase.PowerBuilder.PBString)(object)messageOutputs[2];
-        requestMessage = (Sybase.PowerBuilder.PBString)(object)messageOutputs[3];
+        userKey = (Sybase.PowerBuilder.PBLong)messageOutputs[0];
+        gridCode = (Sybase.PowerBuilder.PBString)messageOutputs[1];
+        fileName = (Sybase.PowerBuilder.PBString)messageOutputs[2];
+        requestMessage = (Sybase.PowerBuilder.PBString)messageOutputs[3];
         bool sqlOk = !(bool)(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (Sybase.PowerBuilder.PBLong)new Sybase.PowerBuilder.PBInt(0));
         // A failed read is only reported. Execution goes on with whatever the output variables
         // hold, and the send is still attempted.
@@ -79,13 +79,13 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
         }
         Sybase.PowerBuilder.IPBValue[] userOutputs = new Sybase.PowerBuilder.IPBValue[]
         {
-            (Sybase.PowerBuilder.IPBValue)(object)nihii,
-            (Sybase.PowerBuilder.IPBValue)(object)mandate,
-            (Sybase.PowerBuilder.IPBValue)(object)organisation,
-            (Sybase.PowerBuilder.IPBValue)(object)organisationType,
-            (Sybase.PowerBuilder.IPBValue)(object)organisationSubType,
-            (Sybase.PowerBuilder.IPBValue)(object)mandateType,
-            (Sybase.PowerBuilder.IPBValue)(object)mandateSubType
+            nihii,
+            mandate,
+            organisation,
+            organisationType,
+            organisationSubType,
+            mandateType,
+            mandateSubType
         };
         nint userSession = ((Sybase.PowerBuilder.PBSessionBase)Sybase.PowerBuilder.Win.PBSession.CurrentSession).rtthis;
         string[] userSql = new string[]
@@ -95,7 +95,7 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
         };
         Sybase.PowerBuilder.DB.DBStatement userQuery = new Sybase.PowerBuilder.DB.DBStatement(userSql, new Sybase.PowerBuilder.IPBValue[]
         {
-            (Sybase.PowerBuilder.IPBValue)(object)userKey
+            userKey
         });
         Sybase.PowerBuilder.DB.DBOutputVarInfo[] userOutputInfo = new Sybase.PowerBuilder.DB.DBOutputVarInfo[]
         {
@@ -109,7 +109,7 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
         };
         Sybase.PowerBuilder.DB.DBStatement userStatement = new Sybase.PowerBuilder.DB.DBStatement(userQuery, userOutputInfo);
         Sybase.PowerBuilder.IPBValue[] userInputs = new Sybase.PowerBuilder.IPBValue[1];
-        userInputs[0] = (Sybase.PowerBuilder.IPBValue)(object)userKey;
+        userInputs[0] = userKey;
         Sybase.PowerBuilder.PBDataType[] userTypes = new Sybase.PowerBuilder.PBDataType[]
         {
             Sybase.PowerBuilder.PBDataType.String,
@@ -123,13 +123,13 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
         // The provider data comes from the mycn_users row linked to the message through key_user.
         // The seven outputs map to the select columns in order.
         Sybase.PowerBuilder.DB.PBSQL.Select(userSession, userStatement, userInputs, userOutputs, userTypes, c__a_lanvifen.GetCurrentApplication().sqlca);
-        nihii = (Sybase.PowerBuilder.PBString)(object)userOutputs[0];
-        mandate = (Sybase.PowerBuilder.PBString)(object)userOutputs[1];
-        organisation = (Sybase.PowerBuilder.PBString)(object)userOutputs[2];
-        organisationType = (Sybase.PowerBuilder.PBString)(object)userOutputs[3];
-        organisationSubType = (Sybase.PowerBuilder.PBString)(object)userOutputs[4];
-        mandateType = (Sybase.PowerBuilder.PBString)(object)userOutputs[5];
-        mandateSubType = (Sybase.PowerBuilder.PBString)(object)userOutputs[6];
+        nihii = (Sybase.PowerBuilder.PBString)userOutputs[0];
+        mandate = (Sybase.PowerBuilder.PBString)userOutputs[1];
+        organisation = (Sybase.PowerBuilder.PBString)userOutputs[2];
+        organisationType = (Sybase.PowerBuilder.PBString)userOutputs[3];
+        organisationSubType = (Sybase.PowerBuilder.PBString)userOutputs[4];
+        mandateType = (Sybase.PowerBuilder.PBString)userOutputs[5];
+        mandateSubType = (Sybase.PowerBuilder.PBString)userOutputs[6];
         sqlOk = !(bool)(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (Sybase.PowerBuilder.PBLong)new Sybase.PowerBuilder.PBInt(0));
         // As above, a failed provider lookup is shown but does not stop the send.
         if (!sqlOk)
@@ -226,16 +226,16 @@ public partial class c__w_lanvifen : Sybase.PowerBuilder.Win.PBWindow {
         };
         Sybase.PowerBuilder.DB.DBStatement updateStatement = new Sybase.PowerBuilder.DB.DBStatement(updateSql, new Sybase.PowerBuilder.IPBValue[]
         {
-            (Sybase.PowerBuilder.IPBValue)(object)status,
-            (Sybase.PowerBuilder.IPBValue)(object)response,
-            (Sybase.PowerBuilder.IPBValue)(object)documentNumber,
-            (Sybase.PowerBuilder.IPBValue)(object)messageKey
+            status,
+            response,
+            documentNumber,
+            messageKey
         });
         Sybase.PowerBuilder.IPBValue[] updateInputs = new Sybase.PowerBuilder.IPBValue[4];
-        updateInputs[0] = (Sybase.PowerBuilder.IPBValue)(object)status;
-        updateInputs[1] = (Sybase.PowerBuilder.IPBValue)(object)response;
-        updateInputs[2] = (Sybase.PowerBuilder.IPBValue)(object)documentNumber;
-        updateInputs[3] = (Sybase.PowerBuilder.IPBValue)(object)messageKey;
+        updateInputs[0] = status;
+        updateInputs[1] = response;
+        updateInputs[2] = documentNumber;
+        updateInputs[3] = messageKey;
         // The inputs are bound in the order of the placeholders in the statement: status,
         // response, document number, then the message key in the WHERE clause.
         Sybase.PowerBuilder.DB.PBSQL.Update(updateSession, updateStatement, updateInputs, c__a_lanvifen.GetCurrentApplication().sqlca);

@@ -31,7 +31,7 @@ using Sybase.PowerBuilder.Win;
 			LanviFen.Client.MELRALOR.Model.Téléchargement.RetourStatutDuFicher l_retour = default(LanviFen.Client.MELRALOR.Model.Téléchargement.RetourStatutDuFicher);
 			IPBValue[] l_into;
 			
-			Sybase.PowerBuilder.Win.PBSystemFunctions.SetPointer(new PBPointerValue((PBPointer)8));
+			Sybase.PowerBuilder.Win.PBSystemFunctions.SetPointer(new PBPointerValue(PBPointer.HourGlass));
 			l_wparam = wparam;
 			
 			l_idmsg = lparam;
@@ -42,7 +42,7 @@ using Sybase.PowerBuilder.Win;
 			// lparam.
 			PBSQL.Select(((PBSessionBase)Sybase.PowerBuilder.Win.PBSession.CurrentSession).rtthis,
 				new DBStatement(new DBStatement(new string[]{"select key_user,numdoc_msg     from mycn_msg    WHERE key_msg = ", " "}, new IPBValue[]{l_idmsg}), new DBOutputVarInfo[]{new DBOutputVarInfo(false), new DBOutputVarInfo(false)}),
-				new IPBValue[]{l_idmsg}, l_into, new PBDataType[]{(PBDataType)8, (PBDataType)19}, c__a_lanvifen.GetCurrentApplication().sqlca);
+				new IPBValue[]{l_idmsg}, l_into, new PBDataType[]{PBDataType.Long, PBDataType.LongLong}, c__a_lanvifen.GetCurrentApplication().sqlca);
 			l_iduser = (PBLong)l_into[0];
 			l_numdocmsg = (PBLongLong)l_into[1];
 			// A negative SQLCode only shows a message box and execution continues. The next steps
@@ -57,7 +57,7 @@ using Sybase.PowerBuilder.Win;
 			PBSQL.Select(((PBSessionBase)Sybase.PowerBuilder.Win.PBSession.CurrentSession).rtthis,
 				new DBStatement(new DBStatement(new string[]{"select nihii_mycn,mand_mycn,org_mycn,orgtype_mycn,orgstype_mycn,   mandtype_mycn,mandstype_mycn     from mycn_users    WHERE key_user = ", " "}, new IPBValue[]{l_iduser}),
 					new DBOutputVarInfo[]{new DBOutputVarInfo(false), new DBOutputVarInfo(false), new DBOutputVarInfo(false), new DBOutputVarInfo(false), new DBOutputVarInfo(false), new DBOutputVarInfo(false), new DBOutputVarInfo(false)}),
-				new IPBValue[]{l_iduser}, l_into, new PBDataType[]{(PBDataType)10, (PBDataType)10, (PBDataType)10, (PBDataType)10, (PBDataType)10, (PBDataType)10, (PBDataType)10}, c__a_lanvifen.GetCurrentApplication().sqlca);
+				new IPBValue[]{l_iduser}, l_into, new PBDataType[]{PBDataType.String, PBDataType.String, PBDataType.String, PBDataType.String, PBDataType.String, PBDataType.String, PBDataType.String}, c__a_lanvifen.GetCurrentApplication().sqlca);
 			l_nihii = (PBString)l_into[0];
 			l_mand = (PBString)l_into[1];
 			l_org = (PBString)l_into[2];
@@ -73,7 +73,7 @@ using Sybase.PowerBuilder.Win;
 			l_numdoc = Sybase.PowerBuilder.PBSystemFunctions.String((PBAny)l_numdocmsg);
 			
 			///* Accès aux paramètres LanviFen */
-			Sybase.PowerBuilder.Win.PBSystemFunctions.SetPointer(new PBPointerValue((PBPointer)8));
+			Sybase.PowerBuilder.Win.PBSystemFunctions.SetPointer(new PBPointerValue(PBPointer.HourGlass));
 			dw_1.AcceptText();
 			// The credentials come from row 1 of dw_1. AcceptText above commits any value still
 			// being typed, so an edit in progress is included.
@@ -83,7 +83,7 @@ using Sybase.PowerBuilder.Win;
 			l_wseasync = (PBString)((PBExtObject)dw_1.Object)[new PBString("wseasync"), new PBUInt((ushort)1), new PBUnboundedLongArray(new PBLong[]{new PBLong(1)}), PBBoolean.True];
 			
 			///* Interrogation de LanviFen about statut  */
-			Sybase.PowerBuilder.Win.PBSystemFunctions.SetPointer(new PBPointerValue((PBPointer)8));
+			Sybase.PowerBuilder.Win.PBSystemFunctions.SetPointer(new PBPointerValue(PBPointer.HourGlass));
 			mle_msg.Text = new PBString("STATUT DOCUMENT N° ") + l_numdoc + new PBString(" : ") + new PBString("\r\n");
 			// The order of the twelve arguments must match what VérifierStatutDocument expects:
 			// the credentials and the two endpoint settings first, then the sender identity, then

@@ -319,7 +319,7 @@ public partial class c__w_lanvifen : PBWindow
 					if ((bool) (li_rc == new PBInt(1)))
 					{
 						((c__w_lanvifen.c__tab_m.c__tp_fact) (this.Parent)).sle_file.Text = ls_initfile;
-						((c__w_lanvifen.c__tab_m.c__tp_fact) (this.Parent)).sle_union.Text = Sybase.PowerBuilder.PBSystemFunctions.Left((PBString) (ls_dirname), (PBLong) (new PBInt(1)));
+						((c__w_lanvifen.c__tab_m.c__tp_fact) (this.Parent)).sle_union.Text = Sybase.PowerBuilder.PBSystemFunctions.Left(ls_dirname, (PBLong) (new PBInt(1)));
 					}
 					return new PBLong(0);
 				}

@@ -69,7 +69,7 @@ using Sybase.PowerBuilder;
 						{
 							// The full path goes into the field, not just the file name, so the
 							// sending code can open the file directly.
-							_this.sle_medico.Text = (PBString)(ls_pathname);
+							_this.sle_medico.Text = ls_pathname;
 						}
 						// The return value of 0 is not used by the code shown; the click only
 						// updates the field.
