@@ -56,7 +56,7 @@ public class c__a_lanvifen : PBApplication
 	[PBEvent("open")]
 	public virtual void open(PBString commandline)
 	{
-		if ((bool)(Sybase.PowerBuilder.PBSystemFunctions.Trim(commandline) != new PBString("")))
+		if (Sybase.PowerBuilder.PBSystemFunctions.Trim(commandline) != new PBString(""))
 		{
 			pm_ini_file = Sybase.PowerBuilder.PBSystemFunctions.Trim(commandline);
 		}

@@ -67,7 +67,7 @@ public partial class c__w_lanvifen : PBWindow
 		}
 		// A SQL error only shows a message box. Processing continues with whatever values the
 		// variables already hold.
-		if(System.Convert.ToBoolean(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (PBLong)(new PBInt(0))))
+		if(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (PBLong)(new PBInt(0)))
 		{
 			Sybase.PowerBuilder.Win.PBSystemFunctions.MessageBox(this.Title, (PBString)"ERROR pm_document 010 : " + c__a_lanvifen.GetCurrentApplication().sqlca.SQLErrText);
 		}
@@ -105,7 +105,7 @@ public partial class c__w_lanvifen : PBWindow
 			sMandType__ = (PBString)(__params[5]);
 			sMandSType__ = (PBString)(__params[6]);
 		}
-		if(System.Convert.ToBoolean(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (PBLong)(new PBInt(0))))
+		if(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (PBLong)(new PBInt(0)))
 		{
 			Sybase.PowerBuilder.Win.PBSystemFunctions.MessageBox(this.Title, (PBString)"ERROR pm_document 020 : " + c__a_lanvifen.GetCurrentApplication().sqlca.SQLErrText);
 		}
@@ -137,7 +137,7 @@ public partial class c__w_lanvifen : PBWindow
 			sPrefix__ = (PBString)Sybase.PowerBuilder.PBSystemFunctions.Left(sReponse__, (PBLong)(new PBInt(2)));
 			// Prefixes 41, 42, 43 and 89 mark a batch answer. Its rows are split out after the
 			// message is updated.
-			if ((PBBoolean)(sPrefix__ == (PBString)("41")) || (PBBoolean)(sPrefix__ == (PBString)("42")) || (PBBoolean)(sPrefix__ == (PBString)("43")) || (PBBoolean)(sPrefix__ == (PBString)("89")))
+			if (sPrefix__ == (PBString)("41") || sPrefix__ == (PBString)("42") || sPrefix__ == (PBString)("43") || sPrefix__ == (PBString)("89"))
 			{
 				bMultireps__ = new PBBoolean(true);
 				sTypeXML__ = (PBString)("MEDICO_ADM");
@@ -195,13 +195,13 @@ public partial class c__w_lanvifen : PBWindow
                     "    WHERE key_msg = ",
                     " "}, __params), new IPBValue[]{sReturnCode__, sTypeXML__, sRef__, sRespMsg__, lpar__}, c__a_lanvifen.GetCurrentApplication().sqlca);
 		}
-		if(System.Convert.ToBoolean(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (PBLong)(new PBInt(0))))
+		if(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (PBLong)(new PBInt(0)))
 		{
 			Sybase.PowerBuilder.Win.PBSystemFunctions.MessageBox(this.Title, (PBString)"ERROR pm_document 030 : " + c__a_lanvifen.GetCurrentApplication().sqlca.SQLErrText);
 		}
 		// Only the single-document branch fills xmldoc__, so only that path overwrites resp_msg
 		// with the XML blob.
-		if(System.Convert.ToBoolean(Sybase.PowerBuilder.PBSystemFunctions.Len(xmldoc__) > (PBLong)(new PBInt(0))))
+		if(Sybase.PowerBuilder.PBSystemFunctions.Len(xmldoc__) > (PBLong)(new PBInt(0)))
 		{
 						
 		IPBValue[] __params = new IPBValue[]{xmldoc__, lpar__};
@@ -210,20 +210,20 @@ public partial class c__w_lanvifen : PBWindow
                     "updateblob mycn_msg    SET resp_msg = ",
                     "    WHERE key_msg = ",
                     " "}, __params), new IPBValue[]{xmldoc__, lpar__}, xmldoc__, c__a_lanvifen.GetCurrentApplication().sqlca);
-			if(System.Convert.ToBoolean(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (PBLong)(new PBInt(0))))
+			if(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (PBLong)(new PBInt(0)))
 			{
 								
 			Sybase.PowerBuilder.Win.PBSystemFunctions.MessageBox(this.Title, (PBString)"ERROR pm_document 040 : " + c__a_lanvifen.GetCurrentApplication().sqlca.SQLErrText);
 			}
 		}
-		if(System.Convert.ToBoolean(bMultireps__))
+		if(bMultireps__)
 		{
 			rowno__ = (PBLong)(new PBInt(0));
 			// A batch answer is cut into 901-character rows, with one separator character skipped
 			// between rows. A remainder of 6 characters or fewer ends the loop. For example, 1803
 			// characters give one row; the 902 characters left after it give a second row; the
 			// single character left after that stops the loop.
-			while(System.Convert.ToBoolean(Sybase.PowerBuilder.PBSystemFunctions.Len(sReponse__) > (PBLong)(new PBInt(6))))
+			while(Sybase.PowerBuilder.PBSystemFunctions.Len(sReponse__) > (PBLong)(new PBInt(6)))
 			{
 				// Detail rows are numbered from 1 within this message.
 				rowno__++;
@@ -245,7 +245,7 @@ public partial class c__w_lanvifen : PBWindow
                     ",",
                     ")"}, __params), new IPBValue[]{lpar__, rowno__, iddoc__, typdoc__, row__, memo__}, c__a_lanvifen.GetCurrentApplication().sqlca);
 				}
-				if(System.Convert.ToBoolean(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (PBLong)(new PBInt(0))))
+				if(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < (PBLong)(new PBInt(0)))
 				{
 										
 				Sybase.PowerBuilder.Win.PBSystemFunctions.MessageBox(this.Title, (PBString)"ERROR pm_document 050 : " + c__a_lanvifen.GetCurrentApplication().sqlca.SQLErrText);

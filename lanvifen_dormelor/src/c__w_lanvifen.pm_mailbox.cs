@@ -101,7 +101,7 @@ public partial class c__w_lanvifen : PBWindow {
             // Each document number in the reply ends with "|"; anything after the last "|" is
             // dropped, and a reply with no "|" inserts nothing but still marks the message OK. For
             // example, "12|34|" gives documents 12 and 34.
-            while ((bool)(Sybase.PowerBuilder.PBSystemFunctions.Pos(l_data, new PBString("|")) > new PBLong(0))) {
+            while (Sybase.PowerBuilder.PBSystemFunctions.Pos(l_data, new PBString("|")) > new PBLong(0)) {
                 l_num_doc = Sybase.PowerBuilder.PBSystemFunctions.Mid(l_data, new PBLong(1), Sybase.PowerBuilder.PBSystemFunctions.Pos(l_data, new PBString("|")) - new PBLong(1));
                 l_data = Sybase.PowerBuilder.PBSystemFunctions.Mid(l_data, Sybase.PowerBuilder.PBSystemFunctions.Pos(l_data, new PBString("|")) + new PBLong(1));
                 // The document number is stored as a long long, so text that does not convert is

@@ -48,7 +48,7 @@ using Sybase.PowerBuilder.Win;
 			// A negative SQLCode only shows a message box and execution continues. The next steps
 			// then work with whatever the variables held before, so the status query may run with
 			// an empty user or document number.
-			if ((bool)(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < new PBLong(0))) {
+			if (c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < new PBLong(0)) {
 				Sybase.PowerBuilder.Win.PBSystemFunctions.MessageBox(this.Title, new PBString("ERROR pm_statut_doc 010 : ") + c__a_lanvifen.GetCurrentApplication().sqlca.SQLErrText);
 			}
 			
@@ -65,7 +65,7 @@ using Sybase.PowerBuilder.Win;
 			l_orgstype = (PBString)l_into[4];
 			l_mandtype = (PBString)l_into[5];
 			l_mandstype = (PBString)l_into[6];
-			if ((bool)(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < new PBLong(0))) {
+			if (c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < new PBLong(0)) {
 				Sybase.PowerBuilder.Win.PBSystemFunctions.MessageBox(this.Title, new PBString("ERROR pm_statut_doc 020 : ") + c__a_lanvifen.GetCurrentApplication().sqlca.SQLErrText);
 			}
 			// The status query expects the document number as text, so the number read from
@@ -102,7 +102,7 @@ using Sybase.PowerBuilder.Win;
 			PBSQL.Update(((PBSessionBase)Sybase.PowerBuilder.Win.PBSession.CurrentSession).rtthis,
 				new DBStatement(new string[]{"update mycn_msg    SET resp_msg = ", "    WHERE key_msg = ", " "}, new IPBValue[]{l_resp, l_idmsg}),
 				new IPBValue[]{l_resp, l_idmsg}, c__a_lanvifen.GetCurrentApplication().sqlca);
-			if ((bool)(c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < new PBLong(0))) {
+			if (c__a_lanvifen.GetCurrentApplication().sqlca.SQLCode < new PBLong(0)) {
 				Sybase.PowerBuilder.Win.PBSystemFunctions.MessageBox(this.Title, new PBString("ERROR pm_statut_doc 030 : ") + c__a_lanvifen.GetCurrentApplication().sqlca.SQLErrText);
 			}
 			// The commit is issued even when the update failed.

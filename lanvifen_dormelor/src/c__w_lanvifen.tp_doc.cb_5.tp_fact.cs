@@ -316,7 +316,7 @@ public partial class c__w_lanvifen : PBWindow
 					li_rc = Sybase.PowerBuilder.Win.PBSystemFunctions.GetFileOpenName(new PBString("Fichier facturation"), ref ls_initfile, ref ls_dirname, new PBString("*.*"), new PBString("Tous les fichiers (*.*),*.*"));
 					// GetFileOpenName returns 1 only when a file was chosen. On cancel (0) or
 					// error (-1), both text fields keep their previous contents.
-					if ((bool) (li_rc == new PBInt(1)))
+					if (li_rc == new PBInt(1))
 					{
 						((c__w_lanvifen.c__tab_m.c__tp_fact) (this.Parent)).sle_file.Text = ls_initfile;
 						((c__w_lanvifen.c__tab_m.c__tp_fact) (this.Parent)).sle_union.Text = Sybase.PowerBuilder.PBSystemFunctions.Left(ls_dirname, (PBLong) (new PBInt(1)));

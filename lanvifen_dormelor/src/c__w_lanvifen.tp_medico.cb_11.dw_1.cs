@@ -31,7 +31,7 @@ using Sybase.PowerBuilder;
 						this.TextColor = ((PBLong)(33554432));
 						this.BackColor = ((PBLong)(67108864));
 						this.Text = ((PBString)("Union"));
-						this.FocusRectangle = ((PBBoolean)(false));
+						this.FocusRectangle = false;
 						// OnInitialUpdate comes last so the base control sees every property
 						// assigned above.
 						base.OnInitialUpdate();
@@ -65,7 +65,7 @@ using Sybase.PowerBuilder;
 						// GetFileOpenName returns 1 only when a file was picked; cancel returns 0
 						// and an error returns -1. In those cases the path field keeps its current
 						// text.
-						if ((bool)(li_rtn == (PBInt)(1)))
+						if (li_rtn == (PBInt)(1))
 						{
 							// The full path goes into the field, not just the file name, so the
 							// sending code can open the file directly.
@@ -151,7 +151,7 @@ using Sybase.PowerBuilder;
 						this.TextColor = ((PBLong)(33554432));
 						this.BackColor = ((PBLong)(67108864));
 						this.Text = ((PBString)("Fichier"));
-						this.FocusRectangle = ((PBBoolean)(false));
+						this.FocusRectangle = false;
 						base.OnInitialUpdate();
 					}
 					
@@ -177,8 +177,8 @@ using Sybase.PowerBuilder;
 				// DataObject names the grid layout that shows the connection parameters. Its
 				// columns come from that object, not from this class.
 				this.DataObject = ((PBString)("d_lanvifen_param"));
-				this.Border = ((PBBoolean)(false));
-				this.LiveScroll = ((PBBoolean)(true));
+				this.Border = false;
+				this.LiveScroll = true;
 				base.OnInitialUpdate();
 			}
 			
